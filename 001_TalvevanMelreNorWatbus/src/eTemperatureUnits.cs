@@ -1,0 +1,16 @@
+namespace Talvevan.MelreNor.Watbus
+{
+    /// <summary>
+    /// This defines the different values that can be set for temperature units.
+    /// </summary>
+    public enum eTemperatureUnits : byte
+    {
+        eTEMPERATURE_UNITS_NATIVE = 0x00,
+        /// <summary>
+        /// Shares 0x00 with NATIVE, so the two compare equal. CELSIUS is 1 and KELVIN is 2.
+        /// </summary>
+        eTEMPERATURE_UNITS_FAHRENHEIT = 0x00,
+        eTEMPERATURE_UNITS_CELSIUS,
+        eTEMPERATURE_UNITS_KELVIN
+    }
+}
