@@ -17,6 +17,11 @@ namespace Talvevan.MelreNor.Watbus
         EnumerationList = 7,
         Presentation = 8,
         Security = 9,
-        Value = 10
+        Value = 10,
+        // Other names for the same attributes.
+        Enumeration = EnumerationList,
+        Max = MaxValue,
+        Min = MinValue,
+        kAttrValue = Value
     }
 }

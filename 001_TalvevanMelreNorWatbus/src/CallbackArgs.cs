@@ -3,16 +3,6 @@ using System.Collections.Generic;
 
 namespace Talvevan.MelreNor.Watbus
 {
-    /// <summary>
-    /// A delegate type for hooking up general change notifications. This handles DiscoverFunctions requests.
-    /// This will be fired when the library is finished dispursing the list of available function ids.
-    /// </summary>
-    /// <param name="ListOfFunctions">The list of available functions requested in DiscoverFunctions. 
-    /// This will be a list of
-    /// integers describing Function IDs. These are defined in the Function ID Mapping Table for device classes.</param>
-    /// <param name="statusInfo">The status of the callback. This includes the connection type and a unique
-    /// id that was passed in at the time the callback was requested.</param>
-    public delegate void DiscoverFunctionsResponse(List<int> ListOfFunctions, CallbackStatusInfo statusInfo);
 
     /// <summary>
     /// A delegate type for hooking up general change notifications. This handles DiscoverAttributes requests.
@@ -87,70 +77,13 @@ namespace Talvevan.MelreNor.Watbus
     public delegate void SetRandomValuesResponse(List<Cmi> ListOfErrors, CallbackStatusInfo statusInfo);
 
 
-    /// <summary>
-    /// A delegate type for hooking up general change notifications. This handles DiscoverMenus requests.
-    /// This will be fired when the library is finished dispursing the list of menus.
-    /// </summary>
-    /// <param name="interfaceSet">This is the interface set as requested in DiscoverMenus.</param>
-    /// <param name="pageId">This is the page id as requested in DiscoverMenus.</param>
-    /// <param name="menuInfo">This is a list of menus returned from the device.</param>
-    /// <param name="statusInfo">The status of the callback. This includes the connection type and a unique
-    /// id that was passed in at the time the callback was requested.</param>
-    public delegate void UiMenuInfoResponse(int interfaceSet, int pageId, 
-        List<MenuStructure> menuInfo, CallbackStatusInfo statusInfo);
 
 
-    /// <summary>
-    /// A delegate type for hooking up general change notifications. This handles DiscoverPages requests.
-    /// This will be fired when the library is finished dispursing the list of pages.
-    /// </summary>
-    /// <param name="interfaceSet">This is the interface set as requested in DiscoverPages.</param>
-    /// <param name="pageInfo">This is a list of pages returned from the device.</param>
-    /// <param name="statusInfo">The status of the callback. This includes the connection type and a unique
-    /// id that was passed in at the time the callback was requested.</param>
-    public delegate void UiPageInfoResponse(int interfaceSet,
-        List<PageStructure> pageInfo, CallbackStatusInfo statusInfo);
 
 
-    /// <summary>
-    /// A delegate type for hooking up general change notifications. This handles DiscoverMenuElements requests.
-    /// This will be fired when the library is finished dispursing the list of menu elements.
-    /// </summary>
-    /// <param name="interfaceSet">This is the interface set as requested in DiscoverMenuElements.</param>
-    /// <param name="menuId">This is the menu id as requested in DiscoverMenuElements.</param>
-    /// <param name="menuInstance">This is the menu instance as requested in DiscoverMenuElements.</param>
-    /// <param name="menuElements">This is a list of menu elements returned from the device.</param>
-    /// <param name="statusInfo">The status of the callback. This includes the connection type and a unique
-    /// id that was passed in at the time the callback was requested.</param>
-    public delegate void MenuElementsResponse(int interfaceSet, int menuId,
-        int menuInstance, List<Cmi> menuElements, CallbackStatusInfo statusInfo);
 
 
-    /// <summary>
-    /// A delegate type for hooking up general change notifications. This handles ClassInstances requests.
-    /// This will be fired when the library is finished dispursing the list of instances for requested class.
-    /// </summary>
-    /// <param name="classId">The class Id referenced in the DiscoverClassInstances request.</param>
-    /// <param name="instanceList">This is the list of instances requested in DiscoverClassInstances.
-    /// This will be a list of
-    /// integers describing Instance IDs. The class argument to DiscoverClassInstances will be used in this response.</param>
-    /// <param name="statusInfo">The status of the callback. This includes the connection type and a unique
-    /// id that was passed in at the time the callback was requested.</param>
-    public delegate void ClassInstanceResponse(int classId, 
-        List<int> instanceList, CallbackStatusInfo statusInfo);
 
-    /// <summary>
-    /// A delegate type for hooking up general change notifications. This handles ClassMembers requests.
-    /// This will be fired when the library is finished dispursing the list of members for requested class.
-    /// </summary>
-    /// <param name="classId">The class Id referenced in the DiscoverClassMembers request.</param>
-    /// <param name="membersList">This is the list of members requested in DiscoverClassMembers.
-    /// This will be a list of
-    /// integers describing Member IDs. The class argument to DiscoverClassMembers will be used in this response.</param>
-    /// <param name="statusInfo">The status of the callback. This includes the connection type and a unique
-    /// id that was passed in at the time the callback was requested.</param>
-    public delegate void ClassMembersResponse(int classId,
-        List<int> membersList, CallbackStatusInfo statusInfo);
 
     /// <summary>
     /// A delegate type for hooking up general change notifications. This handles ClassNameRequest.
@@ -173,49 +106,8 @@ namespace Talvevan.MelreNor.Watbus
     /// id that was passed in at the time the callback was requested.</param>
     public delegate void DeviceClassesResponse(List<int> classList, CallbackStatusInfo statusInfo);
 
-    /// <summary>
-    /// A delegate type for hooking up general change notifications. This handles ResetDevice requests.
-    /// This will be fired when the device is finished resetting.
-    /// </summary>
-    /// <param name="zone">The target zone requested in the ResetDevice call.</param>
-    /// <param name="statusInfo">The status of the callback. This includes the connection type and a unique
-    /// id that was passed in at the time the callback was requested.</param>
-    public delegate void DeviceResetCallback(int zone, CallbackStatusInfo statusInfo);
 
-    /// <summary>
-    /// A delegate type for hooking up general change notifications. This handles DiscoverConsumers requests.
-    /// This will be fired when all the consumers requests are completed.
-    /// </summary>
-    /// <param name="functionBlock">The functionblock requested in the call.</param>
-    /// <param name="instanceQty">The number of function block instances in the controller.</param>
-    /// <param name="instanceData">A list of each instance's consumer data including the list of consumers
-    /// requested.</param>
-    /// <param name="statusInfo">The status of the callback. This includes the connection type and a unique
-    /// id that was passed in at the time the callback was requested.</param>
-    public delegate void ConsumerDataResponse(int functionBlock, int instanceQty, 
-        List<FunctionBlockConsumerData> instanceData, CallbackStatusInfo statusInfo);
 
-    /// <summary>
-    /// A delegate type for hooking up general change notifications. This handles 
-    /// Generic requests.
-    /// This will be fired when the library is finished sending data to the calling application.
-    /// </summary>
-    /// <param name="Adu">The Modbus frame returned by the device.</param>
-    /// <param name="statusInfo">The status of the callback. This includes the connection type and a unique
-    /// id that was passed in at the time the callback was requested.</param>
-    public delegate void GenericResponse(byte[] Adu, CallbackStatusInfo statusInfo);
 
-    /// <summary>
-    /// A delegate type for hooking up general change notifications. 
-    /// This handles requests for the firmware ID, firmware version and device options.
-    /// This will be fired when the library is finished sending data to the calling application.
-    /// </summary>
-    /// <param name="MajorVersion">The major firmware version value.</param>
-    /// <param name="MinorVersion">The minor firmware version value.</param>
-    /// <param name="Options">A value that describes the device options.</param>
-    /// <param name="statusInfo">The status of the callback. This includes the connection type and a unique
-    /// id that was passed in at the time the callback was requested.</param>
-    public delegate void VersionResponse(byte MajorVersion, byte MinorVersion,
-        byte Options, CallbackStatusInfo statusInfo);
 
 }

@@ -13,6 +13,11 @@ namespace Talvevan.MelreNor.Watbus
         /// </summary>
         CompletedSuccessfully,
         CompletedException,
-        Incomplete
+        Incomplete,
+        // Other names for the same statuses, as the connection and the program use them.
+        Success = CompletedSuccessfully,
+        Completed = CompletedSuccessfully,
+        Failure = CompletedException,
+        Timeout = Incomplete
     }
 }

@@ -30,6 +30,32 @@ namespace Talvevan.MelreNor.Watbus
         Raw = 0x11,
         RawShort = 0x12,
         NullTerminatedUTF16String = 0x13,
-        ListOfInts = 0x14
+        ListOfInts = 0x14,
+        // Other names for the same codes, as the connection and the program use them.
+        BYTE = Unsigned8Bit,
+        Byte = Unsigned8Bit,
+        CHAR = Signed8Bit,
+        SignedByte = Signed8Bit,
+        UNSIGNED_SHORT = Unsigned16Bit,
+        UWord = Unsigned16Bit,
+        SIGNED_SHORT = Signed16Bit,
+        Word = Signed16Bit,
+        UNSIGNED_LONG = Unsigned32Bit,
+        ULong = Unsigned32Bit,
+        SIGNED_LONG = Signed32Bit,
+        Long = Signed32Bit,
+        EnumerationList = EnumeratedList,
+        Enum = EnumeratedList,
+        Float32 = FloatingPoint,
+        Float = FloatingPoint,
+        String = NullTerminatedString,
+        CmiType = ParameterReference,
+        CMI = ParameterReference,
+        WideEnum = WideEnumerationList,
+        ListOfNumbers = ListOfBytes,
+        ListOfUnsignedShorts = ListOfInts,
+        REGISTER = FlexList,
+        UL = Raw,
+        UI = RawShort
     }
 }

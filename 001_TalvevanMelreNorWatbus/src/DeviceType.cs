@@ -14,6 +14,15 @@ namespace Talvevan.MelreNor.Watbus
         /// </summary>
         RUI,
         PC,
-        CommsCard
+        CommsCard,
+        // Other names for the same types: Limit devices answer at the controller addresses,
+        // Watview displays at the remote user interface addresses, Control devices at the
+        // custom addresses, and H at the PC's.
+        Limit = Controller,
+        V = RUI,
+        Watview = RUI,
+        H = PC,
+        Custom = CommsCard,
+        Control = CommsCard
     };
 }

@@ -10,6 +10,8 @@ namespace Talvevan.MelreNor.Watbus
         /// 0 is not a member, so default(eReadType) is neither read type.
         /// </summary>
         eREAD_TYPE_VALUE_ONLY = 0x01,
-        eREAD_TYPE_VALUE_AND_ATTRIBUTES = 0x02
+        eREAD_TYPE_VALUE_AND_ATTRIBUTES = 0x02,
+        Value = eREAD_TYPE_VALUE_ONLY,
+        AllAttributes = eREAD_TYPE_VALUE_AND_ATTRIBUTES
     }
 }

@@ -11,6 +11,11 @@ namespace Talvevan.MelreNor.Watbus
         /// </summary>
         eTEMPERATURE_UNITS_FAHRENHEIT = 0x00,
         eTEMPERATURE_UNITS_CELSIUS,
-        eTEMPERATURE_UNITS_KELVIN
+        eTEMPERATURE_UNITS_KELVIN,
+        // Other names for the same units: C and F select the two read and write function
+        // codes, and Legacy is the device's own unit.
+        C = eTEMPERATURE_UNITS_CELSIUS,
+        F = eTEMPERATURE_UNITS_FAHRENHEIT,
+        Legacy = eTEMPERATURE_UNITS_NATIVE
     }
 }

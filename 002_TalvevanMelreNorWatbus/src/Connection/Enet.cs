@@ -1,0 +1,342 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace Talvevan.MelreNor.Watbus.Connection
+{
+  /// <summary>
+  /// The Ethernet link. Each message goes in one UDP datagram to the location's address on Port:
+  /// bytes 0-3 hold the transaction id (high byte first), byte 4 the zone, and the message
+  /// follows. A device answers with a datagram of the same layout and the same transaction id.
+  /// Like the serial bus, one request is on the wire at a time, so answers come back in order; a
+  /// request that gets no answer after MaxTries tries is handed up as a ReplyTimeout.
+  /// </summary>
+  public class Enet : IWatbusLink
+  {
+    public const int Port = 50100;
+    private const int ReplyTimeoutMs = 200;
+    private const int MaxTries = 3;
+    private const int HeaderSize = 5;
+
+    private class Request
+    {
+      internal DeviceType deviceType;
+      internal int zone;
+      internal WatbusLinkFrameType frameType;
+      internal byte[] packet;
+      internal uint transactionId;
+    }
+
+    private ReceivedPacket responseHandlerMethod;
+    private readonly Queue<Request> requestQueue = new Queue<Request>();
+    private readonly Queue<Request> flushedQueue = new Queue<Request>();
+    private readonly AutoResetEvent requestQueued = new AutoResetEvent(false);
+    private readonly AutoResetEvent replyArrived = new AutoResetEvent(false);
+    private readonly string myLocation;
+    private UdpClient socket;
+    private Request waitingRequest;
+    private byte[] reply;
+    private bool portOpen;
+    private bool sending;
+    private TimeSpan typicalRequestTime = TimeSpan.Zero;
+    private long totalSentItems, totalReceivedItems, totalFailedReceivedItems;
+
+    public Enet(string location)
+    {
+      myLocation = location;
+      try
+      {
+        socket = new UdpClient(new IPEndPoint(IPAddress.Any, 0));
+        socket.Connect(new IPEndPoint(Resolve(location), Port));
+        portOpen = true;
+      }
+      catch (Exception)
+      {
+        portOpen = false;
+        return;
+      }
+      Thread receiveThread = new Thread(ReceiveThread);
+      receiveThread.Name = "EnetReceiveThread";
+      receiveThread.IsBackground = true;
+      receiveThread.Start();
+      Thread sendThread = new Thread(SendThread);
+      sendThread.Name = "EnetSendThread";
+      sendThread.IsBackground = true;
+      sendThread.Start();
+    }
+
+    public InterfaceType BusInterfaceType { get { return InterfaceType.Ethernet; } }
+    public string BusLocation { get { return myLocation; } }
+    public bool IsOpen { get { return portOpen; } }
+    public bool PauseSending { get; set; }
+    public event EventHandler ReceivedBufferEmptyWhilePaused;
+
+    public void Reset()
+    { }
+
+    public void RegisterDeviceChangedMethod(DeviceChanged deviceChangedMethod)
+    { }
+
+    public void RegisterReceivedPacketMethod(ReceivedPacket receivedPacketMethod)
+    {
+      responseHandlerMethod = receivedPacketMethod;
+    }
+
+    public void SendPacket(DeviceType deviceType, int zone, WatbusLinkFrameType frameType, byte[] packet, uint transactionId)
+    {
+      if (!portOpen)
+        return;
+      Request request = new Request { deviceType = deviceType, zone = zone, frameType = frameType, packet = packet, transactionId = transactionId };
+      lock (requestQueue)
+        requestQueue.Enqueue(request);
+      requestQueued.Set();
+    }
+
+    /// <summary>
+    /// Drops the queued requests for a zone. Each is handed up as a ReplyTimeout by the send thread
+    /// before it sends anything else, so a handler that calls Flush is not called again from inside.
+    /// </summary>
+    public void Flush(int flushAddress)
+    {
+      lock (requestQueue)
+      {
+        List<Request> kept = requestQueue.Where(r => r.zone != flushAddress).ToList();
+        foreach (Request dropped in requestQueue.Where(r => r.zone == flushAddress))
+          flushedQueue.Enqueue(dropped);
+        requestQueue.Clear();
+        kept.ForEach(requestQueue.Enqueue);
+      }
+      requestQueued.Set();
+    }
+
+    /// <summary>
+    /// Takes no new requests, lets the send thread finish the queued ones when flush is set (or
+    /// drops them otherwise), then closes the socket.
+    /// </summary>
+    public void Close(bool flush)
+    {
+      if (!portOpen)
+        return;
+      portOpen = false;
+      if (!flush)
+        lock (requestQueue)
+          requestQueue.Clear();
+      requestQueued.Set();
+      for (int i = 0; i < 100 && (QueueSize > 0 || sending); i++)
+        Thread.Sleep(50);
+      socket.Close();
+    }
+
+    public int QueueSize { get { return SendQueueSize; } }
+    public int SendQueueSize { get { lock (requestQueue) return requestQueue.Count; } }
+    public int ReceiveQueueSize { get { lock (requestQueue) return flushedQueue.Count; } }
+    public long TotalSentItems { get { return Interlocked.Read(ref totalSentItems); } }
+    public long TotalReceivedItems { get { return Interlocked.Read(ref totalReceivedItems); } }
+    public long TotalFailedReceivedItems { get { return Interlocked.Read(ref totalFailedReceivedItems); } }
+    public TimeSpan TypicalTimePerQueueItem { get { return typicalRequestTime; } }
+
+    private void SendThread()
+    {
+      while (portOpen || QueueSize > 0)
+      {
+        Request request = null, flushed = null;
+        lock (requestQueue)
+        {
+          if (flushedQueue.Count > 0)
+            flushed = flushedQueue.Dequeue();
+          else if (requestQueue.Count > 0 && !PauseSending)
+            request = requestQueue.Dequeue();
+          sending = request != null;
+        }
+        if (flushed != null)
+        {
+          Interlocked.Increment(ref totalFailedReceivedItems);
+          HandUp(flushed, WatbusLinkFrameType.ReplyTimeout, new byte[0]);
+        }
+        else if (request != null)
+        {
+          Exchange(request);
+          sending = false;
+        }
+        else
+        {
+          if (PauseSending && ReceivedBufferEmptyWhilePaused != null)
+            ReceivedBufferEmptyWhilePaused(this, EventArgs.Empty);
+          requestQueued.WaitOne(50);
+        }
+      }
+    }
+
+    /// <summary>
+    /// Sends one request and, when it expects an answer, waits for it, sending again up to
+    /// MaxTries times.
+    /// </summary>
+    private void Exchange(Request request)
+    {
+      byte[] datagram = new byte[HeaderSize + request.packet.Length];
+      datagram[0] = (byte)(request.transactionId >> 24);
+      datagram[1] = (byte)(request.transactionId >> 16);
+      datagram[2] = (byte)(request.transactionId >> 8);
+      datagram[3] = (byte)request.transactionId;
+      datagram[4] = (byte)request.zone;
+      Array.Copy(request.packet, 0, datagram, HeaderSize, request.packet.Length);
+      bool expectingReply = request.frameType == WatbusLinkFrameType.RequestExpectingReply ||
+                            request.frameType == WatbusLinkFrameType.PingingDevice;
+      DateTime start = DateTime.Now;
+
+      reply = null;
+      waitingRequest = expectingReply ? request : null;
+      replyArrived.Reset();
+      for (int tries = 0; tries < (expectingReply ? MaxTries : 1); tries++)
+      {
+        try
+        {
+          socket.Send(datagram, datagram.Length);
+          Interlocked.Increment(ref totalSentItems);
+        }
+        catch (Exception)
+        {
+          break;
+        }
+        if (!expectingReply || replyArrived.WaitOne(ReplyTimeoutMs))
+          break;
+      }
+      waitingRequest = null;
+      if (!expectingReply)
+        return;
+
+      typicalRequestTime = new TimeSpan((DateTime.Now.Subtract(start).Ticks + typicalRequestTime.Ticks * 10) / 11);
+      if (reply != null)
+      {
+        Interlocked.Increment(ref totalReceivedItems);
+        HandUp(request, WatbusLinkFrameType.Reply, reply);
+      }
+      else
+      {
+        Interlocked.Increment(ref totalFailedReceivedItems);
+        HandUp(request, WatbusLinkFrameType.ReplyTimeout, request.packet);
+      }
+    }
+
+    private void HandUp(Request request, WatbusLinkFrameType frameType, byte[] packet)
+    {
+      if (responseHandlerMethod != null)
+        responseHandlerMethod(request.deviceType, request.zone, frameType, packet.Length, packet, request.transactionId);
+    }
+
+    /// <summary>
+    /// Takes each datagram from the device: the answer to the waiting request, or a broadcast
+    /// (message byte 0 is 3), which is handed up at once. Anything else is stale and dropped.
+    /// </summary>
+    private void ReceiveThread()
+    {
+      IPEndPoint from = null;
+      while (portOpen)
+      {
+        byte[] datagram;
+        try
+        {
+          datagram = socket.Receive(ref from);
+        }
+        catch (Exception)
+        {
+          if (portOpen)
+            continue;
+          return;
+        }
+        if (datagram.Length < HeaderSize + 2)
+          continue;
+        uint transactionId = (uint)(datagram[0] << 24 | datagram[1] << 16 | datagram[2] << 8 | datagram[3]);
+        byte[] packet = new byte[datagram.Length - HeaderSize];
+        Array.Copy(datagram, HeaderSize, packet, 0, packet.Length);
+        Request waiting = waitingRequest;
+
+        if (packet[0] == 3)
+          HandUp(new Request { deviceType = DeviceType.Control, zone = datagram[4] }, WatbusLinkFrameType.Broadcast, packet);
+        else if (waiting != null && waiting.transactionId == transactionId && reply == null)
+        {
+          reply = packet;
+          replyArrived.Set();
+        }
+      }
+    }
+
+    private static IPAddress Resolve(string hostNameOrAddress)
+    {
+      IPAddress address;
+      if (IPAddress.TryParse(hostNameOrAddress, out address))
+        return address;
+      return Dns.GetHostAddresses(hostNameOrAddress).First(a => a.AddressFamily == AddressFamily.InterNetwork);
+    }
+
+    static int portScanTime = 10000;
+    private static readonly List<WatbusLocation> availableDevices = new List<WatbusLocation>();
+    internal static event EventHandler AvailableLocationsChanged;
+
+    /// <summary>
+    /// Ethernet locations are not scanned for; they are added by AddLocation.
+    /// </summary>
+    public static void Init()
+    { }
+
+    public static Int32 PortScanTimeMs
+    {
+      get { return portScanTime; }
+      set { if (value > 0) portScanTime = value; }
+    }
+
+    internal static List<WatbusLocation> AvailableLocations
+    {
+      get { lock (availableDevices) return new List<WatbusLocation>(availableDevices); }
+    }
+
+    internal static bool CanOpenPort(string location)
+    {
+      try
+      {
+        Resolve(location);
+        return true;
+      }
+      catch (Exception)
+      {
+        return false;
+      }
+    }
+
+    /// <summary>
+    /// Adds the location of the host, named by address or host name; the location holds the
+    /// resolved address.
+    /// </summary>
+    internal static WatbusLocation AddLocation(string HostNameOrAddress, string Description)
+    {
+      string address = Resolve(HostNameOrAddress).ToString();
+      WatbusLocation location = new WatbusLocation(InterfaceType.Ethernet, address, Description, "ENET:" + address, HostNameOrAddress);
+      AddLocation(location);
+      return location;
+    }
+
+    internal static void AddLocation(WatbusLocation Location)
+    {
+      lock (availableDevices)
+      {
+        if (availableDevices.Contains(Location))
+          return;
+        availableDevices.Add(Location);
+      }
+      if (AvailableLocationsChanged != null)
+        AvailableLocationsChanged(null, EventArgs.Empty);
+    }
+
+    internal static void RemoveLocation(WatbusLocation Location)
+    {
+      bool removed;
+      lock (availableDevices)
+        removed = availableDevices.Remove(Location);
+      if (removed && AvailableLocationsChanged != null)
+        AvailableLocationsChanged(null, EventArgs.Empty);
+    }
+  }
+}
