@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using EcMasterDotNet;
-using Talvevan.Watbus;
 
 namespace Talvevan
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using CmiLib;
-using WatsNetConnect;
 
 namespace Talvevan
 {
@@ -289,9 +288,8 @@ namespace Talvevan
                         Trans.EcatAddress = DownloadDevice.EtherCATDevice.FixedAddress;
                 }
 
-                // Maps the parameter-set type name to the transaction data type. INT and the
-                // unsigned WORD and UINT all send the same UInt16 value and differ only in the
-                // Word and UWord tags.
+                // Maps the parameter-set type name to the transaction data type and puts the
+                // value in the field that the polling engine sends for that type.
                 switch (Param.DataType)
                 {
                     case "FLOAT":
@@ -307,7 +305,7 @@ namespace Talvevan
                         Trans.DataType = "Byte";
                         break;
                     case "INT":
-                        Trans.UWordValue = (UInt16)Param.Value.UInt16;
+                        Trans.LongValue = (Int16)Param.Value.UInt16;
                         Trans.DataType = "Word";
                         break;
                     case "WORD":
@@ -320,7 +318,7 @@ namespace Talvevan
                         Trans.DataType = "WideEnum";
                         break;
                     case "ENUM8":
-                        Trans.UWordValue = (UInt16)Param.Value.UInt16;
+                        Trans.ByteValue = Param.Value.Byte;
                         Trans.DataType = "Enum";
                         break;
                     case "STRING":
@@ -329,9 +327,8 @@ namespace Talvevan
                         break;
                     case "LONG":
                     case "ULONG":
-                        // LONG and ULONG both pass the 32-bit unsigned value through FloatValue,
-                        // tagged Long.
-                        Trans.FloatValue = Param.Value.UInt32;
+                        // LONG and ULONG both pass the 32-bit value through LongValue, tagged Long.
+                        Trans.LongValue = (Int32)Param.Value.UInt32;
                         Trans.DataType = "Long";
                         break;
                     case "CMI":
@@ -509,7 +506,7 @@ namespace Talvevan
                     case "WORD":
                     case "UINT":
                     case "INT":
-                        Trans.UWordValue = (UInt16)Param.Value.UInt16;
+                        Trans.LongValue = (Int16)Param.Value.UInt16;
                         Trans.DataType = "Word";
                         break;
                     case "ENUM":
@@ -517,7 +514,7 @@ namespace Talvevan
                         Trans.DataType = "WideEnum";
                         break;
                     case "ENUM8":
-                        Trans.UWordValue = (UInt16)Param.Value.UInt16;
+                        Trans.ByteValue = Param.Value.Byte;
                         Trans.DataType = "Enum";
                         break;
                     case "STRING":
@@ -641,12 +638,12 @@ namespace Talvevan
                 if (Param != null)
                 {
                     VerifyCount++;
-                    ComplexValue PriorValue = Param.Value;
+                    ComplexValue PriorValue = new ComplexValue { UInt32 = Param.Value.UInt32, String = Param.Value.String, CMI = Param.Value.CMI };
 
                     // From here on the parameter holds the value read from the device, not the one
                     // that was downloaded.
                     GetParamValueFromTransaction(Param, TransItem);
-                    if ((object)PriorValue != (object)Param.Value)
+                    if (PriorValue.CompareTo(Param.Value) != 0)
                     {
                         Param.Verified = "FAILED";
                         VerifyNegatives++;

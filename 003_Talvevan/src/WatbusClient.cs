@@ -584,8 +584,7 @@ namespace Talvevan
             if (statusInfo.Status != CallbackStatus.Completed)
             {
                 BadResponses++;
-                // On failure the transaction has already left SentQueue, but it is not passed to
-                // RxQueue.
+                Failed(Trans);
                 return;
             }
             Trans.ListOfIntegers = instanceList;
@@ -600,10 +599,10 @@ namespace Talvevan
             if (SentQueue.Count < 1) return;
             Transaction Trans = SentQueue.Dequeue();
 
-            // On failure the transaction is consumed but not passed to RxQueue.
             if (statusInfo.Status != CallbackStatus.Completed)
             {
                 BadResponses++;
+                Failed(Trans);
                 return;
             }
             Trans.PointsList = new List<CmiPoint>();
@@ -630,12 +629,12 @@ namespace Talvevan
             Transaction Trans = SentQueue.Dequeue();
 
             Metrics_ClassReadResponses++;
-            // On failure the transaction is consumed but not passed to RxQueue; both failure
-            // counters increase.
+            // On failure both failure counters increase.
             if (statusInfo.Status != CallbackStatus.Completed)
             {
                 Metrics_BadClassReadResponses++;
                 BadResponses++;
+                Failed(Trans);
                 return;
             }
 
@@ -673,8 +672,8 @@ namespace Talvevan
             Metrics_ClassReadResponses++;
             if (statusInfo.Status != CallbackStatus.Completed)
             {
-                // Unlike the list and single-value handlers, this one returns failures to RxQueue,
-                // with State "Failed" and an empty PointsList.
+                // Like the other handlers, this one returns failures to RxQueue, with State
+                // "Failed" and an empty PointsList.
                 Trans.PointsList = new List<CmiPoint>();
 
                 Metrics_BadClassReadResponses++;
@@ -745,6 +744,15 @@ namespace Talvevan
 
             Responses++;
             Trans.State = "Success";
+            Client.RxQueue.Enqueue(Trans);
+        }
+
+        /// <summary>A request that failed or timed out goes back to RxQueue with State "Failed" and
+        /// no points, so its callback still runs.</summary>
+        private void Failed(Transaction Trans)
+        {
+            Trans.PointsList = new List<CmiPoint>();
+            Trans.State = "Failed";
             Client.RxQueue.Enqueue(Trans);
         }
 
@@ -837,10 +845,10 @@ namespace Talvevan
             Transaction Trans = SentQueue.Dequeue();
             if (Trans == null) return;
 
-            // On failure the transaction is consumed but not passed to RxQueue.
             if (statusInfo.Status != CallbackStatus.Completed)
             {
                 BadResponses++;
+                Failed(Trans);
                 return;
             }
 
@@ -856,11 +864,11 @@ namespace Talvevan
             Transaction Trans = SentQueue.Dequeue();
             if (Trans == null) return;
 
-            // Failures here count only in Metrics_BadClassReadResponses, not BadResponses, and the
-            // transaction is not passed to RxQueue.
+            // Failures here count only in Metrics_BadClassReadResponses, not BadResponses.
             if (statusInfo.Status != CallbackStatus.Completed)
             {
                 Metrics_BadClassReadResponses++;
+                Failed(Trans);
                 return;
             }
             Trans.ListOfIntegers = functionList;
@@ -886,6 +894,7 @@ namespace Talvevan
             {
                 Metrics_BadClassReadResponses++;
                 BadResponses++;
+                Failed(Trans);
                 return;
             }
             Trans.ListOfIntegers = InstanceList;

@@ -1,0 +1,117 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace Talvevan
+{
+    /// <summary>
+    /// A tab that shows one parameter set in a grid.
+    /// </summary>
+    public class ParameterTabControlClass : TabPage
+    {
+        public ParameterSetClass MyParameterSet;
+        public DeviceClass MyDevice;
+        public bool FilterRequested;
+        public DataGridView Grid;
+
+        public ParameterTabControlClass(string Title) : base(Title)
+        {
+            Name = Title;
+            Grid = new DataGridView();
+            Grid.Dock = DockStyle.Fill;
+            Grid.AllowUserToAddRows = false;
+            Grid.ReadOnly = true;
+            foreach (string Heading in new[] { "Name", "Class", "Member", "Instance", "DataType", "Access", "Value", "Written", "Verified" })
+                Grid.Columns.Add(Heading, Heading);
+            Controls.Add(Grid);
+        }
+    }
+
+    /// <summary>
+    /// The parameter-set tabs of MyTabs: AddTab opens one, BuildPage fills its grid from its set
+    /// (only the saved parameters when a filter was asked for), and RefreshTab shows the values
+    /// again.
+    /// </summary>
+    public class ParameterTabsClass
+    {
+        public List<DeviceClass> Devices;
+        public TabControl MyTabs;
+
+        /// <summary>
+        /// Leaves only the pages that are not parameter-set tabs.
+        /// </summary>
+        public void Initialize()
+        {
+            foreach (ParameterTabControlClass Tab in MyTabs.TabPages.OfType<ParameterTabControlClass>().ToList())
+                MyTabs.TabPages.Remove(Tab);
+        }
+
+        public ParameterTabControlClass AddTab(string Title)
+        {
+            ParameterTabControlClass Tab = new ParameterTabControlClass(Title);
+            MyTabs.TabPages.Add(Tab);
+            return Tab;
+        }
+
+        private ParameterTabControlClass FindTab(string Title)
+        {
+            return MyTabs.TabPages.OfType<ParameterTabControlClass>().FirstOrDefault(t => t.Text == Title);
+        }
+
+        public bool ReadyToBuild(string Title)
+        {
+            ParameterTabControlClass Tab = FindTab(Title);
+            return Tab != null && Tab.MyParameterSet != null && Tab.MyParameterSet.Parameters.Count > 0;
+        }
+
+        public void BuildPage(string Title)
+        {
+            ParameterTabControlClass Tab = FindTab(Title);
+            if (Tab == null || Tab.MyParameterSet == null)
+                return;
+            Tab.Grid.Rows.Clear();
+            foreach (ParameterClass Param in Tab.MyParameterSet.Parameters)
+            {
+                if (Tab.FilterRequested && !Param.SaveParameter)
+                    continue;
+                int Index = Tab.Grid.Rows.Add(Param.Name, Param.Class, Param.Member, Param.Instance, Param.DataType, Param.Access, "", "", "");
+                Tab.Grid.Rows[Index].Tag = Param;
+            }
+            RefreshTab(Title);
+        }
+
+        public void RefreshTab(string Title)
+        {
+            ParameterTabControlClass Tab = FindTab(Title);
+            if (Tab == null)
+                return;
+            foreach (DataGridViewRow Row in Tab.Grid.Rows)
+            {
+                ParameterClass Param = (ParameterClass)Row.Tag;
+                Row.Cells["Value"].Value = ValueText(Param);
+                Row.Cells["Written"].Value = Param.Written;
+                Row.Cells["Verified"].Value = Param.Verified;
+            }
+        }
+
+        public static string ValueText(ParameterClass Param)
+        {
+            switch (Param.DataType)
+            {
+                case "REAL":
+                case "FLOAT":
+                case "EXP":
+                    return Param.Value.Float.ToString("F4");
+                case "STRING":
+                    return Param.Value.String;
+                case "ENUM":
+                case "ENUM8":
+                    return Param.Value.EnumString;
+                case "CMI":
+                    return Param.Value.CMI.Class + "|" + Param.Value.CMI.Member + "|" + Param.Value.CMI.Instance;
+                default:
+                    return Param.Value.UInt32.ToString();
+            }
+        }
+    }
+}
