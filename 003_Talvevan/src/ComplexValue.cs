@@ -6,26 +6,41 @@ namespace Talvevan
     /// <summary>
     /// A parameter's value. Like a union, the numeric views share one 32-bit store: Byte, UInt16,
     /// UInt32 and Enum read the low bits of what was written last through any of them, and Float
-    /// reads the same bits as a single. String and CMI are kept beside it. Enums, when set, names
+    /// reads the same bits as a single. String reads the text last written to it, or, after a
+    /// number was written, that number as text. CMI is kept beside them. Enums, when set, names
     /// the enumeration values of the parameter.
     /// </summary>
     public class ComplexValue : IComparable
     {
         private UInt32 bits;
+        private string text = "";
+        private bool isFloat;
 
-        public string String = "";
         public CmiPoint CMI = new CmiPoint();
         public Dictionary<UInt16, string> Enums;
 
-        public Byte Byte { get { return (Byte)bits; } set { bits = value; } }
-        public UInt16 UInt16 { get { return (UInt16)bits; } set { bits = value; } }
-        public UInt32 UInt32 { get { return bits; } set { bits = value; } }
-        public UInt16 Enum { get { return (UInt16)bits; } set { bits = value; } }
+        private void SetBits(UInt32 value, bool floatValue)
+        {
+            bits = value;
+            isFloat = floatValue;
+            text = null;
+        }
+
+        public Byte Byte { get { return (Byte)bits; } set { SetBits(value, false); } }
+        public UInt16 UInt16 { get { return (UInt16)bits; } set { SetBits(value, false); } }
+        public UInt32 UInt32 { get { return bits; } set { SetBits(value, false); } }
+        public UInt16 Enum { get { return (UInt16)bits; } set { SetBits(value, false); } }
 
         public float Float
         {
             get { return BitConverter.ToSingle(BitConverter.GetBytes(bits), 0); }
-            set { bits = BitConverter.ToUInt32(BitConverter.GetBytes(value), 0); }
+            set { SetBits(BitConverter.ToUInt32(BitConverter.GetBytes(value), 0), true); }
+        }
+
+        public string String
+        {
+            get { return text ?? (isFloat ? Float.ToString() : bits.ToString()); }
+            set { text = value; }
         }
 
         /// <summary>

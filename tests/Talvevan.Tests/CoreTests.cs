@@ -1,0 +1,167 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Talvevan.Tests
+{
+  /// <summary>
+  /// The program's own classes, joined as Form1's constructor joins them, with the device
+  /// stand-in on 127.0.0.1: an RMZ at zone 1.
+  /// </summary>
+  public sealed class Bench : IDisposable
+  {
+    public readonly StandIn Device = new StandIn("1:RMZ4-1204-AAAA");
+    public readonly List<DeviceClass> Devices = new List<DeviceClass>();
+    public readonly TransactionManagerClass TransactionManager = new TransactionManagerClass();
+    public readonly WatbusPollingEngine WatbusPolling = new WatbusPollingEngine();
+    public readonly UploadServiceClass UploadService = new UploadServiceClass();
+    public readonly DiscoveryServiceClass DiscoveryService = new DiscoveryServiceClass();
+
+    public Bench()
+    {
+      File.WriteAllText("EthernetNodes.txt", "Add\n127.0.0.1,bench\n");
+      ObjectSet ClassObjects = new ObjectSet();
+      WatbusPolling.Client = TransactionManager.WatbusClient;
+      EtherCatClientClass EtherCatClient = new EtherCatClientClass();
+      TransactionManager.EtherCATClient = EtherCatClient;
+      UploadService.TransManagerRef = TransactionManager;
+      UploadService.ObjectRef = ClassObjects;
+      UploadService.Devices = Devices;
+      UploadService.Console = new ListBox();
+      DiscoveryService.ObjectRef = ClassObjects;
+      DiscoveryService.ActionMessages = new Queue<string>();
+      DiscoveryService.DevicesRef = Devices;
+      DiscoveryService.TransManagerRef = TransactionManager;
+      DiscoveryService.EcatMaster = EtherCatClient.EcatMaster;
+
+      DiscoveryService.StartDeviceDiscovery(new PortSettingsClass { UseEthernet = true });
+      Assert.True(StandIn.PumpUntil(() => Devices.Count == 1 && Devices[0].ClassesKnown &&
+                                          Devices[0].DiscoveredClasses.TrueForAll(c => c.InstanceList != null && c.InstanceList.Count > 0), 20000));
+    }
+
+    public DeviceClass Rmz { get { return Devices[0]; } }
+
+    public void Dispose()
+    {
+      WatbusPolling.Terminate();
+      TransactionManager.Terminate();
+      Device.Dispose();
+    }
+  }
+
+  public class CoreTests : IClassFixture<Bench>
+  {
+    private readonly Bench bench;
+
+    public CoreTests(Bench bench)
+    {
+      this.bench = bench;
+    }
+
+    private ParameterSetClass Upload()
+    {
+      bench.UploadService.StartUpload(bench.Rmz);
+      Assert.True(StandIn.PumpUntil(() => bench.UploadService.UploadComplete, 30000));
+      return bench.Rmz.ParameterSet;
+    }
+
+    [Fact]
+    public void DiscoveryCreatesTheDeviceWithItsTypeAndModel()
+    {
+      Assert.Equal("RMZ", bench.Rmz.Type);
+      Assert.Equal("RMZ4-1204-AAAA", bench.Rmz.DeviceInfo.ModelNumber);
+      Assert.Equal("WatbusEthernet", bench.Rmz.ConnectionType);
+    }
+
+    [Fact]
+    public void AnUploadedSetIsSavedAndLoadedBackTheSame()
+    {
+      ParameterSetClass uploaded = Upload();
+      Assert.Equal("RMZ4-1204-AAAA", uploaded.FindParamViaCMI(1, 9, 1).Value.String);
+
+      string file = Path.Combine(StandIn.Folder, "uploaded.csv");
+      uploaded.SaveToFile(file);
+      ParameterSetClass loaded = new ParameterSetClass();
+      loaded.LoadFromFile(file, false);
+
+      Assert.Equal(uploaded.Parameters.Count, loaded.Parameters.Count);
+      foreach (ParameterClass parameter in uploaded.Parameters)
+      {
+        ComplexValue back = loaded.FindParamViaCMI(parameter.Class, parameter.Member, parameter.Instance).Value;
+        Assert.True(parameter.Value.CompareTo(back) == 0, parameter.Name);
+      }
+    }
+
+    [Fact]
+    public void ADownloadChangesTheDeviceAndTheVerifyFindsAChangedValue()
+    {
+      ParameterSetClass set = Upload();
+      ParameterClass loopEnable = set.FindParamViaCMI(8, 1, 2);
+      loopEnable.Value.Byte = (byte)(loopEnable.Value.Byte == 1 ? 0 : 1);
+      byte written = loopEnable.Value.Byte;
+
+      bench.UploadService.StartDownload(bench.Rmz, set);
+      Assert.True(StandIn.PumpUntil(() => bench.UploadService.DownloadComplete, 30000));
+      bench.UploadService.StartVerify();
+      Assert.True(StandIn.PumpUntil(() => bench.UploadService.VerifyComplete, 30000));
+      Assert.Equal(0, bench.UploadService.VerifyNegatives);
+      Assert.Equal(written, Upload().FindParamViaCMI(8, 1, 2).Value.Byte);
+
+      set.FindParamViaCMI(8, 1, 2).Value.Byte = (byte)(written == 1 ? 0 : 1);
+      bench.UploadService.StartVerify();
+      Assert.True(StandIn.PumpUntil(() => bench.UploadService.VerifyComplete, 30000));
+      Assert.Equal(1, bench.UploadService.VerifyNegatives);
+      Assert.Equal("FAILED", set.FindParamViaCMI(8, 1, 2).Verified);
+    }
+
+    [Fact]
+    public void ARequestToADeviceThatDoesNotAnswerEndsFailed()
+    {
+      Transaction answered = null;
+      Transaction request = new Transaction();
+      request.Command = "ReadSingle";
+      request.Class = 1;
+      request.Member = 9;
+      request.Instance = 1;
+      request.WatbusDevice = new Talvevan.MelreNor.Watbus.WatbusEventArgs();
+      request.WatbusDevice.deviceType = Talvevan.MelreNor.Watbus.DeviceType.Control;
+      request.WatbusDevice.zone = 9;
+      request.Connection = bench.Rmz.WatbusConnections[0];
+      request.ReadCallback = t => answered = t;
+
+      bench.TransactionManager.QueueRequest(request);
+
+      Assert.True(StandIn.PumpUntil(() => answered != null, 5000));
+      Assert.Equal("Failed", answered.State);
+    }
+  }
+
+  public class CompareTests
+  {
+    [Fact]
+    public void ComparingTwoFilesReportsTheParameterThatDiffers()
+    {
+      string header = "#Format,1\n#Model,RMZ4-1204-AAAA\nName,CoeIndex,CoeSubIndex,Class,Member,Instance,DataType,Access,MaxInstances,CoeIndexDistance,Saveable,Value\n";
+      string folder = Path.Combine(StandIn.Folder, "compare");
+      Directory.CreateDirectory(folder);
+      File.WriteAllText(Path.Combine(folder, "reference.csv"), header + "Loop Enable,0x0008,0x01,0x08,0x01,1,USINT,RW,12,16,True,1\nOutput Function,0x0006,0x05,0x06,0x05,1,UINT,RW,12,16,True,3\n");
+      File.WriteAllText(Path.Combine(folder, "new.csv"), header + "Loop Enable,0x0008,0x01,0x08,0x01,1,USINT,RW,12,16,True,1\nOutput Function,0x0006,0x05,0x06,0x05,1,UINT,RW,12,16,True,4\n");
+      CompareServiceClass compare = new CompareServiceClass();
+      compare.NewFileTree = new TreeView();
+      compare.ReferenceFileTree = new TreeView();
+      compare.NewFileTree.Nodes.Add(new TreeNode { ToolTipText = Path.Combine(folder, "new.csv") });
+      compare.ReferenceFileTree.Nodes.Add(new TreeNode { ToolTipText = Path.Combine(folder, "reference.csv") });
+      compare.NewFileTree.SelectedNode = compare.NewFileTree.Nodes[0];
+      compare.ReferenceFileTree.SelectedNode = compare.ReferenceFileTree.Nodes[0];
+      compare.Grid = new DataGridView();
+      for (int column = 0; column < 10; column++)
+        compare.Grid.Columns.Add("c" + column, "c" + column);
+
+      compare.Compare(false);
+
+      Assert.Equal("Output Function", Assert.Single(compare.DifferenceSet).Name);
+    }
+  }
+}
