@@ -22,6 +22,8 @@ namespace Talvevan.MelreNor.Watbus
         Enumeration = EnumerationList,
         Max = MaxValue,
         Min = MinValue,
-        kAttrValue = Value
+        kAttrValue = Value,
+        ValueProperty = Value,
+        PidImmediateReadValue = Value
     }
 }

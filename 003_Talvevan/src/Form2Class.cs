@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Runtime;
-using Talvevan.Comm;
 
 
 namespace Talvevan

@@ -79,5 +79,19 @@ namespace Talvevan
             ObjectsContainer found = Objects.Find(o => Name != null && Name.StartsWith(o.DeviceType));
             return found ?? new ObjectsContainer { DeviceType = Name };
         }
+
+        /// <summary>
+        /// The name of a class number in the first device type that has it; "" when none does.
+        /// </summary>
+        public string FindClassNameByNumber(byte Class)
+        {
+            foreach (ObjectsContainer container in Objects)
+            {
+                string name = container.FindClassNameByClassNumber(Class);
+                if (name != "")
+                    return name;
+            }
+            return "";
+        }
     }
 }

@@ -21,6 +21,15 @@ namespace Talvevan
     public delegate void AnalysisHandler();
 
     /// <summary>
+    /// Values for Transaction.PriorityWrite. Any value but 0 puts the request on the priority
+    /// queue, which is sent before the normal one.
+    /// </summary>
+    public enum PriorityLevels : byte
+    {
+        MenuPriority = 1
+    }
+
+    /// <summary>
     /// Takes every request of the program. Watbus requests go on the Watbus client's queues, where
     /// the polling engine picks them up (priority writes first); a request for an EtherCAT device
     /// is handed to the EtherCAT client. A dispatcher thread takes the finished transactions from

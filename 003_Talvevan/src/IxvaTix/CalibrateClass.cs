@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TalvevanWatBus;
 using System.Windows.Forms;
 using System.Drawing;
 

@@ -123,11 +123,12 @@ namespace Talvevan.IxvaTix
 
         void MountResponse(Transaction Trans)
         {
-            // This runs on the response path and sets the flag that ends the MountDrive wait.
-            if (Trans.State == "Exception")
-            {
+            // This runs on the response path and sets the flag that ends the MountDrive wait:
+            // mounted on success, an error for any other outcome.
+            if (Trans.State == "Success")
+                DriveMounted = true;
+            else
                 ExceptionHappened = true;
-            }
         }
     }
 }

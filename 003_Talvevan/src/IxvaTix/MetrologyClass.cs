@@ -75,4 +75,12 @@ namespace Talvevan.IxvaTix
         {
         }
     }
+
+    /// <summary>
+    /// A sensor logged alongside the auto-cal run (SourcesClass, RtoTClass). It holds the same
+    /// fields as a metrology sensor.
+    /// </summary>
+    public class LoggingSensorClass : MetrologySensorClass
+    {
+    }
 }

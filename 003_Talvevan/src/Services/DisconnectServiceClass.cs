@@ -166,7 +166,7 @@ namespace Talvevan.Services
 		}
 
 	/// <summary>
-	/// Builds a one-byte parameter, with Value filled through both its Byte and UInt16 views.
+	/// Builds a one-byte parameter, with WriteValue filled through both its Byte and UInt16 views.
 	/// </summary>
 	private void Write(DeviceClass Dev, byte Class, byte Member, byte Instance, byte Value)
 	{
@@ -175,8 +175,8 @@ namespace Talvevan.Services
 		Param.Class = Class;
 		Param.Member = Member;
 		Param.Instance = Instance;
-		Param.Value.Byte = Value;
-		Param.Value.UInt16 = Value;
+		Param.WriteValue.Byte = Value;
+		Param.WriteValue.UInt16 = Value;
 		Param.DataType = "UByte";
 
 		WriteParam(Dev, Param);

@@ -6,9 +6,7 @@ using System.Runtime;
 using System.IO;
 using System.Threading;
 using System.Xml.Serialization;
-using Talvevan.Comm.Xml;
 using Talvevan.Data_Dictionary;
-using Talvevan.Comm;
 
 
 namespace Talvevan.Services

@@ -52,7 +52,6 @@ namespace Talvevan.Services
         private int CaptureDelay;
         private string FileName;
         private int DownloadCounter;
-        private int QtyAlarmsRead = 0;
         private int QtyHeaterRead = 0;
         private double CurrentX = 1.0;
         private int Passes = 0;
@@ -1015,11 +1014,19 @@ namespace Talvevan.Services
 
             if (DialogResult.OK != SaveFD.ShowDialog())
                 return;
-            FileName = SaveFD.FileName;
+            SaveSettingsToDisk(SaveFD.FileName);
+        }
+
+        /// <summary>
+        /// Reads channels 1 to 4 of the heater's device and writes them to FileName once all four
+        /// have answered.
+        /// </summary>
+        public void SaveSettingsToDisk(string FileName)
+        {
+            this.FileName = FileName;
 
             // Counters and the capture list are reset before any request is queued, so replies
             // belonging to an earlier save do not count toward this one.
-            QtyAlarmsRead = 0;
             QtyHeaterRead = 0;
             CapturedHeaterData.Clear();
 
@@ -1071,7 +1078,11 @@ namespace Talvevan.Services
 
             if (DialogResult.OK != ReadFD.ShowDialog())
                 return;
+            ReadFromDisk(ReadFD.FileName);
+        }
 
+        public void ReadFromDisk(string FileName)
+        {
             CapturedHeaterData.Clear();
 
             // First Load Heater Info
@@ -1104,14 +1115,14 @@ namespace Talvevan.Services
             ThisHeater.ChannelNumber = 4;
             CapturedHeaterData.Add(ThisHeater);
 
-            ReadData(ReadFD.FileName);
+            ReadData(FileName);
         }
 
         private void DownloadTimer_Tick(object sender, EventArgs e)
         {
-            // The file is written only once both counts reach their targets. Otherwise the timer
+            // The file is written only once all four heaters have answered. Otherwise the timer
             // gives up after 50 ticks of 100 ms, about 5 s, and no file is written.
-            if (QtyAlarmsRead >= 12 && QtyHeaterRead >= 4)
+            if (QtyHeaterRead >= 4)
             {
                 if (FileName != "")
                 {

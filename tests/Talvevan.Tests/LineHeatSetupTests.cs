@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Talvevan.Services;
+using Xunit;
+
+namespace Talvevan.Tests
+{
+  public class LineHeatSetupTests
+  {
+    [Fact]
+    public void SaveWritesTheFourHeatersAndLoadReadsThemBack()
+    {
+      TransactionManagerClass manager = new TransactionManagerClass();
+      LineHeatSetupClass setup = new LineHeatSetupClass();
+      setup.TransManagerRef = manager;
+      setup.Heater = new HeaterClass { MyDevice = new DeviceClass(), ZoneAddress = 6 };
+      string file = Path.GetTempFileName();
+      File.Delete(file);
+
+      setup.SaveSettingsToDisk(file);
+
+      // Answer each class 198 read as the device would: member 25 (resistance high limit) is
+      // 10 x the instance.
+      Assert.Equal(4, manager.WatbusClient.TxQueue.Count);
+      Transaction t;
+      while (manager.WatbusClient.TxQueue.TryDequeue(out t))
+      {
+        Assert.Equal(198, t.Class);
+        t.State = "Success";
+        t.PointsList = new List<CmiPoint> { new CmiPoint { Class = 198, Member = 25, Instance = t.Instance, FloatValue = 10f * t.Instance } };
+        manager.WatbusClient.RxQueue.Enqueue(t);
+      }
+      for (int i = 0; i < 300 && !File.Exists(file); i++)
+      {
+        Application.DoEvents();
+        Thread.Sleep(10);
+      }
+      manager.Terminate();
+
+      string[] lines = File.ReadAllLines(file);
+      Assert.Equal(5, lines.Length);
+      Assert.Contains(",40.00,", lines[4]);
+
+      setup.ReadFromDisk(file);
+      var loaded = (List<HeaterClass>)typeof(LineHeatSetupClass)
+        .GetField("CapturedHeaterData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(setup);
+      Assert.Equal(new[] { 10f, 20f, 30f, 40f }, loaded.ConvertAll(h => h.ResistanceAlarmHighSetpoint));
+      File.Delete(file);
+    }
+  }
+}
