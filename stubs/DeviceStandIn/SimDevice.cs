@@ -108,8 +108,37 @@ namespace DeviceStandIn
                 case 0x1A: return SetClass(a);
                 case 0x1D:
                 case 0x1E: return GetMultiple(a);
+                case 0xEA: return Flash(a);
                 default: return Exception(fn, ErrIllegalFunction);
             }
+        }
+
+        // Flash image: the data bytes of the S1/S2/S3 records by address, and the records taken.
+        readonly SortedDictionary<uint, byte> flashImage = new SortedDictionary<uint, byte>();
+        int flashRecords;
+
+        /// <summary>Flash record: 01 EA 01 s3 s2 s1 s0 T N b1..bN (record number, S-record type,
+        /// then the record's count byte and bytes: address, data, checksum). Replies 02 EA 01 and the
+        /// record number. An end record (S7/S8/S9) prints the image held, on standard output.</summary>
+        byte[] Flash(byte[] a)
+        {
+            if (a.Length < 9 || a[2] != 0x01 || a.Length != 9 + a[8]) return Exception(0xEA, ErrBadRequest);
+            int type = a[7];
+            int addressSize = type == 1 || type == 9 ? 2 : type == 2 || type == 8 ? 3 : 4;
+            flashRecords++;
+            if (type >= 1 && type <= 3)
+            {
+                uint address = 0;
+                for (int i = 0; i < addressSize; i++) address = address << 8 | a[9 + i];
+                for (int i = 9 + addressSize; i < a.Length - 1; i++) flashImage[address++] = a[i];
+            }
+            if (type >= 7)
+            {
+                Console.WriteLine("flash image: {0} records, {1} bytes from 0x{2:X}", flashRecords, flashImage.Count,
+                                  flashImage.Count > 0 ? flashImage.Keys.First() : 0);
+                Console.Out.Flush();
+            }
+            return new byte[] { 0x02, 0xEA, 0x01, a[3], a[4], a[5], a[6] };
         }
 
         static List<byte> Reply(byte fn)

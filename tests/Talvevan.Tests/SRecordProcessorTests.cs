@@ -1,6 +1,9 @@
+using System.Collections.Concurrent;
 using System.IO;
 using System.Threading;
 using Talvevan.FlashLoader;
+using Talvevan.MelreNor.Watbus;
+using Talvevan.MelreNor.Watbus.Connection;
 using Xunit;
 
 namespace Talvevan.Tests
@@ -31,6 +34,38 @@ namespace Talvevan.Tests
       Assert.Equal(3, LoadAndFail("S00600004844521B", "S107000001020304EE", "S9030000FC"));
       // 0xEF instead of 0xEE.
       Assert.Equal(-1, LoadAndFail("S00600004844521B", "S107000001020304EF", "S9030000FC"));
+    }
+  
+    [Fact]
+    public void AFileIsFlashedIntoTheDevice()
+    {
+      using (StandIn device = new StandIn("1:RMZ4-1204-AAAA"))
+      {
+        IWatbusData connection = WatbusFactory.GetWatbusConnection(WatbusFactory.AddLocation("127.0.0.1", "bench"));
+        BlockingCollection<WatbusEventArgs> joined = new BlockingCollection<WatbusEventArgs>();
+        connection.DeviceJoinedBus += (o, e) => joined.Add(e);
+        connection.DiscoverDevices(DeviceType.Control, 1, 1);
+        WatbusEventArgs rmz;
+        Assert.True(joined.TryTake(out rmz, 5000));
+
+        string file = Path.GetTempFileName();
+        File.WriteAllLines(file, new[] { "S00600004844521B", "S107000001020304EE", "S9030000FC" });
+        SRecordProcessor processor = new SRecordProcessor();
+        processor.FileName = file;
+        processor.SelectDevice(rmz);
+        processor.SetConnection(connection as IWatbusComplete);
+        ManualResetEvent complete = new ManualResetEvent(false);
+        int sent = 0;
+        processor.RecordSent += (s, e) => sent++;
+        processor.UpdateComplete += (s, e) => complete.Set();
+        processor.UpdateDevice();
+
+        Assert.True(complete.WaitOne(10000));
+        Assert.Equal(3, sent);
+        Assert.Equal("flash image: 3 records, 4 bytes from 0x0", device.ReadLine());
+        connection.Close();
+        File.Delete(file);
+      }
     }
   }
 }

@@ -34,6 +34,14 @@ namespace Talvevan.Tests
       Assert.Contains("listening", line);
     }
 
+    /// <summary>
+    /// The next line the stand-in prints.
+    /// </summary>
+    public string ReadLine()
+    {
+      return process.StandardOutput.ReadLine();
+    }
+
     public void Dispose()
     {
       process.Kill();
