@@ -25,7 +25,7 @@ namespace Talvevan
         public void HandleTransaction(Transaction Trans)
         {
 
-            WatloweCatMasterClass.eCatMasterRC RetVal; 
+            WatloweCatMasterClass.eCatMasterRC RetVal = WatloweCatMasterClass.eCatMasterRC.EC_ERROR;
             // Reads fill this buffer in place; a complete object must fit in 400 bytes.
             byte[] Buffer = new byte[400];
 
@@ -46,7 +46,7 @@ namespace Talvevan
                     }
                         
                         // get the number of instances
-                    RetVal = EcatMaster.ReadSingle(Device, 0x2000, 21, ref Buffer);
+                    EcatMaster.ReadSingle(Device, 0x2000, 21, ref Buffer);
                     break;
 
                 case "ReadSingle":
@@ -75,7 +75,7 @@ namespace Talvevan
                     }
                     break;
             }
-            Trans.State = "Success"; 
+            Trans.State = RetVal == WatloweCatMasterClass.eCatMasterRC.EC_NOERROR ? "Success" : "Failed";
             RxQueue.Enqueue(Trans); 
         }
 

@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using EcatMaster;
+using Xunit;
+
+namespace Talvevan.Tests
+{
+  /// <summary>
+  /// The EtherCAT connection as the port settings choose it, then CoE requests through
+  /// TransactionManagerClass and EtherCatClientClass to the slave of the master stand-in that the
+  /// shipped ENI file lists.
+  /// </summary>
+  public class EtherCatTests
+  {
+    [Fact]
+    public void AWrittenParameterIsReadBackAndAMissingIndexFails()
+    {
+      System.IO.Directory.SetCurrentDirectory(StandIn.Folder);
+      TransactionManagerClass manager = new TransactionManagerClass();
+      manager.EtherCATClient = new EtherCatClientClass();
+      WatloweCatMasterClass master = manager.EtherCATClient.EcatMaster;
+      master.DeviceRef = new List<DeviceClass>();
+      master.TransManagerRef = manager;
+      DiscoveryServiceClass discovery = new DiscoveryServiceClass { EcatMaster = master, DevicesRef = master.DeviceRef, TransManagerRef = manager };
+      discovery.ConnectViaEtherCAT(new PortSettingsClass { UseEtherCAT = true, EtherCATPort = master.eCatGetNetworkDevices()[0].Description, EtherCatEniFile = "StandIn.xml" });
+      DeviceClass slave = Assert.Single(master.DeviceRef);
+      Assert.Equal("RMZ", slave.Type);
+
+      List<Transaction> answered = new List<Transaction>();
+      Transaction write = new Transaction { Command = "WriteSingle", Device = slave, EcatDevice = slave.EtherCATDevice, CoeIndex = 0x0008, Member = 1, DataType = "USINT", ByteValue = 1 };
+      Transaction read = new Transaction { Command = "ReadSingle", Device = slave, EcatDevice = slave.EtherCATDevice, CoeIndex = 0x0008, Member = 1, CoeSubIndex = 1, Class = 8 };
+      Transaction missing = new Transaction { Command = "ReadSingle", Device = slave, EcatDevice = slave.EtherCATDevice, CoeIndex = 0x0999, Member = 1, CoeSubIndex = 1 };
+      foreach (Transaction request in new[] { write, read, missing })
+      {
+        request.ReadCallback = t => { lock (answered) answered.Add(t); };
+        manager.QueueRequest(request);
+      }
+
+      Assert.True(StandIn.PumpUntil(() => { lock (answered) return answered.Count == 3; }, 5000));
+      manager.Terminate();
+      Assert.Equal("Success", write.State);
+      Assert.Equal(1, Assert.Single(read.PointsList).ByteValue);
+      Assert.Equal("Failed", missing.State);
+    }
+  }
+}
