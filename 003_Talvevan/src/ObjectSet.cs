@@ -45,12 +45,12 @@ namespace Talvevan
         {
             if (!File.Exists("DeviceData/DevicesFiles.csv"))
                 return;
+            DataClass data = new DataClass(null);
             foreach (string line in File.ReadAllLines("DeviceData/DevicesFiles.csv"))
             {
                 string[] cells = line.Split(',');
                 if (cells.Length < 2 || cells[0].Trim() == "")
                     continue;
-                DataClass data = new DataClass(null);
                 data.Classes.Clear();
                 data.ConstructFromTemplate(cells[0]);
                 ObjectsContainer container = new ObjectsContainer { DeviceType = cells[0] };

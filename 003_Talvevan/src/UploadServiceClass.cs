@@ -506,7 +506,7 @@ namespace Talvevan
                     case "WORD":
                     case "UINT":
                     case "INT":
-                        Trans.LongValue = (Int16)Param.Value.UInt16;
+                        Trans.UWordValue = (UInt16)Param.Value.UInt16;
                         Trans.DataType = "Word";
                         break;
                     case "ENUM":
@@ -514,7 +514,7 @@ namespace Talvevan
                         Trans.DataType = "WideEnum";
                         break;
                     case "ENUM8":
-                        Trans.ByteValue = Param.Value.Byte;
+                        Trans.UWordValue = (UInt16)Param.Value.UInt16;
                         Trans.DataType = "Enum";
                         break;
                     case "STRING":
