@@ -2,17 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
+using Talvevan.Services;
 using Xunit;
 
 namespace Talvevan.Tests
 {
   /// <summary>
   /// The program's own classes, joined as Form1's constructor joins them, with the device
-  /// stand-in on 127.0.0.1: an RMZ at zone 1.
+  /// stand-in on 127.0.0.1: an RMZ at zone 1 and an RMG at zone 2.
   /// </summary>
   public sealed class Bench : IDisposable
   {
-    public readonly StandIn Device = new StandIn("1:RMZ4-1204-AAAA");
+    public readonly StandIn Device = new StandIn("1:RMZ4-1204-AAAA", "2:RMG4-0000-AAAA");
     public readonly List<DeviceClass> Devices = new List<DeviceClass>();
     public readonly TransactionManagerClass TransactionManager = new TransactionManagerClass();
     public readonly WatbusPollingEngine WatbusPolling = new WatbusPollingEngine();
@@ -37,11 +38,12 @@ namespace Talvevan.Tests
       DiscoveryService.EcatMaster = EtherCatClient.EcatMaster;
 
       DiscoveryService.StartDeviceDiscovery(new PortSettingsClass { UseEthernet = true });
-      Assert.True(StandIn.PumpUntil(() => Devices.Count == 1 && Devices[0].ClassesKnown &&
-                                          Devices[0].DiscoveredClasses.TrueForAll(c => c.InstanceList != null && c.InstanceList.Count > 0), 20000));
+      Assert.True(StandIn.PumpUntil(() => Devices.Count == 2 && Devices.TrueForAll(d => d.ClassesKnown &&
+                                          d.DiscoveredClasses.TrueForAll(c => c.InstanceList != null && c.InstanceList.Count > 0)), 20000));
     }
 
-    public DeviceClass Rmz { get { return Devices[0]; } }
+    public DeviceClass Rmz { get { return Devices.Find(d => d.Type == "RMZ"); } }
+    public DeviceClass Rmg { get { return Devices.Find(d => d.Type == "RMG"); } }
 
     public void Dispose()
     {
@@ -60,11 +62,12 @@ namespace Talvevan.Tests
       this.bench = bench;
     }
 
-    private ParameterSetClass Upload()
+    private ParameterSetClass Upload(DeviceClass device = null)
     {
-      bench.UploadService.StartUpload(bench.Rmz);
+      device = device ?? bench.Rmz;
+      bench.UploadService.StartUpload(device);
       Assert.True(StandIn.PumpUntil(() => bench.UploadService.UploadComplete, 30000));
-      return bench.Rmz.ParameterSet;
+      return device.ParameterSet;
     }
 
     [Fact]
@@ -114,6 +117,24 @@ namespace Talvevan.Tests
       Assert.True(StandIn.PumpUntil(() => bench.UploadService.VerifyComplete, 30000));
       Assert.Equal(1, bench.UploadService.VerifyNegatives);
       Assert.Equal("FAILED", set.FindParamViaCMI(8, 1, 2).Verified);
+    }
+
+    [Fact]
+    public void ClearingDataMappingsSetsTheRmgOutputsOfInstancesOneToFour()
+    {
+      DisconnectServiceClass DisconnectService = new DisconnectServiceClass();
+      DisconnectService.TransManagerRef = bench.TransactionManager;
+      foreach (DeviceClass d in bench.Devices)
+        DisconnectService.RemoveConnection(d, false);
+
+      ParameterSetClass set = Upload(bench.Rmg);
+      for (byte instance = 1; instance <= 4; instance++)
+      {
+        Assert.Equal(61, set.FindParamViaCMI(6, 5, instance).Value.UInt16);
+        Assert.Equal(1, set.FindParamViaCMI(6, 6, instance).Value.Byte);
+        Assert.Equal(0, set.FindParamViaCMI(6, 12, instance).Value.Byte);
+      }
+      Assert.Equal(0, set.FindParamViaCMI(6, 5, 5).Value.UInt16);
     }
 
     [Fact]

@@ -40,14 +40,14 @@ namespace Talvevan.Services
 		}
 	
 		/// <summary>
-		/// For instances 0 to 3, writes 61, 1 and 0 to members 5, 6 and 12 of class 6. ClearRMG
+		/// For instances 1 to 4, writes 61, 1 and 0 to members 5, 6 and 12 of class 6. ClearRMG
 		/// uses the same sequence.
 		/// </summary>
 		public void ClearRMZ(DeviceClass Device)
 		{
 			byte ndx;
 			
-			for(ndx=0; ndx<4; ndx++)
+			for(ndx=1; ndx<=4; ndx++)
 			{
 				Write(Device, 6, 5, ndx, 61);
 				Write(Device, 6, 6, ndx, 1);
@@ -59,7 +59,7 @@ namespace Talvevan.Services
 		{
 			byte ndx;
 			
-			for(ndx=0; ndx<4; ndx++)
+			for(ndx=1; ndx<=4; ndx++)
 			{
 				Write(Device, 6, 5, ndx, 61);
 				Write(Device, 6, 6, ndx, 1);
@@ -105,7 +105,7 @@ namespace Talvevan.Services
 		{
 			byte ndx;
 			
-			for(ndx=0; ndx<24; ndx++)
+			for(ndx=1; ndx<=24; ndx++)
 			{
 				Write(Device, 6, 5, ndx, 61);
 				Write(Device, 6, 6, ndx, 1);
@@ -121,7 +121,7 @@ namespace Talvevan.Services
 		{
 			byte ndx;
 			
-			for(ndx=0; ndx<24; ndx++)
+			for(ndx=1; ndx<=24; ndx++)
 			{
 				Write(Device, 6, 5, ndx, 61);
 				Write(Device, 6, 6, ndx, 1);
@@ -137,7 +137,7 @@ namespace Talvevan.Services
 		{
 			byte ndx;
 			
-			for(ndx=0; ndx<24; ndx++)
+			for(ndx=1; ndx<=24; ndx++)
 			{
 				Write(Device, 6, 5, ndx, 61);
 				Write(Device, 6, 6, ndx, 1);
@@ -153,7 +153,7 @@ namespace Talvevan.Services
 		{
 			byte ndx;
 			
-			for(ndx=0; ndx<24; ndx++)
+			for(ndx=1; ndx<=24; ndx++)
 			{
 				Write(Device, 6, 5, ndx, 61);
 				Write(Device, 6, 6, ndx, 1);
@@ -177,7 +177,7 @@ namespace Talvevan.Services
 		Param.Instance = Instance;
 		Param.WriteValue.Byte = Value;
 		Param.WriteValue.UInt16 = Value;
-		Param.DataType = "UByte";
+		Param.DataType = "USINT";
 
 		WriteParam(Dev, Param);
 	}	
