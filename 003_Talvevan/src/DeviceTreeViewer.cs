@@ -4,9 +4,9 @@ using System.Windows.Forms;
 namespace Talvevan
 {
     /// <summary>
-    /// Shows the discovered devices in a TreeView: one node per device, its Tag the DeviceClass
-    /// and its menu PopUpMenu, with the device's details below it unless the tree shows devices
-    /// only. Refresh rebuilds the tree when a refresh was asked for, then calls ScanComplete.
+    /// Shows the discovered devices in a TreeView: a root node per connection type and below it
+    /// one node per device, its Tag the DeviceClass and its menu PopUpMenu, with the device's
+    /// details below it unless the tree shows devices only. Refresh rebuilds the tree when a refresh was asked for, then calls ScanComplete.
     /// </summary>
     public class DeviceTreeViewer
     {
@@ -56,7 +56,11 @@ namespace Talvevan
                         Node.Nodes.Add("Serial number: " + Device.DeviceInfo.SerialNumber);
                         Node.Nodes.Add("Firmware: " + Device.DeviceInfo.FirmwareVersion);
                     }
-                    MyTreeView.Nodes.Add(Node);
+                    // Devices sit one level down, under a root node for their connection.
+                    TreeNode[] Roots = MyTreeView.Nodes.Find(Device.ConnectionType, false);
+                    TreeNode Root = Roots.Length > 0 ? Roots[0] : MyTreeView.Nodes.Add(Device.ConnectionType, Device.ConnectionType);
+                    Root.Nodes.Add(Node);
+                    Root.Expand();
                 }
             }
             MyTreeView.EndUpdate();

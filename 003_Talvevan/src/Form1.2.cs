@@ -25,6 +25,8 @@ namespace Talvevan
             // Every control referenced in this constructor is created here, so this call must come
             // first.
             InitializeComponent();
+            // The loop view's splitter sits 300 pixels from the container's left edge.
+            this.splitContainer1.SplitterDistance = 300;
             WatbusFactory.Init();
             // The constructor runs on the UI thread before the window is shown, so every Sleep
             // here adds directly to startup time. Together the sleeps in the constructor come to
@@ -118,7 +120,7 @@ namespace Talvevan
             // Remove Setup page
             if ( !FeatureSet.Setup )
             {
-                tabControl1.TabPages.RemoveByKey( "tabPageSetup"         );
+                tabControl1.TabPages.RemoveByKey( "tabPageSettings"         );
                 tabControl1.TabPages.RemoveByKey( "tabPageAlarmSetup"    );
                 tabControl1.TabPages.RemoveByKey( "tabPageIOMap"         );
                 tabControl1.TabPages.RemoveByKey( "tabPageParameterTree" );
@@ -150,7 +152,7 @@ namespace Talvevan
                 tabControl1.TabPages.RemoveByKey("tabPageLineHeatSetup");
                 tabControl1.TabPages.RemoveByKey("tabPageLineHeatEng");
 
-                tabControl1.TabPages.RemoveByKey("tabPageSetup");
+                tabControl1.TabPages.RemoveByKey("tabPageSettings");
                 tabControl1.TabPages.RemoveByKey("tabPageDebug");
                 tabControl1.TabPages.RemoveByKey("tabPageLoopView");
                 tabControl1.TabPages.RemoveByKey("tabPageTune");

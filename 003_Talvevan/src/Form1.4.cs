@@ -25,7 +25,7 @@ namespace Talvevan
 
 			// IndexOfKey returns -1 for a key with no page, so a renamed page silently stops its
 			// branch from running.
-			int selectedMenu = tabControl1.TabPages.IndexOfKey("tabPageSetup");
+			int selectedMenu = tabControl1.TabPages.IndexOfKey("tabPageSettings");
 
 			if (tabControl1.SelectedIndex == selectedMenu)
 			{
@@ -310,7 +310,7 @@ namespace Talvevan
 
 		private void dataGridViewLiveWatch_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
 		{
-			int colInstance = 1;
+			int colInstance = 3;
 
 			if ((e.ColumnIndex == colInstance))
 			{

@@ -119,52 +119,6 @@ namespace Talvevan
 
 
 
-        /// <summary>
-        /// Builds the default line-heating table of 500 numbered rows. Only row 0 gets non-zero
-        /// seed values. The other rows start at "0".
-        /// </summary>
-        public Form1()
-        {
-            // This must come first. Until it runs, the grid, its columns and splitContainer1 are
-            // still null, and every line below would throw NullReferenceException.
-            InitializeComponent();
-            LastJobId = 0;
-            // Rows.Add(int) appends that many empty rows. The indexes 0 to 499 used below depend
-            // on this count. If the grid were data-bound through DataSource, Rows.Add would throw
-            // InvalidOperationException.
-            dataGridViewLineHeating.Rows.Add(500);
-            // Point numbers are stored as text and count from 1: row 0 holds "1" and row 499 holds
-            // "500".
-            dataGridViewLineHeating.Rows[0].Cells[this.colPointNr.Index].Value = "1";
-            // Row 0 is the only seeded row, with "5", "30", "60" and "90" in four columns. Columns
-            // are found through their Index property rather than a fixed number, so these writes
-            // still hit the right column if the columns are reordered.
-            dataGridViewLineHeating.Rows[0].Cells[dataGridViewTextBoxColumn1.Index].Value = "5";
-            dataGridViewLineHeating.Rows[0].Cells[dataGridViewTextBoxColumn2.Index].Value = "30";
-            dataGridViewLineHeating.Rows[0].Cells[dataGridViewTextBoxColumn3.Index].Value = "60";
-            dataGridViewLineHeating.Rows[0].Cells[dataGridViewTextBoxColumn10.Index].Value = "90";
-            // The loop starts at 1 so row 0's seed values are not overwritten. Its bound of 500
-            // must match the count passed to Rows.Add. A larger bound makes Rows[jj] throw
-            // ArgumentOutOfRangeException, and a smaller one leaves the last rows with no values.
-            for (int jj = 1; jj < 500; jj++)
-            {
-                // String concatenation turns the number into text: for jj = 9 the cell gets "10".
-                dataGridViewLineHeating.Rows[jj].Cells[this.colPointNr.Index].Value = "" + (jj + 1);
-                // Every value is stored as the string "0", not a number, so code that reads these
-                // cells has to parse them.
-                dataGridViewLineHeating.Rows[jj].Cells[dataGridViewTextBoxColumn1.Index].Value = "0";
-                dataGridViewLineHeating.Rows[jj].Cells[dataGridViewTextBoxColumn2.Index].Value = "0";
-                dataGridViewLineHeating.Rows[jj].Cells[this.dataGridViewTextBoxColumn3.Index].Value = "0";
-                dataGridViewLineHeating.Rows[jj].Cells[this.dataGridViewTextBoxColumn10.Index].Value = "0";
-                // Only rows 1 to 499 receive a colNewOffset value in this constructor. Row 0 gets
-                // none here.
-                dataGridViewLineHeating.Rows[jj].Cells[colNewOffset.Index].Value = "0";
-            }
-            // This is set after InitializeComponent, so it replaces whatever distance the layout
-            // gave the splitter. The value is in pixels from the left or top edge, depending on
-            // the container's Orientation.
-            this.splitContainer1.SplitterDistance = 300;
-        }
 
 
 

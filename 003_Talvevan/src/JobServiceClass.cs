@@ -180,11 +180,11 @@ namespace Talvevan
                         Job.State = Job.ActionSequence.Dequeue();
                         break;
                     case "FindSpecifiedDevice":
-                        // Stays on this step until DiscoveryService holds at least three devices,
-                        // then takes the entry at index 2.
-                        if (DiscoveryService.DevicesRef.Count > 2)
+                        // Stays on this step until DiscoveryService holds a device with the
+                        // model number the job names.
+                        Job.MyDevice = DiscoveryService.FindDeviceByModelNumber(Job.DownloadToUnitName);
+                        if (Job.MyDevice != null)
                         {
-                            Job.MyDevice = DiscoveryService.DevicesRef[2];
                             Console.Items.Add("      Found Device");
                             Job.State = Job.ActionSequence.Dequeue();
                         }

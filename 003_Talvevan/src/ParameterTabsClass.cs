@@ -13,6 +13,10 @@ namespace Talvevan
         public DeviceClass MyDevice;
         public bool FilterRequested;
         public DataGridView Grid;
+        public ProgressBar UploadProgressBar = new ProgressBar();
+        public Label UploadProgressLabel = new Label();
+        public ProgressBar DownloadProgressBar = new ProgressBar();
+        public Label DownloadProgressLabel = new Label();
 
         public ParameterTabControlClass(string Title) : base(Title)
         {
@@ -24,6 +28,13 @@ namespace Talvevan
             foreach (string Heading in new[] { "Name", "Class", "Member", "Instance", "DataType", "Access", "Value", "Written", "Verified" })
                 Grid.Columns.Add(Heading, Heading);
             Controls.Add(Grid);
+            // Upload and download progress, each a bar with its "value/maximum" label.
+            FlowLayoutPanel Progress = new FlowLayoutPanel();
+            Progress.Dock = DockStyle.Top;
+            Progress.Height = 30;
+            Progress.Controls.AddRange(new Control[] { new Label { Text = "Upload" }, UploadProgressBar, UploadProgressLabel,
+                                                       new Label { Text = "Download" }, DownloadProgressBar, DownloadProgressLabel });
+            Controls.Add(Progress);
         }
     }
 

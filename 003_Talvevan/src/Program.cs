@@ -1,5 +1,28 @@
+using System;
+using System.Windows.Forms;
+
 namespace Talvevan
 {
+    static class Program
+    {
+        /// <summary>
+        /// The arguments reach Form1 through its Tag; Form1_Load starts the command-line job they
+        /// name (a parameter file and a device's model number).
+        /// </summary>
+        [STAThread]
+        static void Main(string[] args)
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Form1 MainForm = new Form1();
+            MainForm.Tag = args;
+            Application.Run(MainForm);
+            // Mono's Application.Exit raises FormClosing but not FormClosed, so the threads that
+            // Form1_FormClosed stops would keep the process alive after the command-line job.
+            Environment.Exit(Environment.ExitCode);
+        }
+    }
+
     /// <summary>
     /// The value fields are independent; nothing ties them to DataType.
     /// </summary>

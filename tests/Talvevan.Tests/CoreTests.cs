@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using Talvevan.Services;
@@ -135,6 +136,22 @@ namespace Talvevan.Tests
         Assert.Equal(0, set.FindParamViaCMI(6, 12, instance).Value.Byte);
       }
       Assert.Equal(0, set.FindParamViaCMI(6, 5, 5).Value.UInt16);
+    }
+
+    [Fact]
+    public void TheCommandLineJobDownloadsTheFileToTheNamedDeviceAndExitsWith22()
+    {
+      Assert.NotEqual(61, Upload().FindParamViaCMI(6, 5, 1).Value.UInt16);
+
+      Process program = Process.Start(new ProcessStartInfo("mono", "Talvevan.exe " + Path.Combine("ConfigFiles", "RMZ4-1204-AAAA.csv") + " RMZ4-1204-AAAA")
+      {
+        UseShellExecute = false,
+        WorkingDirectory = StandIn.Folder
+      });
+
+      Assert.True(program.WaitForExit(60000));
+      Assert.Equal(22, program.ExitCode);
+      Assert.Equal(61, Upload().FindParamViaCMI(6, 5, 1).Value.UInt16);
     }
 
     [Fact]

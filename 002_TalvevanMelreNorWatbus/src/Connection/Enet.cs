@@ -10,9 +10,10 @@ namespace Talvevan.MelreNor.Watbus.Connection
   /// <summary>
   /// The Ethernet link. Each message goes in one UDP datagram to the location's address on Port:
   /// bytes 0-3 hold the transaction id (high byte first), byte 4 the zone, and the message
-  /// follows. A device answers with a datagram of the same layout and the same transaction id.
-  /// Like the serial bus, one request is on the wire at a time, so answers come back in order; a
-  /// request that gets no answer after MaxTries tries is handed up as a ReplyTimeout.
+  /// follows. A device answers with a datagram of the same layout and the same transaction id,
+  /// which matches the answer to its request, so up to MaxOutstanding requests are on the wire at
+  /// once. A request that gets no answer after MaxTries tries of ReplyTimeoutMs is handed up as a
+  /// ReplyTimeout. Answers and timeouts are handed up from the send thread only.
   /// </summary>
   public class Enet : IWatbusLink
   {
@@ -20,6 +21,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
     private const int ReplyTimeoutMs = 200;
     private const int MaxTries = 3;
     private const int HeaderSize = 5;
+    private const int MaxOutstanding = 32;
 
     private class Request
     {
@@ -28,17 +30,20 @@ namespace Talvevan.MelreNor.Watbus.Connection
       internal WatbusLinkFrameType frameType;
       internal byte[] packet;
       internal uint transactionId;
+      internal byte[] datagram;
+      internal int tries;
+      internal DateTime firstSent, lastSent;
+      internal byte[] reply;
     }
 
     private ReceivedPacket responseHandlerMethod;
     private readonly Queue<Request> requestQueue = new Queue<Request>();
     private readonly Queue<Request> flushedQueue = new Queue<Request>();
     private readonly AutoResetEvent requestQueued = new AutoResetEvent(false);
-    private readonly AutoResetEvent replyArrived = new AutoResetEvent(false);
+    private readonly Dictionary<uint, Request> outstanding = new Dictionary<uint, Request>();
+    private readonly Queue<Request> answeredQueue = new Queue<Request>();
     private readonly string myLocation;
     private UdpClient socket;
-    private Request waitingRequest;
-    private byte[] reply;
     private bool portOpen;
     private bool sending;
     private TimeSpan typicalRequestTime = TimeSpan.Zero;
@@ -97,7 +102,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
 
     /// <summary>
     /// Drops the queued requests for a zone. Each is handed up as a ReplyTimeout by the send thread
-    /// before it sends anything else, so a handler that calls Flush is not called again from inside.
+    /// on its next pass, so a handler that calls Flush is not called again from inside.
     /// </summary>
     public void Flush(int flushAddress)
     {
@@ -140,84 +145,87 @@ namespace Talvevan.MelreNor.Watbus.Connection
 
     private void SendThread()
     {
-      while (portOpen || QueueSize > 0)
+      while (portOpen || QueueSize > 0 || sending)
       {
-        Request request = null, flushed = null;
+        List<Request> toSend = new List<Request>(), handUp = new List<Request>();
         lock (requestQueue)
         {
-          if (flushedQueue.Count > 0)
-            flushed = flushedQueue.Dequeue();
-          else if (requestQueue.Count > 0 && !PauseSending)
-            request = requestQueue.Dequeue();
-          sending = request != null;
+          while (flushedQueue.Count > 0)
+            handUp.Add(flushedQueue.Dequeue());
+          while (answeredQueue.Count > 0)
+            handUp.Add(answeredQueue.Dequeue());
+          lock (outstanding)
+          {
+            foreach (Request waiting in outstanding.Values.Where(r => DateTime.Now - r.lastSent >= TimeSpan.FromMilliseconds(ReplyTimeoutMs)).ToList())
+            {
+              if (waiting.tries < MaxTries)
+                toSend.Add(waiting);
+              else
+              {
+                outstanding.Remove(waiting.transactionId);
+                handUp.Add(waiting);
+              }
+            }
+            while (requestQueue.Count > 0 && !PauseSending && outstanding.Count < MaxOutstanding)
+            {
+              Request request = requestQueue.Dequeue();
+              if (request.frameType == WatbusLinkFrameType.RequestExpectingReply || request.frameType == WatbusLinkFrameType.PingingDevice)
+                outstanding[request.transactionId] = request;
+              toSend.Add(request);
+            }
+            sending = outstanding.Count > 0;
+          }
         }
-        if (flushed != null)
+        toSend.ForEach(Send);
+        foreach (Request request in handUp)
         {
-          Interlocked.Increment(ref totalFailedReceivedItems);
-          HandUp(flushed, WatbusLinkFrameType.ReplyTimeout, new byte[0]);
+          if (request.reply != null)
+          {
+            Interlocked.Increment(ref totalReceivedItems);
+            typicalRequestTime = new TimeSpan((DateTime.Now.Subtract(request.firstSent).Ticks + typicalRequestTime.Ticks * 10) / 11);
+            HandUp(request, WatbusLinkFrameType.Reply, request.reply);
+          }
+          else
+          {
+            Interlocked.Increment(ref totalFailedReceivedItems);
+            HandUp(request, WatbusLinkFrameType.ReplyTimeout, request.tries > 0 ? request.packet : new byte[0]);
+          }
         }
-        else if (request != null)
+        if (toSend.Count == 0 && handUp.Count == 0)
         {
-          Exchange(request);
-          sending = false;
-        }
-        else
-        {
-          if (PauseSending && ReceivedBufferEmptyWhilePaused != null)
+          if (PauseSending && !sending && ReceivedBufferEmptyWhilePaused != null)
             ReceivedBufferEmptyWhilePaused(this, EventArgs.Empty);
-          requestQueued.WaitOne(50);
+          requestQueued.WaitOne(10);
         }
       }
     }
 
     /// <summary>
-    /// Sends one request and, when it expects an answer, waits for it, sending again up to
-    /// MaxTries times.
+    /// Sends a request, or sends it again when its answer is late.
     /// </summary>
-    private void Exchange(Request request)
+    private void Send(Request request)
     {
-      byte[] datagram = new byte[HeaderSize + request.packet.Length];
-      datagram[0] = (byte)(request.transactionId >> 24);
-      datagram[1] = (byte)(request.transactionId >> 16);
-      datagram[2] = (byte)(request.transactionId >> 8);
-      datagram[3] = (byte)request.transactionId;
-      datagram[4] = (byte)request.zone;
-      Array.Copy(request.packet, 0, datagram, HeaderSize, request.packet.Length);
-      bool expectingReply = request.frameType == WatbusLinkFrameType.RequestExpectingReply ||
-                            request.frameType == WatbusLinkFrameType.PingingDevice;
-      DateTime start = DateTime.Now;
-
-      reply = null;
-      waitingRequest = expectingReply ? request : null;
-      replyArrived.Reset();
-      for (int tries = 0; tries < (expectingReply ? MaxTries : 1); tries++)
+      if (request.datagram == null)
       {
-        try
-        {
-          socket.Send(datagram, datagram.Length);
-          Interlocked.Increment(ref totalSentItems);
-        }
-        catch (Exception)
-        {
-          break;
-        }
-        if (!expectingReply || replyArrived.WaitOne(ReplyTimeoutMs))
-          break;
+        request.datagram = new byte[HeaderSize + request.packet.Length];
+        request.datagram[0] = (byte)(request.transactionId >> 24);
+        request.datagram[1] = (byte)(request.transactionId >> 16);
+        request.datagram[2] = (byte)(request.transactionId >> 8);
+        request.datagram[3] = (byte)request.transactionId;
+        request.datagram[4] = (byte)request.zone;
+        Array.Copy(request.packet, 0, request.datagram, HeaderSize, request.packet.Length);
+        request.firstSent = DateTime.Now;
       }
-      waitingRequest = null;
-      if (!expectingReply)
-        return;
-
-      typicalRequestTime = new TimeSpan((DateTime.Now.Subtract(start).Ticks + typicalRequestTime.Ticks * 10) / 11);
-      if (reply != null)
+      request.tries++;
+      request.lastSent = DateTime.Now;
+      try
       {
-        Interlocked.Increment(ref totalReceivedItems);
-        HandUp(request, WatbusLinkFrameType.Reply, reply);
+        socket.Send(request.datagram, request.datagram.Length);
+        Interlocked.Increment(ref totalSentItems);
       }
-      else
+      catch (Exception)
       {
-        Interlocked.Increment(ref totalFailedReceivedItems);
-        HandUp(request, WatbusLinkFrameType.ReplyTimeout, request.packet);
+        request.tries = MaxTries;
       }
     }
 
@@ -228,8 +236,9 @@ namespace Talvevan.MelreNor.Watbus.Connection
     }
 
     /// <summary>
-    /// Takes each datagram from the device: the answer to the waiting request, or a broadcast
-    /// (message byte 0 is 3), which is handed up at once. Anything else is stale and dropped.
+    /// Takes each datagram from the device: the answer to a request on the wire, queued for the
+    /// send thread, or a broadcast (message byte 0 is 3), which is handed up at once. Anything else
+    /// is stale and dropped.
     /// </summary>
     private void ReceiveThread()
     {
@@ -252,15 +261,20 @@ namespace Talvevan.MelreNor.Watbus.Connection
         uint transactionId = (uint)(datagram[0] << 24 | datagram[1] << 16 | datagram[2] << 8 | datagram[3]);
         byte[] packet = new byte[datagram.Length - HeaderSize];
         Array.Copy(datagram, HeaderSize, packet, 0, packet.Length);
-        Request waiting = waitingRequest;
+        Request waiting;
 
         if (packet[0] == 3)
           HandUp(new Request { deviceType = DeviceType.Control, zone = datagram[4] }, WatbusLinkFrameType.Broadcast, packet);
-        else if (waiting != null && waiting.transactionId == transactionId && reply == null)
-        {
-          reply = packet;
-          replyArrived.Set();
-        }
+        else
+          lock (requestQueue)
+            lock (outstanding)
+              if (outstanding.TryGetValue(transactionId, out waiting))
+              {
+                outstanding.Remove(transactionId);
+                waiting.reply = packet;
+                answeredQueue.Enqueue(waiting);
+                requestQueued.Set();
+              }
       }
     }
 
