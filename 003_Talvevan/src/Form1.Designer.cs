@@ -17,6 +17,13 @@ namespace Talvevan
 
         #region Windows Form Designer generated code
 
+        // Pages for the keys Form1's constructor removes that no field in Form1.cs names.
+        private System.Windows.Forms.TabPage tabPageRate;
+        private System.Windows.Forms.TabPage tabPagePower;
+        private System.Windows.Forms.TabPage tabPageIxvaTix;
+        private System.Windows.Forms.TabPage tabPageLineBrick;
+        private System.Windows.Forms.TabPage tabPageParameterTree;
+
         /// <summary>
         /// Creates the controls that Form1's code, its handlers and the services it hands them to
         /// use, lays them out on their pages and wires the handlers.
@@ -503,6 +510,11 @@ namespace Talvevan
             this.buttonClearRmgFaults = new System.Windows.Forms.Button();
             this.labelRMG8 = new System.Windows.Forms.Label();
             this.labelRMG6 = new System.Windows.Forms.Label();
+            this.tabPageRate = new System.Windows.Forms.TabPage();
+            this.tabPagePower = new System.Windows.Forms.TabPage();
+            this.tabPageIxvaTix = new System.Windows.Forms.TabPage();
+            this.tabPageLineBrick = new System.Windows.Forms.TabPage();
+            this.tabPageParameterTree = new System.Windows.Forms.TabPage();
             this.colAlarmPlot = new System.Windows.Forms.DataGridViewCheckBoxColumn();
             this.colCurrentPlot = new System.Windows.Forms.DataGridViewCheckBoxColumn();
             this.colSettingsPlot = new System.Windows.Forms.DataGridViewCheckBoxColumn();
@@ -641,6 +653,11 @@ namespace Talvevan
             this.tabControl1.Controls.Add(this.tabPageRMT);
             this.tabControl1.Controls.Add(this.tabPageGatewayBuilder);
             this.tabControl1.Controls.Add(this.tabPageRMG);
+            this.tabControl1.Controls.Add(this.tabPageRate);
+            this.tabControl1.Controls.Add(this.tabPagePower);
+            this.tabControl1.Controls.Add(this.tabPageIxvaTix);
+            this.tabControl1.Controls.Add(this.tabPageLineBrick);
+            this.tabControl1.Controls.Add(this.tabPageParameterTree);
             this.tabControl1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tabControl1.Multiline = true;
             this.tabControl1.Size = new System.Drawing.Size(1280, 836);
@@ -5354,6 +5371,41 @@ namespace Talvevan
             this.labelRMG6.Name = "labelRMG6";
             this.labelRMG6.Text = "RMG6";
             this.labelRMG6.AutoSize = true;
+            // 
+            // tabPageRate
+            // 
+            this.tabPageRate.Size = new System.Drawing.Size(1272, 770);
+            this.tabPageRate.AutoScroll = true;
+            this.tabPageRate.Name = "tabPageRate";
+            this.tabPageRate.Text = "Rate";
+            // 
+            // tabPagePower
+            // 
+            this.tabPagePower.Size = new System.Drawing.Size(1272, 770);
+            this.tabPagePower.AutoScroll = true;
+            this.tabPagePower.Name = "tabPagePower";
+            this.tabPagePower.Text = "Power";
+            // 
+            // tabPageIxvaTix
+            // 
+            this.tabPageIxvaTix.Size = new System.Drawing.Size(1272, 770);
+            this.tabPageIxvaTix.AutoScroll = true;
+            this.tabPageIxvaTix.Name = "tabPageIxvaTix";
+            this.tabPageIxvaTix.Text = "Ixva Tix";
+            // 
+            // tabPageLineBrick
+            // 
+            this.tabPageLineBrick.Size = new System.Drawing.Size(1272, 770);
+            this.tabPageLineBrick.AutoScroll = true;
+            this.tabPageLineBrick.Name = "tabPageLineBrick";
+            this.tabPageLineBrick.Text = "Line Brick";
+            // 
+            // tabPageParameterTree
+            // 
+            this.tabPageParameterTree.Size = new System.Drawing.Size(1272, 770);
+            this.tabPageParameterTree.AutoScroll = true;
+            this.tabPageParameterTree.Name = "tabPageParameterTree";
+            this.tabPageParameterTree.Text = "Parameter Tree";
             ((System.ComponentModel.ISupportInitialize)(this.chartRate)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.chartLineHeating)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.chartLiveWatch)).EndInit();
