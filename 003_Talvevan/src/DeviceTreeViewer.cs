@@ -29,6 +29,14 @@ namespace Talvevan
             this.DevicesOnly = DevicesOnly;
         }
 
+        /// <summary>
+        /// A device node's text, which also names the parameter tab opened from the node.
+        /// </summary>
+        public static string NodeText(DeviceClass Device)
+        {
+            return Device.DeviceInfo.ModelNumber + "  " + Device.DeviceInfo.Name;
+        }
+
         public void RequestRefresh()
         {
             RefreshNeeded = true;
@@ -45,7 +53,7 @@ namespace Talvevan
             {
                 foreach (DeviceClass Device in MyDevicesReference)
                 {
-                    TreeNode Node = new TreeNode(Device.DeviceInfo.ModelNumber + "  " + Device.DeviceInfo.Name);
+                    TreeNode Node = new TreeNode(NodeText(Device));
                     Node.Tag = Device;
                     Node.ContextMenuStrip = PopUpMenu;
                     if (!DevicesOnly)

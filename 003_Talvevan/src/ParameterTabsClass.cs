@@ -49,18 +49,26 @@ namespace Talvevan
         public TabControl MyTabs;
 
         /// <summary>
-        /// Leaves only the pages that are not parameter-set tabs.
+        /// Leaves one empty parameter-set tab, so that every page is a parameter-set tab, one is
+        /// always selected, and the sets that jobs open start at index 1.
         /// </summary>
         public void Initialize()
         {
-            foreach (ParameterTabControlClass Tab in MyTabs.TabPages.OfType<ParameterTabControlClass>().ToList())
-                MyTabs.TabPages.Remove(Tab);
+            MyTabs.TabPages.Clear();
+            AddTab("Parameters");
         }
 
+        /// <summary>
+        /// Opens a tab and selects it. A tab named after a device node shows that device's set.
+        /// </summary>
         public ParameterTabControlClass AddTab(string Title)
         {
             ParameterTabControlClass Tab = new ParameterTabControlClass(Title);
+            Tab.MyDevice = Devices == null ? null : Devices.Find(d => DeviceTreeViewer.NodeText(d) == Title);
+            if (Tab.MyDevice != null)
+                Tab.MyParameterSet = Tab.MyDevice.ParameterSet;
             MyTabs.TabPages.Add(Tab);
+            MyTabs.SelectedTab = Tab;
             return Tab;
         }
 
