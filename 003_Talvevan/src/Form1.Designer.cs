@@ -17,12 +17,18 @@ namespace Talvevan
 
         #region Windows Form Designer generated code
 
-        // Pages for the keys Form1's constructor removes that no field in Form1.cs names.
+        // Pages for the keys Form1's constructor removes, and buttons for handlers of Form1, that no
+        // field in Form1.cs names.
         private System.Windows.Forms.TabPage tabPageRate;
         private System.Windows.Forms.TabPage tabPagePower;
         private System.Windows.Forms.TabPage tabPageIxvaTix;
         private System.Windows.Forms.TabPage tabPageLineBrick;
         private System.Windows.Forms.TabPage tabPageParameterTree;
+        private System.Windows.Forms.Button buttonNewCurveInner;
+        private System.Windows.Forms.Button buttonNewCurveOuter;
+        private System.Windows.Forms.Button buttonWriteNewProtection;
+        private System.Windows.Forms.Button buttonSelectParam;
+        private System.Windows.Forms.Button buttonWriteToParamSet;
 
         /// <summary>
         /// Creates the controls that Form1's code, its handlers and the services it hands them to
@@ -515,6 +521,11 @@ namespace Talvevan
             this.tabPageIxvaTix = new System.Windows.Forms.TabPage();
             this.tabPageLineBrick = new System.Windows.Forms.TabPage();
             this.tabPageParameterTree = new System.Windows.Forms.TabPage();
+            this.buttonNewCurveInner = new System.Windows.Forms.Button();
+            this.buttonNewCurveOuter = new System.Windows.Forms.Button();
+            this.buttonWriteNewProtection = new System.Windows.Forms.Button();
+            this.buttonSelectParam = new System.Windows.Forms.Button();
+            this.buttonWriteToParamSet = new System.Windows.Forms.Button();
             this.colAlarmPlot = new System.Windows.Forms.DataGridViewCheckBoxColumn();
             this.colCurrentPlot = new System.Windows.Forms.DataGridViewCheckBoxColumn();
             this.colSettingsPlot = new System.Windows.Forms.DataGridViewCheckBoxColumn();
@@ -1939,6 +1950,8 @@ namespace Talvevan
             this.tabPageOnLineEdit.Controls.Add(this.buttonWriteOnLineValues);
             this.tabPageOnLineEdit.Controls.Add(this.buttonDuplicate);
             this.tabPageOnLineEdit.Controls.Add(this.buttonOnLineSaveToNV);
+            this.tabPageOnLineEdit.Controls.Add(this.buttonSelectParam);
+            this.tabPageOnLineEdit.Controls.Add(this.buttonWriteToParamSet);
             this.tabPageOnLineEdit.Size = new System.Drawing.Size(1272, 770);
             this.tabPageOnLineEdit.AutoScroll = true;
             this.tabPageOnLineEdit.Name = "tabPageOnLineEdit";
@@ -4420,6 +4433,7 @@ namespace Talvevan
             this.tabInnerCurveGrid.Controls.Add(this.buttonRtoTWrite);
             this.tabInnerCurveGrid.Controls.Add(this.buttonWriteAutoCal);
             this.tabInnerCurveGrid.Controls.Add(this.dataGridViewR_Ro_1);
+            this.tabInnerCurveGrid.Controls.Add(this.buttonNewCurveInner);
             this.tabInnerCurveGrid.Size = new System.Drawing.Size(1272, 770);
             this.tabInnerCurveGrid.AutoScroll = true;
             this.tabInnerCurveGrid.Name = "tabInnerCurveGrid";
@@ -4485,6 +4499,7 @@ namespace Talvevan
             this.tabOuterCurveGrid.Controls.Add(this.button25);
             this.tabOuterCurveGrid.Controls.Add(this.buttonWriteAutoCalOuter);
             this.tabOuterCurveGrid.Controls.Add(this.dataGridViewR_Ro_2);
+            this.tabOuterCurveGrid.Controls.Add(this.buttonNewCurveOuter);
             this.tabOuterCurveGrid.Size = new System.Drawing.Size(1272, 770);
             this.tabOuterCurveGrid.AutoScroll = true;
             this.tabOuterCurveGrid.Name = "tabOuterCurveGrid";
@@ -4537,6 +4552,7 @@ namespace Talvevan
             this.tabProtection.Controls.Add(this.button120);
             this.tabProtection.Controls.Add(this.button132);
             this.tabProtection.Controls.Add(this.dataGridViewZoneProtects);
+            this.tabProtection.Controls.Add(this.buttonWriteNewProtection);
             this.tabProtection.Size = new System.Drawing.Size(1272, 770);
             this.tabProtection.AutoScroll = true;
             this.tabProtection.Name = "tabProtection";
@@ -5406,6 +5422,46 @@ namespace Talvevan
             this.tabPageParameterTree.AutoScroll = true;
             this.tabPageParameterTree.Name = "tabPageParameterTree";
             this.tabPageParameterTree.Text = "Parameter Tree";
+            // 
+            // buttonNewCurveInner
+            // 
+            this.buttonNewCurveInner.Location = new System.Drawing.Point(318, 6);
+            this.buttonNewCurveInner.Size = new System.Drawing.Size(150, 26);
+            this.buttonNewCurveInner.Name = "buttonNewCurveInner";
+            this.buttonNewCurveInner.Text = "New Curve Inner";
+            this.buttonNewCurveInner.Click += new System.EventHandler(this.buttonNewCurveInner_Click);
+            // 
+            // buttonNewCurveOuter
+            // 
+            this.buttonNewCurveOuter.Location = new System.Drawing.Point(318, 6);
+            this.buttonNewCurveOuter.Size = new System.Drawing.Size(150, 26);
+            this.buttonNewCurveOuter.Name = "buttonNewCurveOuter";
+            this.buttonNewCurveOuter.Text = "New Curve Outer";
+            this.buttonNewCurveOuter.Click += new System.EventHandler(this.buttonNewCurveOuter_Click);
+            // 
+            // buttonWriteNewProtection
+            // 
+            this.buttonWriteNewProtection.Location = new System.Drawing.Point(630, 6);
+            this.buttonWriteNewProtection.Size = new System.Drawing.Size(150, 26);
+            this.buttonWriteNewProtection.Name = "buttonWriteNewProtection";
+            this.buttonWriteNewProtection.Text = "Write New Protection";
+            this.buttonWriteNewProtection.Click += new System.EventHandler(this.buttonWriteNewProtection_Click);
+            // 
+            // buttonSelectParam
+            // 
+            this.buttonSelectParam.Location = new System.Drawing.Point(474, 6);
+            this.buttonSelectParam.Size = new System.Drawing.Size(150, 26);
+            this.buttonSelectParam.Name = "buttonSelectParam";
+            this.buttonSelectParam.Text = "Select Param";
+            this.buttonSelectParam.Click += new System.EventHandler(this.buttonSelectParam_Click);
+            // 
+            // buttonWriteToParamSet
+            // 
+            this.buttonWriteToParamSet.Location = new System.Drawing.Point(630, 6);
+            this.buttonWriteToParamSet.Size = new System.Drawing.Size(150, 26);
+            this.buttonWriteToParamSet.Name = "buttonWriteToParamSet";
+            this.buttonWriteToParamSet.Text = "Write To Param Set";
+            this.buttonWriteToParamSet.Click += new System.EventHandler(this.buttonWriteToParamSet_Click);
             ((System.ComponentModel.ISupportInitialize)(this.chartRate)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.chartLineHeating)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.chartLiveWatch)).EndInit();
