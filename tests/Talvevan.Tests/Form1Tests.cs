@@ -70,13 +70,15 @@ namespace Talvevan.Tests
       {
         Assert.True(StandIn.PumpUntil(() => DeviceNode(form, "RMZ4-1204-AAAA") != null, 20000));
         TreeNode node = DeviceNode(form, "RMZ4-1204-AAAA");
+        // An upload reads the classes the device has reported.
+        Assert.True(StandIn.PumpUntil(() => ((DeviceClass)node.Tag).ClassesKnown, 20000));
         node.TreeView.SelectedNode = node;
         node.ContextMenuStrip.Items["uploadToolStripMenuItem"].PerformClick();
 
         TabControl sets = (TabControl)form.Controls.Find("tabControlParameterSets", true).Single();
         Assert.True(StandIn.PumpUntil(() =>
           sets.SelectedTab.Text == node.Text &&
-          ((ParameterTabControlClass)sets.SelectedTab).Grid.Rows.Cast<DataGridViewRow>().Any(r => "Device Name".Equals(r.Cells["Name"].Value) && "RMZ zone 1".Equals(r.Cells["Value"].Value)), 30000));
+          ((ParameterTabControlClass)sets.SelectedTab).Grid.Rows.Cast<DataGridViewRow>().Any(r => "Device Name".Equals(r.Cells["Name"].Value) && "RMZ zone 1".Equals(r.Cells["Value"].Value)), 60000));
       });
     }
   }

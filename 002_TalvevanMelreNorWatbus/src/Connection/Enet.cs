@@ -13,7 +13,8 @@ namespace Talvevan.MelreNor.Watbus.Connection
   /// follows. A device answers with a datagram of the same layout and the same transaction id,
   /// which matches the answer to its request, so up to MaxOutstanding requests are on the wire at
   /// once. A request that gets no answer after MaxTries tries of ReplyTimeoutMs is handed up as a
-  /// ReplyTimeout. Answers and timeouts are handed up from the send thread only.
+  /// ReplyTimeout. Answers and timeouts are handed up from the send thread only, and in the order
+  /// the requests were sent, as on the serial bus: callers may match answers to requests by order.
   /// </summary>
   public class Enet : IWatbusLink
   {
@@ -34,6 +35,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
       internal int tries;
       internal DateTime firstSent, lastSent;
       internal byte[] reply;
+      internal bool done;
     }
 
     private ReceivedPacket responseHandlerMethod;
@@ -41,7 +43,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
     private readonly Queue<Request> flushedQueue = new Queue<Request>();
     private readonly AutoResetEvent requestQueued = new AutoResetEvent(false);
     private readonly Dictionary<uint, Request> outstanding = new Dictionary<uint, Request>();
-    private readonly Queue<Request> answeredQueue = new Queue<Request>();
+    private readonly List<Request> inFlight = new List<Request>();
     private readonly string myLocation;
     private UdpClient socket;
     private bool portOpen;
@@ -101,8 +103,8 @@ namespace Talvevan.MelreNor.Watbus.Connection
     }
 
     /// <summary>
-    /// Drops the queued requests for a zone. Each is handed up as a ReplyTimeout by the send thread
-    /// on its next pass, so a handler that calls Flush is not called again from inside.
+    /// Drops the queued requests for a zone. The send thread hands each up as a ReplyTimeout in its
+    /// turn, so a handler that calls Flush is not called again from inside.
     /// </summary>
     public void Flush(int flushAddress)
     {
@@ -151,9 +153,11 @@ namespace Talvevan.MelreNor.Watbus.Connection
         lock (requestQueue)
         {
           while (flushedQueue.Count > 0)
-            handUp.Add(flushedQueue.Dequeue());
-          while (answeredQueue.Count > 0)
-            handUp.Add(answeredQueue.Dequeue());
+          {
+            Request flushed = flushedQueue.Dequeue();
+            flushed.done = true;
+            inFlight.Add(flushed);
+          }
           lock (outstanding)
           {
             foreach (Request waiting in outstanding.Values.Where(r => DateTime.Now - r.lastSent >= TimeSpan.FromMilliseconds(ReplyTimeoutMs)).ToList())
@@ -163,17 +167,25 @@ namespace Talvevan.MelreNor.Watbus.Connection
               else
               {
                 outstanding.Remove(waiting.transactionId);
-                handUp.Add(waiting);
+                waiting.done = true;
               }
             }
             while (requestQueue.Count > 0 && !PauseSending && outstanding.Count < MaxOutstanding)
             {
               Request request = requestQueue.Dequeue();
               if (request.frameType == WatbusLinkFrameType.RequestExpectingReply || request.frameType == WatbusLinkFrameType.PingingDevice)
+              {
                 outstanding[request.transactionId] = request;
+                inFlight.Add(request);
+              }
               toSend.Add(request);
             }
-            sending = outstanding.Count > 0;
+            while (inFlight.Count > 0 && inFlight[0].done)
+            {
+              handUp.Add(inFlight[0]);
+              inFlight.RemoveAt(0);
+            }
+            sending = inFlight.Count > 0;
           }
         }
         toSend.ForEach(Send);
@@ -236,8 +248,8 @@ namespace Talvevan.MelreNor.Watbus.Connection
     }
 
     /// <summary>
-    /// Takes each datagram from the device: the answer to a request on the wire, queued for the
-    /// send thread, or a broadcast (message byte 0 is 3), which is handed up at once. Anything else
+    /// Takes each datagram from the device: the answer to a request on the wire, which the send
+    /// thread hands up in turn, or a broadcast (message byte 0 is 3), which is handed up at once. Anything else
     /// is stale and dropped.
     /// </summary>
     private void ReceiveThread()
@@ -272,7 +284,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
               {
                 outstanding.Remove(transactionId);
                 waiting.reply = packet;
-                answeredQueue.Enqueue(waiting);
+                waiting.done = true;
                 requestQueued.Set();
               }
       }
