@@ -6,7 +6,8 @@ namespace Talvevan
     /// <summary>
     /// Shows the discovered devices in a TreeView: a root node per connection type and below it
     /// one node per device, its Tag the DeviceClass and its menu PopUpMenu, with the device's
-    /// details below it unless the tree shows devices only. Refresh rebuilds the tree when a refresh was asked for, then calls ScanComplete.
+    /// details below it unless the tree shows devices only. Refresh rebuilds the tree when a
+    /// refresh was asked for, then calls ScanComplete.
     /// </summary>
     public class DeviceTreeViewer
     {

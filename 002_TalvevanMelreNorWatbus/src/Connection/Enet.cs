@@ -42,6 +42,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
     private readonly Queue<Request> requestQueue = new Queue<Request>();
     private readonly Queue<Request> flushedQueue = new Queue<Request>();
     private readonly AutoResetEvent requestQueued = new AutoResetEvent(false);
+    // The requests on the wire by transaction id, and in send order; both under requestQueue's lock.
     private readonly Dictionary<uint, Request> outstanding = new Dictionary<uint, Request>();
     private readonly List<Request> inFlight = new List<Request>();
     private readonly string myLocation;
@@ -158,35 +159,32 @@ namespace Talvevan.MelreNor.Watbus.Connection
             flushed.done = true;
             inFlight.Add(flushed);
           }
-          lock (outstanding)
+          foreach (Request waiting in outstanding.Values.Where(r => DateTime.Now - r.lastSent >= TimeSpan.FromMilliseconds(ReplyTimeoutMs)).ToList())
           {
-            foreach (Request waiting in outstanding.Values.Where(r => DateTime.Now - r.lastSent >= TimeSpan.FromMilliseconds(ReplyTimeoutMs)).ToList())
+            if (waiting.tries < MaxTries)
+              toSend.Add(waiting);
+            else
             {
-              if (waiting.tries < MaxTries)
-                toSend.Add(waiting);
-              else
-              {
-                outstanding.Remove(waiting.transactionId);
-                waiting.done = true;
-              }
+              outstanding.Remove(waiting.transactionId);
+              waiting.done = true;
             }
-            while (requestQueue.Count > 0 && !PauseSending && outstanding.Count < MaxOutstanding)
-            {
-              Request request = requestQueue.Dequeue();
-              if (request.frameType == WatbusLinkFrameType.RequestExpectingReply || request.frameType == WatbusLinkFrameType.PingingDevice)
-              {
-                outstanding[request.transactionId] = request;
-                inFlight.Add(request);
-              }
-              toSend.Add(request);
-            }
-            while (inFlight.Count > 0 && inFlight[0].done)
-            {
-              handUp.Add(inFlight[0]);
-              inFlight.RemoveAt(0);
-            }
-            sending = inFlight.Count > 0;
           }
+          while (requestQueue.Count > 0 && !PauseSending && outstanding.Count < MaxOutstanding)
+          {
+            Request request = requestQueue.Dequeue();
+            if (request.frameType == WatbusLinkFrameType.RequestExpectingReply || request.frameType == WatbusLinkFrameType.PingingDevice)
+            {
+              outstanding[request.transactionId] = request;
+              inFlight.Add(request);
+            }
+            toSend.Add(request);
+          }
+          while (inFlight.Count > 0 && inFlight[0].done)
+          {
+            handUp.Add(inFlight[0]);
+            inFlight.RemoveAt(0);
+          }
+          sending = inFlight.Count > 0;
         }
         toSend.ForEach(Send);
         foreach (Request request in handUp)
@@ -279,14 +277,13 @@ namespace Talvevan.MelreNor.Watbus.Connection
           HandUp(new Request { deviceType = DeviceType.Control, zone = datagram[4] }, WatbusLinkFrameType.Broadcast, packet);
         else
           lock (requestQueue)
-            lock (outstanding)
-              if (outstanding.TryGetValue(transactionId, out waiting))
-              {
-                outstanding.Remove(transactionId);
-                waiting.reply = packet;
-                waiting.done = true;
-                requestQueued.Set();
-              }
+            if (outstanding.TryGetValue(transactionId, out waiting))
+            {
+              outstanding.Remove(transactionId);
+              waiting.reply = packet;
+              waiting.done = true;
+              requestQueued.Set();
+            }
       }
     }
 
