@@ -13,6 +13,7 @@ namespace Talvevan.Tests
     [Fact]
     public void SaveWritesTheFourHeatersAndLoadReadsThemBack()
     {
+      StandIn.GiveThreadAMessageQueue();
       TransactionManagerClass manager = new TransactionManagerClass();
       LineHeatSetupClass setup = new LineHeatSetupClass();
       setup.TransManagerRef = manager;

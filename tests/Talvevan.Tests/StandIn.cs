@@ -21,6 +21,7 @@ namespace Talvevan.Tests
 
     public StandIn(params string[] devices)
     {
+      GiveThreadAMessageQueue();
       Directory.SetCurrentDirectory(Folder);
       string arguments = "\"" + Path.Combine(Folder, "DeviceStandIn.exe") + "\" --data \"" + Folder + "\"" +
                          string.Concat(devices.Select(d => " --device " + d));
@@ -46,6 +47,15 @@ namespace Talvevan.Tests
     {
       process.Kill();
       process.WaitForExit();
+    }
+
+    /// <summary>
+    /// Mono starts a window timer only on a thread that already has a message queue, and the
+    /// program's classes start theirs as they are built; pumping once gives this thread its queue.
+    /// </summary>
+    public static void GiveThreadAMessageQueue()
+    {
+      Application.DoEvents();
     }
 
     /// <summary>
