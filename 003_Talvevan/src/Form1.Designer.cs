@@ -895,7 +895,7 @@ namespace Talvevan
             this.button5.Location = new System.Drawing.Point(786, 6);
             this.button5.Size = new System.Drawing.Size(150, 26);
             this.button5.Name = "button5";
-            this.button5.Text = "5";
+            this.button5.Text = "Reset X Origin";
             this.button5.Click += new System.EventHandler(this.button5_Click);
             // 
             // aboutToolStripMenuItem
@@ -916,7 +916,7 @@ namespace Talvevan
             this.button1.Location = new System.Drawing.Point(318, 6);
             this.button1.Size = new System.Drawing.Size(150, 26);
             this.button1.Name = "button1";
-            this.button1.Text = "1";
+            this.button1.Text = "Chart Min Dec";
             this.button1.Click += new System.EventHandler(this.button1_Click_2);
             // 
             // button2
@@ -924,7 +924,7 @@ namespace Talvevan
             this.button2.Location = new System.Drawing.Point(474, 6);
             this.button2.Size = new System.Drawing.Size(150, 26);
             this.button2.Name = "button2";
-            this.button2.Text = "2";
+            this.button2.Text = "Chart Min Inc";
             this.button2.Click += new System.EventHandler(this.button2_Click_1);
             // 
             // openFileDialog1
@@ -1472,7 +1472,7 @@ namespace Talvevan
             this.button10.Location = new System.Drawing.Point(474, 6);
             this.button10.Size = new System.Drawing.Size(150, 26);
             this.button10.Name = "button10";
-            this.button10.Text = "10";
+            this.button10.Text = "Create Documentation";
             this.button10.Click += new System.EventHandler(this.button10_Click);
             // 
             // dataGridViewLiveWatch
@@ -1792,7 +1792,7 @@ namespace Talvevan
             this.button12.Location = new System.Drawing.Point(318, 6);
             this.button12.Size = new System.Drawing.Size(150, 26);
             this.button12.Name = "button12";
-            this.button12.Text = "12";
+            this.button12.Text = "Read From Disk";
             this.button12.Click += new System.EventHandler(this.button12_Click);
             // 
             // button11
@@ -1800,7 +1800,7 @@ namespace Talvevan
             this.button11.Location = new System.Drawing.Point(474, 6);
             this.button11.Size = new System.Drawing.Size(150, 26);
             this.button11.Name = "button11";
-            this.button11.Text = "11";
+            this.button11.Text = "Save Settings To Disk";
             this.button11.Click += new System.EventHandler(this.button11_Click);
             // 
             // dataGridViewLineHeatSetupR
@@ -2122,7 +2122,7 @@ namespace Talvevan
             this.button15.Location = new System.Drawing.Point(318, 102);
             this.button15.Size = new System.Drawing.Size(150, 26);
             this.button15.Name = "button15";
-            this.button15.Text = "15";
+            this.button15.Text = "Reset Faults";
             this.button15.Click += new System.EventHandler(this.button15_Click);
             // 
             // textBoxHeaterState
@@ -2518,7 +2518,7 @@ namespace Talvevan
             this.button9.Location = new System.Drawing.Point(318, 6);
             this.button9.Size = new System.Drawing.Size(150, 26);
             this.button9.Name = "button9";
-            this.button9.Text = "9";
+            this.button9.Text = "Reset Faults";
             this.button9.Click += new System.EventHandler(this.button9_Click);
             // 
             // comboBoxLineHeatLoop
@@ -2573,7 +2573,7 @@ namespace Talvevan
             this.button17.Location = new System.Drawing.Point(6, 6);
             this.button17.Size = new System.Drawing.Size(150, 26);
             this.button17.Name = "button17";
-            this.button17.Text = "17";
+            this.button17.Text = "Capture Current";
             this.button17.Click += new System.EventHandler(this.button17_Click);
             // 
             // textBoxCapturedProbeCurrent
@@ -2596,7 +2596,7 @@ namespace Talvevan
             this.label30.Location = new System.Drawing.Point(464, 6);
             this.label30.Size = new System.Drawing.Size(150, 20);
             this.label30.Name = "label30";
-            this.label30.Text = "30";
+            this.label30.Text = "Captured Probe Temp";
             this.label30.AutoSize = true;
             this.label30.Click += new System.EventHandler(this.label30_Click);
             // 
@@ -2629,7 +2629,7 @@ namespace Talvevan
             this.button21.Location = new System.Drawing.Point(766, 6);
             this.button21.Size = new System.Drawing.Size(150, 26);
             this.button21.Name = "button21";
-            this.button21.Text = "21";
+            this.button21.Text = "Capture And Log";
             this.button21.Click += new System.EventHandler(this.button21_Click);
             // 
             // button22
@@ -2637,7 +2637,7 @@ namespace Talvevan
             this.button22.Location = new System.Drawing.Point(922, 6);
             this.button22.Size = new System.Drawing.Size(150, 26);
             this.button22.Name = "button22";
-            this.button22.Text = "22";
+            this.button22.Text = "Start Production";
             this.button22.Click += new System.EventHandler(this.button22_Click);
             // 
             // textBoxLiveLedCurrent
@@ -2673,7 +2673,7 @@ namespace Talvevan
             this.button23.Location = new System.Drawing.Point(6, 6);
             this.button23.Size = new System.Drawing.Size(150, 26);
             this.button23.Name = "button23";
-            this.button23.Text = "23";
+            this.button23.Text = "Save To File";
             this.button23.Click += new System.EventHandler(this.button23_Click);
             // 
             // buttonAcceptChanges
@@ -2838,7 +2838,7 @@ namespace Talvevan
             this.tabPage2.Size = new System.Drawing.Size(1272, 770);
             this.tabPage2.AutoScroll = true;
             this.tabPage2.Name = "tabPage2";
-            this.tabPage2.Text = "2";
+            this.tabPage2.Text = "Sp Pv";
             // 
             // tabPage3
             // 
@@ -2846,7 +2846,7 @@ namespace Talvevan
             this.tabPage3.Size = new System.Drawing.Size(1272, 770);
             this.tabPage3.AutoScroll = true;
             this.tabPage3.Name = "tabPage3";
-            this.tabPage3.Text = "3";
+            this.tabPage3.Text = "Current";
             // 
             // tabPage4
             // 
@@ -2854,7 +2854,7 @@ namespace Talvevan
             this.tabPage4.Size = new System.Drawing.Size(1272, 770);
             this.tabPage4.AutoScroll = true;
             this.tabPage4.Name = "tabPage4";
-            this.tabPage4.Text = "4";
+            this.tabPage4.Text = "Resistance";
             // 
             // tabPage5
             // 
@@ -2862,7 +2862,7 @@ namespace Talvevan
             this.tabPage5.Size = new System.Drawing.Size(1272, 770);
             this.tabPage5.AutoScroll = true;
             this.tabPage5.Name = "tabPage5";
-            this.tabPage5.Text = "5";
+            this.tabPage5.Text = "Resistance Shift";
             // 
             // chartLineHeatCurrent
             // 
@@ -2957,7 +2957,7 @@ namespace Talvevan
             this.tabPage6.Size = new System.Drawing.Size(1272, 770);
             this.tabPage6.AutoScroll = true;
             this.tabPage6.Name = "tabPage6";
-            this.tabPage6.Text = "6";
+            this.tabPage6.Text = "Leakage";
             // 
             // chartLineHeatLeakage
             // 
@@ -3024,7 +3024,7 @@ namespace Talvevan
             this.button14.Location = new System.Drawing.Point(786, 6);
             this.button14.Size = new System.Drawing.Size(150, 26);
             this.button14.Name = "button14";
-            this.button14.Text = "14";
+            this.button14.Text = "Toggle Rmz Mode";
             this.button14.Click += new System.EventHandler(this.button14_Click);
             // 
             // textBoxRmzMode
@@ -3039,7 +3039,7 @@ namespace Talvevan
             this.button13.Location = new System.Drawing.Point(1088, 6);
             this.button13.Size = new System.Drawing.Size(150, 26);
             this.button13.Name = "button13";
-            this.button13.Text = "13";
+            this.button13.Text = "Read Rmz Mode";
             this.button13.Click += new System.EventHandler(this.button13_Click);
             // 
             // tabPageLoopView
@@ -3068,8 +3068,8 @@ namespace Talvevan
             // panel39
             // 
             this.panel39.Controls.Add(this.pictureBoxDigHeat);
-            this.panel39.Location = new System.Drawing.Point(696, 351);
-            this.panel39.Size = new System.Drawing.Size(220, 340);
+            this.panel39.Location = new System.Drawing.Point(6, 386);
+            this.panel39.Size = new System.Drawing.Size(115, 155);
             this.panel39.Name = "panel39";
             // 
             // pictureBoxDigHeat
@@ -3082,8 +3082,8 @@ namespace Talvevan
             // panel38
             // 
             this.panel38.Controls.Add(this.pictureBoxRmz);
-            this.panel38.Location = new System.Drawing.Point(696, 6);
-            this.panel38.Size = new System.Drawing.Size(220, 340);
+            this.panel38.Location = new System.Drawing.Point(600, 296);
+            this.panel38.Size = new System.Drawing.Size(115, 155);
             this.panel38.Name = "panel38";
             // 
             // pictureBoxRmz
@@ -3091,6 +3091,7 @@ namespace Talvevan
             this.pictureBoxRmz.Location = new System.Drawing.Point(0, 0);
             this.pictureBoxRmz.Size = new System.Drawing.Size(110, 150);
             this.pictureBoxRmz.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            this.pictureBoxRmz.Image = global::Talvevan.Properties.Resources.RMZ;
             this.pictureBoxRmz.Name = "pictureBoxRmz";
             // 
             // panelLoopViewSensor
@@ -3099,12 +3100,12 @@ namespace Talvevan
             this.panelLoopViewSensor.Controls.Add(this.pictureBoxLoopViewSensor);
             this.panelLoopViewSensor.Controls.Add(this.dataGridViewLoopViewSensor);
             this.panelLoopViewSensor.Location = new System.Drawing.Point(6, 6);
-            this.panelLoopViewSensor.Size = new System.Drawing.Size(220, 340);
+            this.panelLoopViewSensor.Size = new System.Drawing.Size(335, 185);
             this.panelLoopViewSensor.Name = "panelLoopViewSensor";
             // 
             // labelSensorInputDevice
             // 
-            this.labelSensorInputDevice.Location = new System.Drawing.Point(115, 0);
+            this.labelSensorInputDevice.Location = new System.Drawing.Point(0, 0);
             this.labelSensorInputDevice.Size = new System.Drawing.Size(100, 20);
             this.labelSensorInputDevice.Name = "labelSensorInputDevice";
             this.labelSensorInputDevice.Text = "Sensor Input Device";
@@ -3113,7 +3114,7 @@ namespace Talvevan
             // 
             // pictureBoxLoopViewSensor
             // 
-            this.pictureBoxLoopViewSensor.Location = new System.Drawing.Point(0, 0);
+            this.pictureBoxLoopViewSensor.Location = new System.Drawing.Point(220, 0);
             this.pictureBoxLoopViewSensor.Size = new System.Drawing.Size(110, 150);
             this.pictureBoxLoopViewSensor.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.pictureBoxLoopViewSensor.Name = "pictureBoxLoopViewSensor";
@@ -3125,15 +3126,15 @@ namespace Talvevan
             new System.Windows.Forms.DataGridViewTextBoxColumn() { Name = "Column2", HeaderText = "Value" }});
             this.dataGridViewLoopViewSensor.AllowUserToAddRows = false;
             this.dataGridViewLoopViewSensor.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this.dataGridViewLoopViewSensor.Location = new System.Drawing.Point(0, 155);
-            this.dataGridViewLoopViewSensor.Size = new System.Drawing.Size(215, 180);
+            this.dataGridViewLoopViewSensor.Location = new System.Drawing.Point(0, 20);
+            this.dataGridViewLoopViewSensor.Size = new System.Drawing.Size(215, 160);
             this.dataGridViewLoopViewSensor.Name = "dataGridViewLoopViewSensor";
             // 
             // panel59
             // 
             this.panel59.Controls.Add(this.pictureBoxDigCool);
-            this.panel59.Location = new System.Drawing.Point(466, 6);
-            this.panel59.Size = new System.Drawing.Size(220, 340);
+            this.panel59.Location = new System.Drawing.Point(760, 6);
+            this.panel59.Size = new System.Drawing.Size(115, 155);
             this.panel59.Name = "panel59";
             // 
             // pictureBoxDigCool
@@ -3148,23 +3149,23 @@ namespace Talvevan
             this.panel29.Controls.Add(this.pictureBoxLoopViewCt);
             this.panel29.Controls.Add(this.label54);
             this.panel29.Controls.Add(this.dataGridViewLoopViewCt);
-            this.panel29.Location = new System.Drawing.Point(236, 6);
-            this.panel29.Size = new System.Drawing.Size(220, 340);
+            this.panel29.Location = new System.Drawing.Point(6, 196);
+            this.panel29.Size = new System.Drawing.Size(335, 185);
             this.panel29.Name = "panel29";
             // 
             // pictureBoxLoopViewCt
             // 
-            this.pictureBoxLoopViewCt.Location = new System.Drawing.Point(0, 0);
+            this.pictureBoxLoopViewCt.Location = new System.Drawing.Point(220, 0);
             this.pictureBoxLoopViewCt.Size = new System.Drawing.Size(110, 150);
             this.pictureBoxLoopViewCt.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.pictureBoxLoopViewCt.Name = "pictureBoxLoopViewCt";
             // 
             // label54
             // 
-            this.label54.Location = new System.Drawing.Point(115, 0);
+            this.label54.Location = new System.Drawing.Point(0, 0);
             this.label54.Size = new System.Drawing.Size(100, 20);
             this.label54.Name = "label54";
-            this.label54.Text = "54";
+            this.label54.Text = "Current Sense";
             this.label54.AutoSize = true;
             this.label54.Click += new System.EventHandler(this.label54_Click);
             // 
@@ -3175,24 +3176,24 @@ namespace Talvevan
             new System.Windows.Forms.DataGridViewTextBoxColumn() { Name = "Column2", HeaderText = "Value" }});
             this.dataGridViewLoopViewCt.AllowUserToAddRows = false;
             this.dataGridViewLoopViewCt.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this.dataGridViewLoopViewCt.Location = new System.Drawing.Point(0, 155);
-            this.dataGridViewLoopViewCt.Size = new System.Drawing.Size(215, 180);
+            this.dataGridViewLoopViewCt.Location = new System.Drawing.Point(0, 20);
+            this.dataGridViewLoopViewCt.Size = new System.Drawing.Size(215, 160);
             this.dataGridViewLoopViewCt.Name = "dataGridViewLoopViewCt";
             // 
             // label57
             // 
-            this.label57.Location = new System.Drawing.Point(236, 696);
+            this.label57.Location = new System.Drawing.Point(600, 456);
             this.label57.Size = new System.Drawing.Size(150, 20);
             this.label57.Name = "label57";
-            this.label57.Text = "57";
+            this.label57.Text = "Blue: sensor\r\nGreen: current sense\r\nRed: digital heat\r\nOrange: limit";
             this.label57.AutoSize = true;
             this.label57.Click += new System.EventHandler(this.label57_Click);
             // 
             // panel37
             // 
             this.panel37.Controls.Add(this.pictureBoxHeatAnalogOutput);
-            this.panel37.Location = new System.Drawing.Point(466, 351);
-            this.panel37.Size = new System.Drawing.Size(220, 340);
+            this.panel37.Location = new System.Drawing.Point(760, 166);
+            this.panel37.Size = new System.Drawing.Size(115, 155);
             this.panel37.Name = "panel37";
             // 
             // pictureBoxHeatAnalogOutput
@@ -3244,7 +3245,7 @@ namespace Talvevan
             this.button7.Location = new System.Drawing.Point(926, 6);
             this.button7.Size = new System.Drawing.Size(150, 26);
             this.button7.Name = "button7";
-            this.button7.Text = "7";
+            this.button7.Text = "Flashload";
             this.button7.Click += new System.EventHandler(this.button7_Click_1);
             // 
             // label64
@@ -3252,7 +3253,7 @@ namespace Talvevan
             this.label64.Location = new System.Drawing.Point(1082, 6);
             this.label64.Size = new System.Drawing.Size(150, 20);
             this.label64.Name = "label64";
-            this.label64.Text = "64";
+            this.label64.Text = "Flash Status";
             this.label64.AutoSize = true;
             this.label64.Click += new System.EventHandler(this.label64_Click);
             // 
@@ -3346,7 +3347,7 @@ namespace Talvevan
             this.button26.Location = new System.Drawing.Point(308, 6);
             this.button26.Size = new System.Drawing.Size(150, 26);
             this.button26.Name = "button26";
-            this.button26.Text = "26";
+            this.button26.Text = "Chart Max Plus";
             this.button26.Click += new System.EventHandler(this.button26_Click);
             // 
             // button27
@@ -3354,7 +3355,7 @@ namespace Talvevan
             this.button27.Location = new System.Drawing.Point(464, 6);
             this.button27.Size = new System.Drawing.Size(150, 26);
             this.button27.Name = "button27";
-            this.button27.Text = "27";
+            this.button27.Text = "Chart Max Minus";
             this.button27.Click += new System.EventHandler(this.button27_Click);
             // 
             // textBoxPGChartMin
@@ -3369,7 +3370,7 @@ namespace Talvevan
             this.button28.Location = new System.Drawing.Point(766, 6);
             this.button28.Size = new System.Drawing.Size(150, 26);
             this.button28.Name = "button28";
-            this.button28.Text = "28";
+            this.button28.Text = "Chart Min Plus";
             this.button28.Click += new System.EventHandler(this.button28_Click);
             // 
             // button29
@@ -3377,7 +3378,7 @@ namespace Talvevan
             this.button29.Location = new System.Drawing.Point(922, 6);
             this.button29.Size = new System.Drawing.Size(150, 26);
             this.button29.Name = "button29";
-            this.button29.Text = "29";
+            this.button29.Text = "Chart Min Minus";
             this.button29.Click += new System.EventHandler(this.button29_Click);
             // 
             // button30
@@ -3385,7 +3386,7 @@ namespace Talvevan
             this.button30.Location = new System.Drawing.Point(1078, 6);
             this.button30.Size = new System.Drawing.Size(150, 26);
             this.button30.Name = "button30";
-            this.button30.Text = "30";
+            this.button30.Text = "Time Origin Minus";
             this.button30.Click += new System.EventHandler(this.button30_Click);
             // 
             // textBoxPGChartTime
@@ -3400,7 +3401,7 @@ namespace Talvevan
             this.button31.Location = new System.Drawing.Point(152, 38);
             this.button31.Size = new System.Drawing.Size(150, 26);
             this.button31.Name = "button31";
-            this.button31.Text = "31";
+            this.button31.Text = "Zero Chart Origin";
             this.button31.Click += new System.EventHandler(this.button31_Click);
             // 
             // button32
@@ -3408,7 +3409,7 @@ namespace Talvevan
             this.button32.Location = new System.Drawing.Point(308, 38);
             this.button32.Size = new System.Drawing.Size(150, 26);
             this.button32.Name = "button32";
-            this.button32.Text = "32";
+            this.button32.Text = "Time Origin Plus";
             this.button32.Click += new System.EventHandler(this.button32_Click);
             // 
             // buttonWriteNewPedestal
@@ -3763,7 +3764,7 @@ namespace Talvevan
             this.button51.Location = new System.Drawing.Point(6, 6);
             this.button51.Size = new System.Drawing.Size(150, 26);
             this.button51.Name = "button51";
-            this.button51.Text = "51";
+            this.button51.Text = "Write New Cal Grid";
             this.button51.Click += new System.EventHandler(this.button51_Click_1);
             // 
             // dataGridViewPedCal
@@ -4018,7 +4019,7 @@ namespace Talvevan
             this.button55.Location = new System.Drawing.Point(6, 6);
             this.button55.Size = new System.Drawing.Size(150, 26);
             this.button55.Name = "button55";
-            this.button55.Text = "55";
+            this.button55.Text = "Not Used";
             this.button55.Click += new System.EventHandler(this.button55_Click);
             // 
             // tabPageTuneBrick
@@ -4070,14 +4071,14 @@ namespace Talvevan
             this.tabPage13.Size = new System.Drawing.Size(1272, 770);
             this.tabPage13.AutoScroll = true;
             this.tabPage13.Name = "tabPage13";
-            this.tabPage13.Text = "13";
+            this.tabPage13.Text = "Not Used";
             // 
             // tabPage14
             // 
             this.tabPage14.Size = new System.Drawing.Size(1272, 770);
             this.tabPage14.AutoScroll = true;
             this.tabPage14.Name = "tabPage14";
-            this.tabPage14.Text = "14";
+            this.tabPage14.Text = "Not Used";
             // 
             // tabPageBrickCalibration
             // 
@@ -4153,14 +4154,14 @@ namespace Talvevan
             this.tabPage7.Size = new System.Drawing.Size(1272, 770);
             this.tabPage7.AutoScroll = true;
             this.tabPage7.Name = "tabPage7";
-            this.tabPage7.Text = "7";
+            this.tabPage7.Text = "Not Used";
             // 
             // tabPage8
             // 
             this.tabPage8.Size = new System.Drawing.Size(1272, 770);
             this.tabPage8.AutoScroll = true;
             this.tabPage8.Name = "tabPage8";
-            this.tabPage8.Text = "8";
+            this.tabPage8.Text = "Not Used";
             // 
             // chartPowerDelivered
             // 
@@ -4199,7 +4200,7 @@ namespace Talvevan
             this.button106.Location = new System.Drawing.Point(6, 6);
             this.button106.Size = new System.Drawing.Size(150, 26);
             this.button106.Name = "button106";
-            this.button106.Text = "106";
+            this.button106.Text = "Start";
             this.button106.Click += new System.EventHandler(this.button106_Click);
             // 
             // buttonAllZonesMaxPlus
@@ -4260,7 +4261,7 @@ namespace Talvevan
             this.button114.Location = new System.Drawing.Point(6, 6);
             this.button114.Size = new System.Drawing.Size(150, 26);
             this.button114.Name = "button114";
-            this.button114.Text = "114";
+            this.button114.Text = "Write Sp Scaling";
             this.button114.Click += new System.EventHandler(this.button114_Click);
             // 
             // dataGridViewSpScaling
@@ -4290,14 +4291,14 @@ namespace Talvevan
             this.tabPage10.Size = new System.Drawing.Size(1272, 770);
             this.tabPage10.AutoScroll = true;
             this.tabPage10.Name = "tabPage10";
-            this.tabPage10.Text = "10";
+            this.tabPage10.Text = "Not Used";
             // 
             // button109
             // 
             this.button109.Location = new System.Drawing.Point(162, 6);
             this.button109.Size = new System.Drawing.Size(150, 26);
             this.button109.Name = "button109";
-            this.button109.Text = "109";
+            this.button109.Text = "Control To Two Wire";
             this.button109.Click += new System.EventHandler(this.button109_Click);
             // 
             // buttonVerifyTable
@@ -4344,7 +4345,7 @@ namespace Talvevan
             this.button107.Location = new System.Drawing.Point(6, 38);
             this.button107.Size = new System.Drawing.Size(150, 26);
             this.button107.Name = "button107";
-            this.button107.Text = "107";
+            this.button107.Text = "Transfer Legacy Cal";
             this.button107.Click += new System.EventHandler(this.button107_Click);
             // 
             // buttonCommitCal2
@@ -4370,14 +4371,14 @@ namespace Talvevan
             this.tabPage9.Size = new System.Drawing.Size(1272, 770);
             this.tabPage9.AutoScroll = true;
             this.tabPage9.Name = "tabPage9";
-            this.tabPage9.Text = "9";
+            this.tabPage9.Text = "Not Used";
             // 
             // tabPage11
             // 
             this.tabPage11.Size = new System.Drawing.Size(1272, 770);
             this.tabPage11.AutoScroll = true;
             this.tabPage11.Name = "tabPage11";
-            this.tabPage11.Text = "11";
+            this.tabPage11.Text = "Not Used";
             // 
             // chartVoltageLimiting
             // 
@@ -4532,7 +4533,7 @@ namespace Talvevan
             this.button25.Location = new System.Drawing.Point(6, 6);
             this.button25.Size = new System.Drawing.Size(150, 26);
             this.button25.Name = "button25";
-            this.button25.Text = "25";
+            this.button25.Text = "Rto T Write";
             this.button25.Click += new System.EventHandler(this.button25_Click);
             // 
             // buttonWriteAutoCalOuter
@@ -4590,7 +4591,7 @@ namespace Talvevan
             this.tabPage12.Size = new System.Drawing.Size(1272, 770);
             this.tabPage12.AutoScroll = true;
             this.tabPage12.Name = "tabPage12";
-            this.tabPage12.Text = "12";
+            this.tabPage12.Text = "Prints 1 to 8";
             // 
             // tabPage15
             // 
@@ -4613,14 +4614,14 @@ namespace Talvevan
             this.tabPage15.Size = new System.Drawing.Size(1272, 770);
             this.tabPage15.AutoScroll = true;
             this.tabPage15.Name = "tabPage15";
-            this.tabPage15.Text = "15";
+            this.tabPage15.Text = "Prints 9 to 16";
             // 
             // button33
             // 
             this.button33.Location = new System.Drawing.Point(6, 6);
             this.button33.Size = new System.Drawing.Size(150, 26);
             this.button33.Name = "button33";
-            this.button33.Text = "33";
+            this.button33.Text = "Write Print9";
             this.button33.Click += new System.EventHandler(this.button33_Click);
             // 
             // button34
@@ -4628,7 +4629,7 @@ namespace Talvevan
             this.button34.Location = new System.Drawing.Point(162, 6);
             this.button34.Size = new System.Drawing.Size(150, 26);
             this.button34.Name = "button34";
-            this.button34.Text = "34";
+            this.button34.Text = "Write Print12";
             this.button34.Click += new System.EventHandler(this.button34_Click);
             // 
             // button35
@@ -4636,7 +4637,7 @@ namespace Talvevan
             this.button35.Location = new System.Drawing.Point(318, 6);
             this.button35.Size = new System.Drawing.Size(150, 26);
             this.button35.Name = "button35";
-            this.button35.Text = "35";
+            this.button35.Text = "Write Print11";
             this.button35.Click += new System.EventHandler(this.button35_Click);
             // 
             // button44
@@ -4644,7 +4645,7 @@ namespace Talvevan
             this.button44.Location = new System.Drawing.Point(474, 6);
             this.button44.Size = new System.Drawing.Size(150, 26);
             this.button44.Name = "button44";
-            this.button44.Text = "44";
+            this.button44.Text = "Write Print10";
             this.button44.Click += new System.EventHandler(this.button44_Click);
             // 
             // dataGridViewPrint2_1
@@ -4756,7 +4757,7 @@ namespace Talvevan
             this.button116.Location = new System.Drawing.Point(630, 6);
             this.button116.Size = new System.Drawing.Size(150, 26);
             this.button116.Name = "button116";
-            this.button116.Text = "116";
+            this.button116.Text = "Write Print13";
             this.button116.Click += new System.EventHandler(this.button116_Click_1);
             // 
             // button117
@@ -4764,7 +4765,7 @@ namespace Talvevan
             this.button117.Location = new System.Drawing.Point(786, 6);
             this.button117.Size = new System.Drawing.Size(150, 26);
             this.button117.Name = "button117";
-            this.button117.Text = "117";
+            this.button117.Text = "Write Print14";
             this.button117.Click += new System.EventHandler(this.button117_Click);
             // 
             // button118
@@ -4772,7 +4773,7 @@ namespace Talvevan
             this.button118.Location = new System.Drawing.Point(942, 6);
             this.button118.Size = new System.Drawing.Size(150, 26);
             this.button118.Name = "button118";
-            this.button118.Text = "118";
+            this.button118.Text = "Write Print15";
             this.button118.Click += new System.EventHandler(this.button118_Click);
             // 
             // button119
@@ -4780,7 +4781,7 @@ namespace Talvevan
             this.button119.Location = new System.Drawing.Point(1098, 6);
             this.button119.Size = new System.Drawing.Size(150, 26);
             this.button119.Name = "button119";
-            this.button119.Text = "119";
+            this.button119.Text = "Write Print16";
             this.button119.Click += new System.EventHandler(this.button119_Click);
             // 
             // buttonCalInstructions
@@ -4857,7 +4858,7 @@ namespace Talvevan
             this.button52.Location = new System.Drawing.Point(162, 6);
             this.button52.Size = new System.Drawing.Size(150, 26);
             this.button52.Name = "button52";
-            this.button52.Text = "52";
+            this.button52.Text = "Clear Changes";
             this.button52.Click += new System.EventHandler(this.button52_Click_3);
             // 
             // chartPedRate
@@ -4959,8 +4960,8 @@ namespace Talvevan
             // panel152
             // 
             this.panel152.Controls.Add(this.pictureBoxCoolAnalogOutput);
-            this.panel152.Location = new System.Drawing.Point(236, 351);
-            this.panel152.Size = new System.Drawing.Size(220, 340);
+            this.panel152.Location = new System.Drawing.Point(760, 326);
+            this.panel152.Size = new System.Drawing.Size(115, 155);
             this.panel152.Name = "panel152";
             // 
             // pictureBoxCoolAnalogOutput
@@ -4974,13 +4975,13 @@ namespace Talvevan
             // 
             this.panel156.Controls.Add(this.pictureBoxLimit);
             this.panel156.Controls.Add(this.dataGridViewLoopViewLimit);
-            this.panel156.Location = new System.Drawing.Point(6, 351);
-            this.panel156.Size = new System.Drawing.Size(220, 340);
+            this.panel156.Location = new System.Drawing.Point(6, 546);
+            this.panel156.Size = new System.Drawing.Size(335, 185);
             this.panel156.Name = "panel156";
             // 
             // pictureBoxLimit
             // 
-            this.pictureBoxLimit.Location = new System.Drawing.Point(0, 0);
+            this.pictureBoxLimit.Location = new System.Drawing.Point(220, 0);
             this.pictureBoxLimit.Size = new System.Drawing.Size(110, 150);
             this.pictureBoxLimit.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.pictureBoxLimit.Name = "pictureBoxLimit";
@@ -4992,7 +4993,7 @@ namespace Talvevan
             new System.Windows.Forms.DataGridViewTextBoxColumn() { Name = "Column2", HeaderText = "Value" }});
             this.dataGridViewLoopViewLimit.AllowUserToAddRows = false;
             this.dataGridViewLoopViewLimit.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this.dataGridViewLoopViewLimit.Location = new System.Drawing.Point(0, 155);
+            this.dataGridViewLoopViewLimit.Location = new System.Drawing.Point(0, 0);
             this.dataGridViewLoopViewLimit.Size = new System.Drawing.Size(215, 180);
             this.dataGridViewLoopViewLimit.Name = "dataGridViewLoopViewLimit";
             // 
@@ -5001,7 +5002,7 @@ namespace Talvevan
             this.button120.Location = new System.Drawing.Point(318, 6);
             this.button120.Size = new System.Drawing.Size(150, 26);
             this.button120.Name = "button120";
-            this.button120.Text = "120";
+            this.button120.Text = "Clear Faults";
             this.button120.Click += new System.EventHandler(this.button120_Click);
             // 
             // tabAutoCal
@@ -5033,7 +5034,7 @@ namespace Talvevan
             this.button121.Location = new System.Drawing.Point(318, 6);
             this.button121.Size = new System.Drawing.Size(150, 26);
             this.button121.Name = "button121";
-            this.button121.Text = "121";
+            this.button121.Text = "Save Auto Cal Grid";
             this.button121.Click += new System.EventHandler(this.button121_Click);
             // 
             // tabPageInnerOffset
@@ -5099,7 +5100,7 @@ namespace Talvevan
             this.button122.Location = new System.Drawing.Point(6, 6);
             this.button122.Size = new System.Drawing.Size(150, 26);
             this.button122.Name = "button122";
-            this.button122.Text = "122";
+            this.button122.Text = "Chart Inc Max";
             this.button122.Click += new System.EventHandler(this.button122_Click);
             // 
             // button123
@@ -5107,7 +5108,7 @@ namespace Talvevan
             this.button123.Location = new System.Drawing.Point(162, 6);
             this.button123.Size = new System.Drawing.Size(150, 26);
             this.button123.Name = "button123";
-            this.button123.Text = "123";
+            this.button123.Text = "Chart Dec Max";
             this.button123.Click += new System.EventHandler(this.button123_Click);
             // 
             // button124
@@ -5115,7 +5116,7 @@ namespace Talvevan
             this.button124.Location = new System.Drawing.Point(318, 6);
             this.button124.Size = new System.Drawing.Size(150, 26);
             this.button124.Name = "button124";
-            this.button124.Text = "124";
+            this.button124.Text = "Chart Inc Min";
             this.button124.Click += new System.EventHandler(this.button124_Click);
             // 
             // button125
@@ -5123,7 +5124,7 @@ namespace Talvevan
             this.button125.Location = new System.Drawing.Point(474, 6);
             this.button125.Size = new System.Drawing.Size(150, 26);
             this.button125.Name = "button125";
-            this.button125.Text = "125";
+            this.button125.Text = "Chart Dec Min";
             this.button125.Click += new System.EventHandler(this.button125_Click);
             // 
             // button126
@@ -5131,7 +5132,7 @@ namespace Talvevan
             this.button126.Location = new System.Drawing.Point(630, 6);
             this.button126.Size = new System.Drawing.Size(150, 26);
             this.button126.Name = "button126";
-            this.button126.Text = "126";
+            this.button126.Text = "Chart Dec Time";
             this.button126.Click += new System.EventHandler(this.button126_Click);
             // 
             // button127
@@ -5139,7 +5140,7 @@ namespace Talvevan
             this.button127.Location = new System.Drawing.Point(786, 6);
             this.button127.Size = new System.Drawing.Size(150, 26);
             this.button127.Name = "button127";
-            this.button127.Text = "127";
+            this.button127.Text = "Chart Zero Time";
             this.button127.Click += new System.EventHandler(this.button127_Click);
             // 
             // button128
@@ -5147,7 +5148,7 @@ namespace Talvevan
             this.button128.Location = new System.Drawing.Point(942, 6);
             this.button128.Size = new System.Drawing.Size(150, 26);
             this.button128.Name = "button128";
-            this.button128.Text = "128";
+            this.button128.Text = "Chart Inc Time";
             this.button128.Click += new System.EventHandler(this.button128_Click);
             // 
             // dataGridViewMetrologyMetrics
@@ -5178,7 +5179,7 @@ namespace Talvevan
             this.tabPage18.Size = new System.Drawing.Size(1272, 770);
             this.tabPage18.AutoScroll = true;
             this.tabPage18.Name = "tabPage18";
-            this.tabPage18.Text = "18";
+            this.tabPage18.Text = "Metrology Metrics";
             // 
             // chartMetrologyMetrics
             // 
@@ -5197,14 +5198,14 @@ namespace Talvevan
             this.tabPage17.Size = new System.Drawing.Size(1272, 770);
             this.tabPage17.AutoScroll = true;
             this.tabPage17.Name = "tabPage17";
-            this.tabPage17.Text = "17";
+            this.tabPage17.Text = "Test";
             // 
             // button132
             // 
             this.button132.Location = new System.Drawing.Point(474, 6);
             this.button132.Size = new System.Drawing.Size(150, 26);
             this.button132.Name = "button132";
-            this.button132.Text = "132";
+            this.button132.Text = "View Fault Log";
             this.button132.Click += new System.EventHandler(this.button132_Click);
             // 
             // buttonRefreshFlashTree
@@ -5220,7 +5221,7 @@ namespace Talvevan
             this.button133.Location = new System.Drawing.Point(6, 6);
             this.button133.Size = new System.Drawing.Size(150, 26);
             this.button133.Name = "button133";
-            this.button133.Text = "133";
+            this.button133.Text = "Clear Faults";
             this.button133.Click += new System.EventHandler(this.button133_Click);
             // 
             // treeViewTest

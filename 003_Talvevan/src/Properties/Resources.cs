@@ -3,8 +3,8 @@ using System.Drawing;
 namespace Talvevan.Properties
 {
     /// <summary>
-    /// The pictures of the loop view: a plain labelled box for each kind of sensor module, drawn
-    /// in code. Each property returns a new bitmap.
+    /// The pictures of the loop view: a plain labelled box for each kind of sensor module and for
+    /// the RMZ, drawn in code. Each property returns a new bitmap.
     /// </summary>
     internal static class Resources
     {
@@ -21,6 +21,11 @@ namespace Talvevan.Properties
         internal static Bitmap RMZF
         {
             get { return Module("RMZF", Color.SeaGreen); }
+        }
+
+        internal static Bitmap RMZ
+        {
+            get { return Module("RMZ", Color.DarkSlateBlue); }
         }
 
         private static Bitmap Module(string Caption, Color Fill)

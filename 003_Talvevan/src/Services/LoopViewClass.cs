@@ -37,7 +37,8 @@ namespace Talvevan.Services
         }
         /// <summary>
         /// SensorGrid and SensorPicture have no null check and must be assigned before this call.
-        /// CtGrid and LimitGrid may stay null, and their builds are then skipped.
+        /// CtGrid and LimitGrid may stay null, and their builds are then skipped; a build that runs
+        /// sets CtPicture or LimitPicture, which must then be assigned too.
         /// </summary>
         public void Refresh()
         {
@@ -268,8 +269,8 @@ namespace Talvevan.Services
             CtGrid.Rows[y].Cells[1].Value = "12.4";
 
 
-            // Set the Sensor Image
-            SensorPicture.Image = Resources.RM_Zone_1;
+            // Set the Current Sense Image
+            CtPicture.Image = Resources.RM_Zone_1;
             CtGrid.Tag = false;
 
         }
@@ -408,8 +409,8 @@ namespace Talvevan.Services
             LimitGrid.Rows[y].Cells[0].Value = "Limit Low";
             LimitGrid.Rows[y].Cells[1].Value = "11";
 
-            // Set the Sensor Image
-            SensorPicture.Image = Resources.RM_Zone_1;
+            // Set the Limit Image
+            LimitPicture.Image = Resources.RM_Zone_1;
             LimitGrid.Tag = false;
 
         }
