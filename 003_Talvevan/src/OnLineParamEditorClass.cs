@@ -570,6 +570,8 @@ namespace Talvevan
                     Transaction trans = TransResponseQueue.Dequeue();
                     foreach (CmiPoint point in trans.PointsList)
                     {                        
+                        // Each row gets its own copy of the parameter, holding that row's instance.
+                        trans.Param = trans.Param.ShallowCopy();
                         trans.Param.Instance = point.Instance;
                         newIndex = GridView.Rows.Add();
                         // The device goes in the row Tag and the parameter in the instance cell's
