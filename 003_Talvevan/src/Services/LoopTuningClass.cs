@@ -757,6 +757,8 @@ namespace Talvevan.Services
 
             if (Param == null)
                 return;
+            // The parameter set's object stays at instance 1; the write goes through a copy.
+            Param = Param.ShallowCopy();
 
             switch (Param.DataType)
             {
@@ -767,10 +769,8 @@ namespace Talvevan.Services
                     if (Single.TryParse(StringValue, out SingleValue))
                     {
                         Param.WriteValue.Float = SingleValue;
-                        // The parameter object comes from the shared parameter set and was looked
-                        // up for instance 1. Its Instance is overwritten here so that DoWrite
-                        // addresses the loop now selected, and that change stays on the shared
-                        // object.
+                        // The copy's Instance is set here so that DoWrite addresses the loop now
+                        // selected.
                         Param.Instance = CurrentLoop;
                         Param.DoWrite(Device, TransManagerRef);
                         // Clearing the cell after queuing stops the next WriteChanges from sending
