@@ -81,7 +81,7 @@ namespace Talvevan
             tabControl7.TabPages.RemoveByKey( "tabPageBrickSources" );
 
             // Create this directory for debug logging in case it doesnt exist
-            if ( FeatureSet.DataLogging ) Directory.CreateDirectory( @"Datalogs" );
+            if ( FeatureSet.DataLogging ) Directory.CreateDirectory( @"DataLogs" );
 
             // Decide on showing model number/number set buttons
             if ( FeatureSet.ChangeModelNumber )
