@@ -38,7 +38,7 @@ namespace Talvevan.Services
 
       GatewayFileClass GatewayFile;
 
-      // last count of device list when it was refreshed
+      // count of devices with known classes when the tree was last refreshed
       private int LastDevCount;
 
       public GatewayBuilderClass()
@@ -47,8 +47,8 @@ namespace Talvevan.Services
          ParameterSets = new List< ParameterSetClass >();
 
          StartupTimer = new System.Windows.Forms.Timer();
-         // Fires once on the UI thread, 2000 ms after construction. Devices and ChooserTree must
-         // be set by then.
+         // Fires on the UI thread every 2000 ms, first 2000 ms after construction. Devices and
+         // ChooserTree must be set by then.
          StartupTimer.Interval = 2000;
          StartupTimer.Tick += new EventHandler( StartupTimer_Tick );
          StartupTimer.Enabled = true;
@@ -56,9 +56,9 @@ namespace Talvevan.Services
       }
       void StartupTimer_Tick( object sender, EventArgs e )
       {
+          // The timer keeps running, so the tree follows the discovery as it learns the devices'
+          // classes.
           LoadTreeView();
-          // Disabling the timer here makes it one-shot.
-          StartupTimer.Enabled = false;
 
       }
       /// <summary>
@@ -185,17 +185,17 @@ namespace Talvevan.Services
       /// </summary>
       public void LoadTreeView()
       {
-         // The tree is rebuilt only when the device count changes. LastDevCount starts at 0, so an
-         // empty list never touches the tree, and a device replaced without a change in count is
-         // not shown.
-         if ( Devices.Count == LastDevCount )
+         // The tree is rebuilt only when the count of devices whose classes are known changes.
+         // LastDevCount starts at 0, so until a device's classes are known the tree is untouched,
+         // and a device replaced without a change in count is not shown.
+         if ( Devices.Count( d => d.ClassesKnown ) == LastDevCount )
             return;
 
          ChooserTree.Nodes.Clear();
 
          lock ( Devices )
          {
-            LastDevCount = Devices.Count;
+            LastDevCount = Devices.Count( d => d.ClassesKnown );
             foreach ( DeviceClass device in Devices )
             {
                BuildTreeView( device );
