@@ -575,6 +575,9 @@ namespace Talvevan
             Grid.Rows.Clear();
             LineHeatDevices.Clear();
             LoopComboBox.Items.Clear();
+            // Clearing the items leaves the last loop's text under Mono; emptied, loop 1 is chosen
+            // below.
+            LoopComboBox.Text = "";
 
             NumberOfInstance = NumbOfInstances;
 
