@@ -1631,6 +1631,7 @@ namespace Talvevan
             this.dataGridViewHeaterAlarms.Size = new System.Drawing.Size(1240, 700);
             this.dataGridViewHeaterAlarms.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dataGridViewHeaterAlarms.Name = "dataGridViewHeaterAlarms";
+            this.colAlarmPlot.Name = "colAlarmPlot";
             // 
             // tabPageLineHeatSettings
             // 
@@ -1652,6 +1653,7 @@ namespace Talvevan
             this.dataGridViewLineHeatSettings.Size = new System.Drawing.Size(1240, 700);
             this.dataGridViewLineHeatSettings.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dataGridViewLineHeatSettings.Name = "dataGridViewLineHeatSettings";
+            this.colSettingsPlot.Name = "colSettingsPlot";
             // 
             // buttonAlarm4
             // 
@@ -1687,6 +1689,7 @@ namespace Talvevan
             this.dataGridViewCurrentAlarms.Size = new System.Drawing.Size(1240, 700);
             this.dataGridViewCurrentAlarms.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dataGridViewCurrentAlarms.Name = "dataGridViewCurrentAlarms";
+            this.colCurrentPlot.Name = "colCurrentPlot";
             // 
             // tabPageHeaterCal
             // 

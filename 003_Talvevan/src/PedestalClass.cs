@@ -332,6 +332,7 @@ namespace Talvevan {
                 case 0: //model pid for sp, pv etc..
                     DoPollModel(1);
                     DoPollModel(2);
+                    DoPollAllZones();   // sp, pv of the next PED or PGL in turn for the all-zones view
                     PollingItem += 1;
                     break;
                 case 1: //ats data for charting
@@ -1997,14 +1998,15 @@ namespace Talvevan {
         }
 
         public void SetControlToRefTC() {
-            // Member 34 is read back as ControlSensor. 1329 is the token that turns the live
-            // grid's Control via row dark green.
-            this.WriteModelClassMember(34, 1329, "WideEnum", 0);
+            // Member 34 is read back per zone as ControlSensor, so it is written to both zones,
+            // instances 1 and 2. 1329 is the token that turns the live grid's Control via row dark
+            // green.
+            for (byte i = 1; i <= Zones; i++) this.WriteModelClassMember(34, 1329, "WideEnum", i);
         }
 
         public void SetControlToTwoWire() {
             // Writes the same member as SetControlToRefTC, with token 2057.
-            this.WriteModelClassMember(34, 2057, "WideEnum", 0);
+            for (byte i = 1; i <= Zones; i++) this.WriteModelClassMember(34, 2057, "WideEnum", i);
         }
 
     }

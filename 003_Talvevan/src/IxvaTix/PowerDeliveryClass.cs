@@ -308,7 +308,7 @@ namespace Talvevan.IxvaTix
       Grid.Rows[Row].DefaultCellStyle.ForeColor     = TextColor;
       Grid.Rows[Row].Tag                            = (byte) 76;
       Grid.Rows[Row].Cells[Col.Inner ].Value        = Channel[0].ModelPid.VoltageSlew.ToString("F1");
-                     Grid.Rows[Row].Cells[Col.Outer ].Value = Channel[0].ModelPid.VoltageSlew.ToString("F1");
+                     Grid.Rows[Row].Cells[Col.Outer ].Value = Channel[1].ModelPid.VoltageSlew.ToString("F1");
       Row++;
 
 
@@ -319,7 +319,7 @@ namespace Talvevan.IxvaTix
       Grid.Rows[Row].DefaultCellStyle.ForeColor     = TextColor;
       Grid.Rows[Row].Tag                            = (byte) 77;
       Grid.Rows[Row].Cells[Col.Inner ].Value        = Channel[0].ModelPid.HotStartThreshold.ToString("F1");
-                     Grid.Rows[Row].Cells[Col.Outer ].Value = Channel[0].ModelPid.HotStartThreshold.ToString("F1");
+                     Grid.Rows[Row].Cells[Col.Outer ].Value = Channel[1].ModelPid.HotStartThreshold.ToString("F1");
       Row++;
 
       TextColor                                = Color.Blue;

@@ -111,13 +111,17 @@ namespace Talvevan.Services
 
         private void RefreshTimer_Tick(object sender, EventArgs e)
         {
-            // The timer fires every 50 ms, but grids and charts refresh only when the counter
-            // reaches 2. That is every second tick, about every 100 ms.
+            // The timer fires every 50 ms, but the heater is polled and the grids and charts
+            // refresh only when the counter reaches 2. That is every second tick, about every
+            // 100 ms.
             CurrentPollingItem++;
             if (CurrentPollingItem >= 2)
                 CurrentPollingItem = 0;
             else
                 return;
+
+            RequestHeaterData(Heater);
+            RequestParamsData(Heater);
 
             UpdateResistanceGridAndChart(Heater);
             UpdateResistanceDriftGridAndChart(Heater);
@@ -241,6 +245,47 @@ namespace Talvevan.Services
                     case 33: ThisHeater.FilterTimeVoltage = Point.FloatValue; break;
                     case 17: ThisHeater.InitialHeaterState = Point.ByteValue; break;
                     case 36: ThisHeater.ExpectedResistance = Point.FloatValue; break;
+                }
+            }
+        }
+
+        private void RequestSppData(HeaterClass ThisHeater)
+        {
+            Transaction Trans = new Transaction();
+            Trans.Command = "ReadClass";
+            Trans.Address = ThisHeater.ZoneAddress;
+            Trans.Instance = ThisHeater.Instance;
+            Trans.Class = 29;
+            Trans.ReadCallback = new Callback(PollSppResponse);
+            if (ThisHeater.MyDevice == null)
+                return;
+
+            Trans.EcatDevice = ThisHeater.MyDevice.EtherCATDevice;
+            if (Trans.EcatDevice != null)
+                Trans.EcatAddress = ThisHeater.MyDevice.EtherCATDevice.FixedAddress;
+            Trans.WatbusDevice = ThisHeater.MyDevice.WatbusDevice;
+            if (ThisHeater.MyDevice.WatbusConnections.Count > 0)
+                Trans.Connection = ThisHeater.MyDevice.WatbusConnections[0];
+            Trans.Tag = ThisHeater;
+            TransManagerRef.QueueRequest(Trans);
+        }
+
+        private void PollSppResponse(Transaction Trans)
+        {
+            // Class 29 holds the gains and offsets the saved file carries.
+            HeaterClass ThisHeater = (HeaterClass)Trans.Tag;
+
+            if (Trans.PointsList.Count < 1)
+                return;
+
+            foreach (CmiPoint Point in Trans.PointsList)
+            {
+                switch (Point.Member)
+                {
+                    case 10: ThisHeater.CurrentGain = Point.FloatValue; break;
+                    case 11: ThisHeater.CurrentOffset = Point.FloatValue; break;
+                    case 35: ThisHeater.VoltageGain = Point.FloatValue; break;
+                    case 36: ThisHeater.VoltageOffset = Point.FloatValue; break;
                 }
             }
         }
@@ -1142,6 +1187,9 @@ namespace Talvevan.Services
 
         private void GetHeaterData(HeaterClass ThisHeater)
         {
+            // The gains and offsets are read first: replies come back in the order sent, so they
+            // are in before the class 198 reply counts this heater as read.
+            RequestSppData(ThisHeater);
             Transaction Trans = new Transaction();
             Trans.Command = "ReadClass";
             Trans.Address = ThisHeater.ZoneAddress;

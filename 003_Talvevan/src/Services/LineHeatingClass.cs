@@ -185,6 +185,7 @@ namespace Talvevan.Services
             // arrived by then.
             RequestCoe2000Data(CurrentPollingChannel);
             RequestCoe4002Data(CurrentPollingChannel);
+            RequestSppData(CurrentPollingChannel);
             CurrentPollingChannel++;
             // Heaters must hold at least one entry before the timer runs. Otherwise the requests
             // above index past the end of the list.
@@ -367,6 +368,30 @@ namespace Talvevan.Services
                 }
             }
         } // PollCoe4002Response
+
+        private void RequestSppData(int Channel)
+        {
+            Transaction Trans;
+            HeaterClass SelectHeater;
+
+            // Class 29 holds the gains, offsets and filter times shown on the Heater Cal tab.
+            Trans = new Transaction();
+            SelectHeater = Heaters[Channel];
+            Trans.Command = "ReadClass";
+            Trans.Address = SelectHeater.ZoneAddress;
+            Trans.Instance = SelectHeater.Instance;
+            Trans.Class = 29;
+            Trans.ReadCallback = PollSppResponse;
+            if (SelectHeater.MyDevice == null) {
+                return;
+            }
+            Trans.EcatDevice = SelectHeater.MyDevice.EtherCATDevice;
+            if (Trans.EcatDevice != null) Trans.EcatAddress = SelectHeater.MyDevice.EtherCATDevice.FixedAddress;
+            Trans.WatbusDevice = SelectHeater.MyDevice.WatbusDevice;
+            if (SelectHeater.MyDevice.WatbusConnections.Count > 0) Trans.Connection = SelectHeater.MyDevice.WatbusConnections[0];
+            Trans.Tag = SelectHeater;
+            TransManagerRef.QueueRequest(Trans);
+        } // RequestSppData
 
         private void PollSppResponse(Transaction Trans)
         {
