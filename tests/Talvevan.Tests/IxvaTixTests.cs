@@ -87,7 +87,7 @@ namespace Talvevan.Tests
 
         DataGridView live = MainWindow.Find<DataGridView>(form, "dataGridViewPedLive");
         Assert.True(StandIn.PumpUntil(() => live.Rows.Cast<DataGridViewRow>().Any(r => "Control via".Equals(r.Cells[0].Value) &&
-          r.Cells.Cast<DataGridViewCell>().Count(c => ((ushort)2057).Equals(c.Tag)) == 2), 20000));
+          r.Cells.Cast<DataGridViewCell>().Count(c => "Two Wire".Equals(c.Value)) == 2), 20000));
       });
     }
 

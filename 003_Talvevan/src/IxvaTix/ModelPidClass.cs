@@ -83,6 +83,8 @@ namespace Talvevan.IxvaTix
                     return ("Filament");
                 case 1329:
                     return ("Wafer TC");
+                case 2057:
+                    return ("Two Wire");
                 default:
                     return ("???");
             }
