@@ -23,15 +23,15 @@ namespace Talvevan.Tests
 
       setup.SaveSettingsToDisk(file);
 
-      // Answer each class 198 read as the device would: member 25 (resistance high limit) is
-      // 10 x the instance.
-      Assert.Equal(4, manager.WatbusClient.TxQueue.Count);
+      // Answer each heater's class 29 and class 198 reads as the device would: member 25 of
+      // class 198 (resistance high limit) is 10 x the instance, member 10 of class 29 (current
+      // gain) 1.5 x the instance.
+      Assert.Equal(8, manager.WatbusClient.TxQueue.Count);
       Transaction t;
       while (manager.WatbusClient.TxQueue.TryDequeue(out t))
       {
-        Assert.Equal(198, t.Class);
         t.State = "Success";
-        t.PointsList = new List<CmiPoint> { new CmiPoint { Class = 198, Member = 25, Instance = t.Instance, FloatValue = 10f * t.Instance } };
+        t.PointsList = new List<CmiPoint> { new CmiPoint { Class = t.Class, Member = (byte)(t.Class == 29 ? 10 : 25), Instance = t.Instance, FloatValue = (t.Class == 29 ? 1.5f : 10f) * t.Instance } };
         manager.WatbusClient.RxQueue.Enqueue(t);
       }
       for (int i = 0; i < 300 && !File.Exists(file); i++)
@@ -44,6 +44,7 @@ namespace Talvevan.Tests
       string[] lines = File.ReadAllLines(file);
       Assert.Equal(5, lines.Length);
       Assert.Contains(",40.00,", lines[4]);
+      Assert.Contains(",6.000000,", lines[4]);
 
       setup.ReadFromDisk(file);
       var loaded = (List<HeaterClass>)typeof(LineHeatSetupClass)
