@@ -100,6 +100,28 @@ namespace Talvevan.Tests
     }
 
     /// <summary>
+    /// Sets a value on the device, as its own hardware would (a reading changing).
+    /// </summary>
+    public static void Write(DeviceClass device, byte cls, byte member, byte instance, uint value)
+    {
+      Transaction answer = null;
+      Transaction write = new Transaction();
+      write.Command = "WriteSingle";
+      write.DataType = "ULong";
+      write.ULongValue = value;
+      write.Class = cls;
+      write.Member = member;
+      write.Instance = instance;
+      write.Address = device.DeviceInfo.Zone;
+      write.WatbusDevice = device.WatbusDevice;
+      write.Connection = device.WatbusConnections[0];
+      write.ReadCallback = t => answer = t;
+      device.TransManagerRef.QueueRequest(write);
+      Assert.True(StandIn.PumpUntil(() => answer != null, 10000));
+      Assert.Equal("Success", answer.State);
+    }
+
+    /// <summary>
     /// Reads the value again until it is as expected, for up to ten seconds.
     /// </summary>
     public static bool Holds(DeviceClass device, byte cls, byte member, byte instance, Func<CmiPoint, bool> expected)
