@@ -24,6 +24,8 @@ namespace Talvevan.Tests
         Assert.True(StandIn.PumpUntil(() => peds().Length == 2, 30000));
         Ped = peds().Single(d => d.DeviceInfo.Zone == 2);
         IxvaTixTests.Click(form, "buttonPedestalStart");
+        // The polling timer's first tick, 2 s after Start, hands the device to the page's parts.
+        StandIn.PumpUntil(() => false, 2500);
       });
     }
   }
