@@ -11,11 +11,11 @@ namespace Talvevan.Tests
   /// PEDs at zones 1 and 2, with the Ixva Tix page polling the one at zone 2 (the page's zone box
   /// starts at 2).
   /// </summary>
-  public class PedWindow : MainWindow
+  public class IxvaTixWindow : MainWindow
   {
     public DeviceClass Ped;
 
-    public PedWindow() : base("1:PED4-0000-AAAA", "2:PED4-0000-AAAA")
+    public IxvaTixWindow() : base("1:PED4-0000-AAAA", "2:PED4-0000-AAAA")
     {
       Run(form =>
       {
@@ -30,11 +30,11 @@ namespace Talvevan.Tests
     }
   }
 
-  public class IxvaTixTests : IClassFixture<PedWindow>
+  public class IxvaTixTests : IClassFixture<IxvaTixWindow>
   {
-    private readonly PedWindow window;
+    private readonly IxvaTixWindow window;
 
-    public IxvaTixTests(PedWindow window)
+    public IxvaTixTests(IxvaTixWindow window)
     {
       this.window = window;
     }
