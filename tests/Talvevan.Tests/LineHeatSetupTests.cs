@@ -8,8 +8,34 @@ using Xunit;
 
 namespace Talvevan.Tests
 {
-  public class LineHeatSetupTests
+  /// <summary>
+  /// The Line Heat Setup page: its service on its own, and the page with the README's devices,
+  /// the Line Heating page not started.
+  /// </summary>
+  public class LineHeatSetupTests : IClassFixture<ReadmeWindow>
   {
+    private readonly MainWindow window;
+
+    public LineHeatSetupTests(ReadmeWindow window)
+    {
+      this.window = window;
+    }
+
+    [Fact]
+    public void StartShowsTheChosenHeatersExpectedResistance()
+    {
+      window.Run(form =>
+      {
+        MainWindow.Device(form, "RMC4-0000-AAAA");   // the heaters are bound to the RMG once all three are found
+        Held.Write(MainWindow.Device(form, "RMG4-0000-AAAA"), 198, 36, 1, 120f);
+        IxvaTixTests.Click(form, "buttonStartLineHeaterSetup");
+
+        // Row 1 of the resistance lane is heater 1's expected resistance.
+        DataGridView lane = MainWindow.Find<DataGridView>(form, "dataGridViewLineHeatSetupR");
+        Assert.True(StandIn.PumpUntil(() => lane.Rows.Count > 1 && "120.0  Ω".Equals(lane.Rows[1].Cells[1].Value), 20000));
+      });
+    }
+
     [Fact]
     public void SaveWritesTheFourHeatersAndLoadReadsThemBack()
     {
