@@ -194,8 +194,8 @@ namespace Talvevan
 			data += "<th>Class</th>";
 			data += "<th>Member</th>";
 			data += "<th>Instance</th>";
-			data += "<th>Reference Value</th>";
 			data += "<th>New Value</th>";
+			data += "<th>Reference Value</th>";
 			data += "</tr>";data += "</font>";
 			
 			

@@ -4,11 +4,11 @@ using System.Collections.Generic;
 namespace Talvevan
 {
     /// <summary>
-    /// A parameter's value. Like a union, the numeric views share one 32-bit store: Byte, UInt16,
-    /// UInt32 and Enum read the low bits of what was written last through any of them, and Float
-    /// reads the same bits as a single. String reads the text last written to it, or, after a
-    /// number was written, that number as text. CMI is kept beside them. Enums, when set, names
-    /// the enumeration values of the parameter.
+    /// A parameter's value. The numeric views share one store and each reads the number last
+    /// written through any of them: Byte, UInt16, UInt32 and Enum give its whole part in their
+    /// width (7.0 gives 7), and Float gives it as a single (3 gives 3.0). String reads the text
+    /// last written to it, or, after a number was written, that number as text. CMI is kept beside
+    /// them. Enums, when set, names the enumeration values of the parameter.
     /// </summary>
     public class ComplexValue : IComparable
     {
@@ -26,14 +26,14 @@ namespace Talvevan
             text = null;
         }
 
-        public Byte Byte { get { return (Byte)bits; } set { SetBits(value, false); } }
-        public UInt16 UInt16 { get { return (UInt16)bits; } set { SetBits(value, false); } }
-        public UInt32 UInt32 { get { return bits; } set { SetBits(value, false); } }
-        public UInt16 Enum { get { return (UInt16)bits; } set { SetBits(value, false); } }
+        public Byte Byte { get { return (Byte)UInt32; } set { SetBits(value, false); } }
+        public UInt16 UInt16 { get { return (UInt16)UInt32; } set { SetBits(value, false); } }
+        public UInt32 UInt32 { get { return isFloat ? (UInt32)(Int64)Float : bits; } set { SetBits(value, false); } }
+        public UInt16 Enum { get { return (UInt16)UInt32; } set { SetBits(value, false); } }
 
         public float Float
         {
-            get { return BitConverter.ToSingle(BitConverter.GetBytes(bits), 0); }
+            get { return isFloat ? BitConverter.ToSingle(BitConverter.GetBytes(bits), 0) : bits; }
             set { SetBits(BitConverter.ToUInt32(BitConverter.GetBytes(value), 0), true); }
         }
 
@@ -55,6 +55,14 @@ namespace Talvevan
                     return text;
                 return Enum.ToString();
             }
+        }
+
+        /// <summary>
+        /// A copy holding the same number, string and CMI.
+        /// </summary>
+        public ComplexValue Copy()
+        {
+            return (ComplexValue)MemberwiseClone();
         }
 
         /// <summary>

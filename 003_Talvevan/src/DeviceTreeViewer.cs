@@ -71,10 +71,11 @@ namespace Talvevan
                     Root.Nodes.Add(Node);
                     Root.Expand();
                 }
+                MyTreeView.EndUpdate();
+                // Raised under the lock, as ScanComplete walks the devices that discovery adds to.
+                if (ScanComplete != null)
+                    ScanComplete();
             }
-            MyTreeView.EndUpdate();
-            if (ScanComplete != null)
-                ScanComplete();
         }
     }
 }

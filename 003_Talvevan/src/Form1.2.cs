@@ -44,9 +44,9 @@ namespace Talvevan
             // Start the GUI refresh thread
             TimerGuiRefresh          = new System.Windows.Forms.Timer();
             // A Windows Forms timer ticks on the UI thread, so the handler can touch controls
-            // directly. Ticks are only delivered once the message loop runs, after this
-            // constructor returns. That is why the handler can use services that are created
-            // further down.
+            // directly. Ticks are delivered once a message loop runs: after this constructor
+            // returns, or while a message box it shows is open, before the services further down
+            // exist, so the handler checks those it uses.
             TimerGuiRefresh.Interval = 100;
             TimerGuiRefresh.Tick    += TimerGuiRefresh_Tick;
             TimerGuiRefresh.Enabled  = true;
@@ -546,7 +546,7 @@ namespace Talvevan
             
             //////////////////////////////////
             // Test
-            Devices[0].DisplayDeviceDataTree( this.treeViewTest, "Instance" );
+            if ( Devices.Count > 0 ) Devices[0].DisplayDeviceDataTree( this.treeViewTest, "Instance" );
         }
 
         private void Form1_Load(object sender, EventArgs e)
@@ -781,7 +781,7 @@ namespace Talvevan
             UpdateIxvaTixSources() ;
 
             // Reset The RMT Diag Page
-            RmgClass.Devices = Devices;
+            if ( RmgClass != null ) RmgClass.Devices = Devices;
 
             // The comparison uses the value before the increment, so the reset happens when it
             // reads 501. One cycle is 502 ticks, about 50 s at 100 ms per tick.

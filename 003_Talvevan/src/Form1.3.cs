@@ -519,8 +519,8 @@ namespace Talvevan
               // which the mouse-down handler set to the dragged node.
               if (TempNode.TreeView.Name == "treeViewDevices" && TempNode.Level == 1)
               {
-                  // One mouse-down in the device tree can start two drags of the same node. Both
-                  // carry the same JobId, so only the first drop starts an upload.
+                  // Each mouse-down in the device tree carries a new JobId, so a drag starts one
+                  // upload at most.
                   if (JobId != LastJobId)
                   {
                       LastJobId = JobId;
@@ -571,7 +571,8 @@ namespace Talvevan
           theSelectedNode = treeViewDevices.GetNodeAt(e.X, e.Y);
           treeViewDevices.SelectedNode = theSelectedNode;
 
-          if (treeViewDevices.SelectedNode != null)
+          // Only the left button drags; the right button leaves the node to its menu.
+          if (treeViewDevices.SelectedNode != null && e.Button == MouseButtons.Left)
           {
               if (treeViewDevices.SelectedNode.Level == 1) //device
               {
@@ -581,12 +582,6 @@ namespace Talvevan
               }
           }
 
-
-          if (treeViewDevices.SelectedNode != null)
-          {
-              treeViewDevices.DoDragDrop(treeViewDevices.SelectedNode, DragDropEffects.Copy);
-          }
-          
           base.OnMouseDown(e);
       }
 

@@ -49,13 +49,13 @@ namespace Talvevan
         public TabControl MyTabs;
 
         /// <summary>
-        /// Leaves one empty parameter-set tab, so that every page is a parameter-set tab, one is
-        /// always selected, and the sets that jobs open start at index 1.
+        /// Leaves one parameter-set tab holding an empty set, so that every page is a parameter-set
+        /// tab with a set, one is always selected, and the sets that jobs open start at index 1.
         /// </summary>
         public void Initialize()
         {
             MyTabs.TabPages.Clear();
-            AddTab("Parameters");
+            AddTab("Parameters").MyParameterSet = new ParameterSetClass();
         }
 
         /// <summary>
@@ -74,6 +74,9 @@ namespace Talvevan
 
         private ParameterTabControlClass FindTab(string Title)
         {
+            // A device or file opened again has two tabs of one title; the selected one is meant.
+            if (MyTabs.SelectedTab != null && MyTabs.SelectedTab.Text == Title)
+                return MyTabs.SelectedTab as ParameterTabControlClass;
             return MyTabs.TabPages.OfType<ParameterTabControlClass>().FirstOrDefault(t => t.Text == Title);
         }
 

@@ -638,7 +638,7 @@ namespace Talvevan
                 if (Param != null)
                 {
                     VerifyCount++;
-                    ComplexValue PriorValue = new ComplexValue { UInt32 = Param.Value.UInt32, String = Param.Value.String, CMI = Param.Value.CMI };
+                    ComplexValue PriorValue = Param.Value.Copy();
 
                     // From here on the parameter holds the value read from the device, not the one
                     // that was downloaded.
