@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -14,7 +13,7 @@ namespace Talvevan.Tests
     {
       using (MainWindow window = new MainWindow())
       {
-        window.Run(form => Assert.Empty(MainWindow.Nodes(MainWindow.Find<TreeView>(form, "treeViewDevices").Nodes).Where(n => n.Tag is DeviceClass)));
+        window.Run(form => Assert.DoesNotContain(MainWindow.Nodes(MainWindow.Find<TreeView>(form, "treeViewDevices").Nodes), n => n.Tag is DeviceClass));
         using (new StandIn("1:RMZ4-1204-AAAA"))
           window.Run(form =>
           {
