@@ -1,0 +1,76 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Talvevan.Tests
+{
+  /// <summary>
+  /// The Live Watch page: items chosen with the parameter selector, values written from its grid,
+  /// and the watch list kept in LiveWatch.txt from one start to the next.
+  /// </summary>
+  public class LiveWatchTests
+  {
+    [Fact]
+    public void TwoItemsAreAddedAndAValueWrittenFromTheGridReachesTheDevice()
+    {
+      KeepingTheWatchList(() =>
+      {
+        using (MainWindow window = new ReadmeWindow())
+          window.Run(form =>
+          {
+            DeviceClass rmz = MainWindow.Device(form, "RMZ4-1204-AAAA");
+            WindowActions.ChooseParameter(form, "buttonSelectLiveWatch", "RMZ4-1204-AAAA", "PV Bias");
+            WindowActions.ChooseParameter(form, "buttonSelectLiveWatch", "RMZ4-1204-AAAA", "PV Bias");
+            DataGridView grid = MainWindow.Find<DataGridView>(form, "dataGridViewLiveWatch");
+            Assert.Equal(new object[] { (byte)1, (byte)2 }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[3].Value));
+
+            grid.Rows[1].Cells[5].Value = "3.5";
+            WindowActions.Click(form, "btnWriteNewLiveValue");
+
+            Assert.True(DeviceBus.Holds(rmz, 226, 35, 2, p => p.FloatValue == 3.5f));
+            Assert.Equal(0f, DeviceBus.Read(rmz, 226, 35, 1).FloatValue);
+          });
+      });
+    }
+
+    [Fact]
+    public void TheWatchListIsSavedOnCloseAndLoadedAtTheNextStart()
+    {
+      KeepingTheWatchList(() =>
+      {
+        using (MainWindow window = new ReadmeWindow())
+          window.Run(form =>
+          {
+            MainWindow.Device(form, "RMZ4-1204-AAAA");
+            WindowActions.ChooseParameter(form, "buttonSelectLiveWatch", "RMZ4-1204-AAAA", "PV Bias");
+          });
+        Assert.Contains("PV Bias,226,35,1,1,REAL,RMZ,WatbusEthernet,False", File.ReadAllLines("LiveWatch.txt"));
+
+        using (MainWindow window = new ReadmeWindow())
+          window.Run(form =>
+          {
+            DataGridViewRow row = MainWindow.Find<DataGridView>(form, "dataGridViewLiveWatch").Rows.Cast<DataGridViewRow>().Single();
+            Assert.Equal(new object[] { "PV Bias", "RMZ", (byte)1, (byte)1 }, row.Cells.Cast<DataGridViewCell>().Take(4).Select(c => c.Value));
+          });
+      });
+    }
+
+    /// <summary>
+    /// Puts LiveWatch.txt back as it was, for the windows of other tests.
+    /// </summary>
+    private static void KeepingTheWatchList(System.Action scenario)
+    {
+      string file = Path.Combine(StandIn.Folder, "LiveWatch.txt");
+      string[] kept = File.ReadAllLines(file);
+      try
+      {
+        scenario();
+      }
+      finally
+      {
+        File.WriteAllLines(file, kept);
+      }
+    }
+  }
+}

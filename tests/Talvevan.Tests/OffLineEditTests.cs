@@ -1,0 +1,45 @@
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Talvevan.Tests
+{
+  /// <summary>
+  /// Off-line editing: one parameter across the loops of the set in parameter tab 1.
+  /// </summary>
+  public class OffLineEditTests : IClassFixture<ReadmeWindow>
+  {
+    private readonly MainWindow window;
+
+    public OffLineEditTests(ReadmeWindow window)
+    {
+      this.window = window;
+    }
+
+    [Fact]
+    public void TwoLoopsOfTheChosenParameterAreWrittenIntoTheSetOfTabOne()
+    {
+      window.Run(form =>
+      {
+        MainWindow.Device(form, "RMZ4-1204-AAAA");
+        TreeNode node = MainWindow.DeviceNode(form, "RMZ4-1204-AAAA");
+        node.TreeView.SelectedNode = node;
+        node.ContextMenuStrip.Items["uploadToolStripMenuItem"].PerformClick();
+        TabControl sets = MainWindow.Find<TabControl>(form, "tabControlParameterSets");
+        Assert.True(StandIn.PumpUntil(() => sets.TabCount > 1 && ((ParameterTabControlClass)sets.TabPages[1]).Grid.Rows.Count > 0, 60000));
+        ParameterSetClass set = ((ParameterTabControlClass)sets.TabPages[1]).MyParameterSet;
+
+        WindowActions.ChooseParameter(form, "buttonSelectParam", "RMZ4-1204-AAAA", "PV Bias");
+        DataGridView grid = MainWindow.Find<DataGridView>(form, "dataGridOnLineEdit");
+        Assert.Equal(Enumerable.Range(1, 12).Select(i => i.ToString()), grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value));
+        grid.Rows[1].Cells[3].Value = "1.5";
+        grid.Rows[4].Cells[3].Value = "-2.25";
+        WindowActions.Click(form, "buttonWriteToParamSet");
+
+        Assert.Equal(1.5f, set.FindParamViaCMI(226, 35, 2).Value.Float);
+        Assert.Equal(-2.25f, set.FindParamViaCMI(226, 35, 5).Value.Float);
+        Assert.Equal(0f, set.FindParamViaCMI(226, 35, 3).Value.Float);
+      });
+    }
+  }
+}
