@@ -22,7 +22,8 @@ namespace Talvevan.Tests
     {
       window.Run(form =>
       {
-        string[] models = { "RMZ4-1204-AAAA", "RMG4-0000-AAAA", "RMC4-0000-AAAA" };
+        // The RMC's model number may have been changed by the test below.
+        string[] models = { "RMZ4-1204-AAAA", "RMG4-0000-AAAA", "RMC4-0000-AAA" };
         foreach (string model in models)
           DeviceBus.Write(MainWindow.Device(form, model), 1, 13, 1, "WideEnum", 0);
 
@@ -58,12 +59,12 @@ namespace Talvevan.Tests
     {
       window.Run(form =>
       {
-        MainWindow.Device(form, "RMC4-0000-AAAA");
+        DeviceClass rmc = MainWindow.Device(form, "RMC4-0000-AAAA");
         ListBox devices = MainWindow.Find<ListBox>(form, "listBoxDevices");
         devices.SelectedItem = "RMC4-0000-AAAA";
         MainWindow.Find<TextBox>(form, "textBoxModelNumber").Text = "RMC4-0000-AAAB";
         WindowActions.Click(form, "buttonChangeModelNumber");
-        StandIn.PumpUntil(() => false, 500);
+        Assert.True(DeviceBus.Holds(rmc, 1, 9, 1, p => p.StringValue == "RMC4-0000-AAAB"));
 
         WindowActions.Click(form, "buttonRescan");
 

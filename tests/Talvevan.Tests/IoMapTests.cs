@@ -40,6 +40,7 @@ namespace Talvevan.Tests
       {
         DeviceClass rmz = MainWindow.Device(form, "RMZ4-1204-AAAA");
         DeviceBus.Write(rmz, 1, 49, 1, "WideEnum", 0);
+
         WindowActions.Click(form, "buttonIoMapNvCommit");
 
         Assert.True(DeviceBus.Holds(rmz, 1, 49, 1, p => p.UInt16Value == 106));

@@ -57,12 +57,14 @@ namespace Talvevan.Tests
     }
 
     /// <summary>
-    /// Puts LiveWatch.txt back as it was, for the windows of other tests.
+    /// Starts from the empty watch list the program ships, and puts LiveWatch.txt back as it was
+    /// afterwards, for the windows of other tests.
     /// </summary>
     private static void KeepingTheWatchList(System.Action scenario)
     {
       string file = Path.Combine(StandIn.Folder, "LiveWatch.txt");
       string[] kept = File.ReadAllLines(file);
+      File.WriteAllLines(file, new[] { "Name,Class,Member,Instance,Zone,DataType,DeviceType,Connection,Log" });
       try
       {
         scenario();
