@@ -36,18 +36,7 @@ namespace Talvevan.Tests
           DataGridViewRow row = Assert.Single(MainWindow.Find<DataGridView>(form, "dataGridViewCompare").Rows.Cast<DataGridViewRow>());
           Assert.Equal(new object[] { "3", "61" }, new[] { row.Cells[7].Value, row.Cells[8].Value });
 
-          // The save dialog is answered from the window's own loop while it is open.
-          Timer answer = new Timer { Interval = 100 };
-          answer.Tick += (s, e) =>
-          {
-            Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form);
-            if (dialog == null)
-              return;
-            answer.Stop();
-            dialog.ActiveControl.Text = html;
-            dialog.Controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
-          };
-          answer.Start();
+          WindowActions.AnswerFileDialog(html);
           MainWindow.Find<Button>(form, "button10").PerformClick();
         });
       string[] headings = Regex.Matches(File.ReadAllText(html), "<th>(.*?)</th>").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();

@@ -25,7 +25,7 @@ namespace Talvevan.Tests
         Assert.True(StandIn.PumpUntil(() => peds().Length == 2, 30000));
         Peds = peds();
         Ped = Peds.Single(d => d.DeviceInfo.Zone == 2);
-        IxvaTixTests.Click(form, "buttonPedestalStart");
+        WindowActions.Click(form, "buttonPedestalStart");
         // The polling timer's first tick, 2 s after Start, hands the device to the page's parts.
         StandIn.PumpUntil(() => false, 2500);
       });
@@ -39,23 +39,6 @@ namespace Talvevan.Tests
     public IxvaTixTests(IxvaTixWindow window)
     {
       this.window = window;
-    }
-
-    /// <summary>
-    /// Brings the control's tab pages to the front, as the user does before using it.
-    /// </summary>
-    public static T Shown<T>(Form1 form, string name) where T : Control
-    {
-      T control = MainWindow.Find<T>(form, name);
-      for (Control c = control; c != null; c = c.Parent)
-        if (c is TabPage)
-          ((TabControl)c.Parent).SelectedTab = (TabPage)c;
-      return control;
-    }
-
-    public static void Click(Form1 form, string button)
-    {
-      Shown<Button>(form, button).PerformClick();
     }
 
     private static DataGridViewRow Row(DataGridView grid, string item)
@@ -77,35 +60,15 @@ namespace Talvevan.Tests
       grid.EndEdit();
     }
 
-    /// <summary>
-    /// Answers the next file dialog with the file, as the user picks it.
-    /// </summary>
-    private static void AnswerFileDialog(string file)
-    {
-      Timer timer = new Timer { Interval = 100 };
-      timer.Tick += (s, e) =>
-      {
-        Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm" && f.Visible);
-        if (dialog == null)
-          return;
-        timer.Dispose();
-        object owner = dialog.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-        Func<string, object> field = name => typeof(FileDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        ((ComboBox)field("fileNameComboBox")).Text = file;
-        ((Button)field("openSaveButton")).PerformClick();
-      };
-      timer.Start();
-    }
-
     [Fact]
     public void PollingShowsThePedsValuesAndALiveValueWrittenReachesIt()
     {
       window.Run(form =>
       {
-        DataGridView live = Shown<DataGridView>(form, "dataGridViewPedLive");
+        DataGridView live = WindowActions.Shown<DataGridView>(form, "dataGridViewPedLive");
         DataGridViewRow localSp = Row(live, "Local SP");
         localSp.Cells[4].Value = "123.4";
-        Click(form, "buttonWriteNewPedestal");
+        WindowActions.Click(form, "buttonWriteNewPedestal");
 
         Assert.True(Held.Holds(window.Ped, 0x81, 29, 1, p => p.FloatValue == 123.4f));
         Assert.True(StandIn.PumpUntil(() => "123.4".Equals(localSp.Cells[1].Value), 10000));
@@ -117,9 +80,9 @@ namespace Talvevan.Tests
     {
       window.Run(form =>
       {
-        DataGridView print = Shown<DataGridView>(form, "dataGridViewPrint1");
+        DataGridView print = WindowActions.Shown<DataGridView>(form, "dataGridViewPrint1");
         Row(print, "Type").Cells[3].Value = "3";
-        Click(form, "buttonWritePrint1");
+        WindowActions.Click(form, "buttonWritePrint1");
 
         Assert.True(Held.Holds(window.Ped, 200, 17, 1, p => p.ByteValue == 3));
       });
@@ -132,22 +95,22 @@ namespace Talvevan.Tests
       {
         string file = Path.Combine(StandIn.Folder, "prints.txt");
         File.Delete(file);
-        DataGridView print = Shown<DataGridView>(form, "dataGridViewPrint2");
+        DataGridView print = WindowActions.Shown<DataGridView>(form, "dataGridViewPrint2");
         Row(print, "Type").Cells[3].Value = "4";
-        Click(form, "buttonPrint2");
+        WindowActions.Click(form, "buttonPrint2");
         Assert.True(Held.Holds(window.Ped, 200, 17, 2, p => p.ByteValue == 4));
         // The page polls one print of each zone at a time.
         Assert.True(StandIn.PumpUntil(() => "Manual".Equals(Row(print, "Type").Cells[1].Value), 20000));
 
-        AnswerFileDialog(file);
-        Click(form, "buttonSaveAllPrints");
+        WindowActions.AnswerFileDialog(file);
+        WindowActions.Click(form, "buttonSaveAllPrints");
         Assert.StartsWith("4,", File.ReadAllLines(file)[2]);
 
         Row(print, "Type").Cells[3].Value = "1";
-        Click(form, "buttonPrint2");
+        WindowActions.Click(form, "buttonPrint2");
         Assert.True(Held.Holds(window.Ped, 200, 17, 2, p => p.ByteValue == 1));
-        AnswerFileDialog(file);
-        Click(form, "buttonLoadAllPrints");
+        WindowActions.AnswerFileDialog(file);
+        WindowActions.Click(form, "buttonLoadAllPrints");
         Assert.True(Held.Holds(window.Ped, 200, 17, 2, p => p.ByteValue == 4));
       });
     }
@@ -157,8 +120,8 @@ namespace Talvevan.Tests
     {
       window.Run(form =>
       {
-        DataGridView cal = Shown<DataGridView>(form, "dataGridViewPedCal");
-        Click(form, "buttonEnableCalibration");
+        DataGridView cal = WindowActions.Shown<DataGridView>(form, "dataGridViewPedCal");
+        WindowActions.Click(form, "buttonEnableCalibration");
         Assert.True(Held.Holds(window.Ped, 1, 15, 1, p => p.UInt16Value == 0x248D));
 
         // The heater at 240 V gives 42000 voltage counts and 25000 current counts, at 20 V 2000
@@ -169,20 +132,20 @@ namespace Talvevan.Tests
           Held.Write(window.Ped, 0x85, 6, 1, amps);
           Assert.True(StandIn.PumpUntil(() => volts.ToString().Equals(Row(cal, "Sensed Volt Counts").Cells[1].Value) &&
                                               amps.ToString().Equals(Row(cal, "Current Counts").Cells[1].Value), 10000));
-          Click(form, "buttonStartCapture");
+          WindowActions.Click(form, "buttonStartCapture");
           StandIn.PumpUntil(() => false, 1200);
         };
         capture(42000, 25000);
-        Click(form, "buttonCaptureHigh");
+        WindowActions.Click(form, "buttonCaptureHigh");
         capture(2000, 3000);
-        Click(form, "buttonCaptureLow");
+        WindowActions.Click(form, "buttonCaptureLow");
         Row(cal, "Hi Volts").Cells[4].Value = "240";
         Row(cal, "Lo Volts").Cells[4].Value = "20";
         Row(cal, "Load Resistance").Cells[4].Value = "10";
-        Click(form, "button51");
+        WindowActions.Click(form, "button51");
         Assert.True(StandIn.PumpUntil(() => "24.000".Equals(Row(cal, "High Amps").Cells[1].Value), 10000));
-        Click(form, "buttonCalculate");
-        Click(form, "buttonCommitCal");
+        WindowActions.Click(form, "buttonCalculate");
+        WindowActions.Click(form, "buttonCommitCal");
 
         Assert.True(Held.Holds(window.Ped, 211, 84, 1, p => Math.Abs(p.FloatValue - 0.0055f) < 1e-6));
         Assert.True(Held.Holds(window.Ped, 211, 85, 1, p => Math.Abs(p.FloatValue - 9f) < 1e-3));
@@ -196,10 +159,10 @@ namespace Talvevan.Tests
     {
       window.Run(form =>
       {
-        DataGridView grid = Shown<DataGridView>(form, "dataGridViewRtotInner");
+        DataGridView grid = WindowActions.Shown<DataGridView>(form, "dataGridViewRtotInner");
         Assert.True(StandIn.PumpUntil(() => grid.Rows.Count >= 16, 10000));
         Type(grid.Rows[2].Cells[1], "250");
-        Click(form, "buttonRtoTWrite");
+        WindowActions.Click(form, "buttonRtoTWrite");
 
         // Row 3's calibration set point is member 52 of class 130, zone 1.
         Assert.True(Held.Holds(window.Ped, 130, 52, 1, p => p.FloatValue == 250f));
@@ -211,12 +174,12 @@ namespace Talvevan.Tests
     {
       window.Run(form =>
       {
-        DataGridView grid = Shown<DataGridView>(form, "dataGridViewZoneProtects");
+        DataGridView grid = WindowActions.Shown<DataGridView>(form, "dataGridViewZoneProtects");
         DataGridViewCell cell = Row(grid, "Shutdown High").Cells[1];
         grid.CurrentCell = cell;
         typeof(Control).GetMethod("OnPreviewKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new PreviewKeyDownEventArgs(Keys.D4) });
         cell.Value = "412.5";
-        Click(form, "buttonWriteProtection");
+        WindowActions.Click(form, "buttonWriteProtection");
 
         Assert.True(Held.Holds(window.Ped, 132, 24, 1, p => p.FloatValue == 412.5f));
       });
@@ -227,11 +190,11 @@ namespace Talvevan.Tests
     {
       window.Run(form =>
       {
-        DataGridView grid = Shown<DataGridView>(form, "dataGridViewSpScaling");
+        DataGridView grid = WindowActions.Shown<DataGridView>(form, "dataGridViewSpScaling");
         Assert.True(StandIn.PumpUntil(() => grid.Rows.Count >= 8, 10000));
         // Step 3 of zone 1 is member 6 of class 131.
         Type(grid.Rows[2].Cells[2], "1.25");
-        Click(form, "button114");
+        WindowActions.Click(form, "button114");
 
         Assert.True(Held.Holds(window.Ped, 131, 6, 1, p => p.FloatValue == 1.25f));
       });
@@ -242,10 +205,10 @@ namespace Talvevan.Tests
     {
       window.Run(form =>
       {
-        DataGridView grid = Shown<DataGridView>(form, "dataGridViewPedLimiting");
+        DataGridView grid = WindowActions.Shown<DataGridView>(form, "dataGridViewPedLimiting");
         DataGridViewRow high = Row(grid, "High Limit");
         high.Cells[4].Value = "12.5";
-        Click(form, "buttonWriteEffortLimit");
+        WindowActions.Click(form, "buttonWriteEffortLimit");
 
         Assert.True(Held.Holds(window.Ped, 128, 9, 1, p => p.FloatValue == 12.5f));
         Assert.True(StandIn.PumpUntil(() => "12.5".Equals(high.Cells[1].Value), 10000));
@@ -257,13 +220,13 @@ namespace Talvevan.Tests
     {
       window.Run(form =>
       {
-        DataGridView grid = Shown<DataGridView>(form, "dataGridViewPedSources");
+        DataGridView grid = WindowActions.Shown<DataGridView>(form, "dataGridViewPedSources");
         DataGridViewRow row = null;
         Assert.True(StandIn.PumpUntil(() => (row = grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r =>
           "Pedestal TC Sensor".Equals(r.Cells[0].Value) && "1".Equals(Convert.ToString(r.Cells[1].Value)))) != null, 10000));
         row.Cells[10].Value = "5";
         row.Cells[11].Value = "3";
-        Click(form, "buttonWritePedSources");
+        WindowActions.Click(form, "buttonWritePedSources");
 
         Assert.True(Held.Holds(window.Ped, 129, 3, 1, p => p.ByteValue == 5));
         Assert.True(Held.Holds(window.Ped, 129, 2, 1, p => p.ByteValue == 3));
@@ -275,7 +238,7 @@ namespace Talvevan.Tests
     {
       window.Run(form =>
       {
-        DataGridView grid = Shown<DataGridView>(form, "dataGridViewATS");
+        DataGridView grid = WindowActions.Shown<DataGridView>(form, "dataGridViewATS");
         DataGridViewRow reset = Row(grid, "Send Manual Reset");
         DataGridViewCell click = reset.Cells.Cast<DataGridViewCell>().First(c => "Click".Equals(c.Value));
         grid.CurrentCell = click;
@@ -292,7 +255,7 @@ namespace Talvevan.Tests
       {
         foreach (DeviceClass ped in window.Peds)
           Held.Write(ped, 0x81, 35, 1, ped.DeviceInfo.Zone * 11 + 0.5f);
-        Click(form, "buttonPedestalStart");
+        WindowActions.Click(form, "buttonPedestalStart");
 
         DataGridView grid = MainWindow.Find<DataGridView>(form, "dataGridViewIxvaTixAllZones");
         Assert.True(StandIn.PumpUntil(() => grid.Rows.Count == 4 &&
@@ -305,7 +268,7 @@ namespace Talvevan.Tests
     {
       window.Run(form =>
       {
-        Click(form, "button109");
+        WindowActions.Click(form, "button109");
 
         DataGridView live = MainWindow.Find<DataGridView>(form, "dataGridViewPedLive");
         Assert.True(StandIn.PumpUntil(() => live.Rows.Cast<DataGridViewRow>().Any(r => "Control via".Equals(r.Cells[0].Value) &&
@@ -320,7 +283,7 @@ namespace Talvevan.Tests
       {
         Held.Write(window.Ped, 200, 17, 9, 3f);         // print 9 (zone 2's first print) is a PID print
         Held.Write(window.Ped, 0x82, 0x24, 2, 150f);    // zone 2's first R-to-T point is at 150
-        Click(form, "buttonPedestalStart");
+        WindowActions.Click(form, "buttonPedestalStart");
 
         DataGridView print = MainWindow.Find<DataGridView>(form, "dataGridViewPrint2_1");
         DataGridView rtot = MainWindow.Find<DataGridView>(form, "dataGridViewRtotOuter");

@@ -28,7 +28,7 @@ namespace Talvevan.Tests
       {
         MainWindow.Device(form, "RMC4-0000-AAAA");   // the heaters are bound to the RMG once all three are found
         Held.Write(MainWindow.Device(form, "RMG4-0000-AAAA"), 198, 36, 1, 120f);
-        IxvaTixTests.Click(form, "buttonStartLineHeaterSetup");
+        WindowActions.Click(form, "buttonStartLineHeaterSetup");
 
         // Row 1 of the resistance lane is heater 1's expected resistance.
         DataGridView lane = MainWindow.Find<DataGridView>(form, "dataGridViewLineHeatSetupR");
