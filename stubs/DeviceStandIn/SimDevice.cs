@@ -43,7 +43,7 @@ namespace DeviceStandIn
 
             // Identity (class 1, instance 1). Serial numbers differ per device because the program
             // treats equal part and serial numbers as the same unit.
-            Init(1, 1, 0x0100 + (template.Type.Sum(ch => (int)ch) & 0xFF)); // hardware id
+            Init(1, 1, template.Type.Sum(ch => (int)ch) & 0xFF);        // hardware id (one byte)
             Init(1, 2, 0x0010);                                         // firmware id
             Init(1, 3, 1);                                              // release version
             Init(1, 4, 0);                                              // prototype version
