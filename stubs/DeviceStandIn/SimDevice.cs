@@ -54,6 +54,14 @@ namespace DeviceStandIn
             InitText(1, 9, partNumber);
             InitText(1, 11, string.IsNullOrEmpty(name) ? template.Type + " zone " + zone : name);
             InitText(1, 17, "A");
+
+            // Analog input sensor errors (class 4 member 2) read 0x3D, "None", as a working
+            // sensor's do.
+            for (int inst = 1; inst <= template.InstanceCount(4); inst++)
+            {
+                Value v;
+                if (values.TryGetValue(Key(4, 2, inst), out v)) v.Long = 0x3D;
+            }
         }
 
         static int Key(int cls, int member, int instance)
