@@ -43,7 +43,7 @@ namespace DeviceStandIn
 
             // Identity (class 1, instance 1). Serial numbers differ per device because the program
             // treats equal part and serial numbers as the same unit.
-            Init(1, 1, 0x0100 + (template.Type.Sum(ch => (int)ch) & 0xFF)); // hardware id
+            Init(1, 1, template.Type.Sum(ch => (int)ch) & 0xFF);        // hardware id (one byte)
             Init(1, 2, 0x0010);                                         // firmware id
             Init(1, 3, 1);                                              // release version
             Init(1, 4, 0);                                              // prototype version
@@ -54,6 +54,14 @@ namespace DeviceStandIn
             InitText(1, 9, partNumber);
             InitText(1, 11, string.IsNullOrEmpty(name) ? template.Type + " zone " + zone : name);
             InitText(1, 17, "A");
+
+            // Analog input sensor errors (class 4 member 2) read 0x3D, "None", as a working
+            // sensor's do.
+            for (int inst = 1; inst <= template.InstanceCount(4); inst++)
+            {
+                Value v;
+                if (values.TryGetValue(Key(4, 2, inst), out v)) v.Long = 0x3D;
+            }
         }
 
         static int Key(int cls, int member, int instance)

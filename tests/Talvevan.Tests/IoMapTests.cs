@@ -6,7 +6,8 @@ using Xunit;
 namespace Talvevan.Tests
 {
   /// <summary>
-  /// The I/O map page: the RMZ's mappings shown, edited, written and committed.
+  /// The I/O map page: the RMZ's mappings shown, edited, written and committed, and its limit
+  /// inputs shown.
   /// </summary>
   public class IoMapTests : IClassFixture<ReadmeWindow>
   {
@@ -23,7 +24,7 @@ namespace Talvevan.Tests
       window.Run(form =>
       {
         DeviceClass rmz = MainWindow.Device(form, "RMZ4-1204-AAAA");
-        DataGridView grid = ShowSensorInputs(form);
+        DataGridView grid = ShowView(form, 0);
         DataGridViewRow loop2 = grid.Rows.Cast<DataGridViewRow>().First(r => "2".Equals(r.Cells[0].Value.ToString()));
         loop2.Cells[AnalysisServiceClass.COL_ZONE].Value = "7";
 
@@ -47,19 +48,33 @@ namespace Talvevan.Tests
       });
     }
 
-    /// <summary>
-    /// Opens the page, which reads the RMZ's mappings, and clicks Refresh on Control Sensor Inputs.
-    /// </summary>
-    private static DataGridView ShowSensorInputs(Form1 form)
+    [Fact]
+    public void TheLimitInputsViewShowsTheRmzsLimitInputs()
     {
+      window.Run(form =>
+      {
+        DataGridViewRow loop1 = ShowView(form, 1).Rows.Cast<DataGridViewRow>().First();
+        Assert.Equal(new object[] { "1", "Limit Inputs and Settings", "0", "0", "0", "Off" }, loop1.Cells.Cast<DataGridViewCell>().Take(6).Select(c => c.Value));
+      });
+    }
+
+    /// <summary>
+    /// Opens the page, which reads the RMZ's mappings, and clicks Refresh on a row of the chooser:
+    /// 0 Control Sensor Inputs, 1 Limit Inputs and Settings.
+    /// </summary>
+    private static DataGridView ShowView(Form1 form, int view)
+    {
+      DeviceClass rmz = MainWindow.Device(form, "RMZ4-1204-AAAA");
       TabControl pages = MainWindow.Find<TabControl>(form, "tabControl1");
       pages.SelectedTab = pages.TabPages["tabPageIoMap"];
+      // Selecting the page queues the reads of the RMZ's loops.
+      Assert.True(StandIn.PumpUntil(() => rmz.TransManagerRef.GetWatbusRequestQueueSize() == 0, 30000));
       DataGridView chooser = MainWindow.Find<DataGridView>(form, "dataGridViewAnalysisChooser");
       DataGridView grid = MainWindow.Find<DataGridView>(form, "dataGridViewAnalysis");
       Assert.True(StandIn.PumpUntil(() =>
       {
         typeof(DataGridView).GetMethod("OnCellMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
-          .Invoke(chooser, new object[] { new DataGridViewCellMouseEventArgs(1, 0, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
+          .Invoke(chooser, new object[] { new DataGridViewCellMouseEventArgs(1, view, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
         return StandIn.PumpUntil(() => grid.Rows.Count >= 12, 1000);
       }, 30000));
       return grid;
