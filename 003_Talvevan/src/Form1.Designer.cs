@@ -4450,6 +4450,8 @@ namespace Talvevan
             this.tableLayoutPanel35.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tableLayoutPanel35.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tableLayoutPanel35.Controls.Add(this.dataGridViewRtotInner);
+            this.tableLayoutPanel35.Location = new System.Drawing.Point(6, 44);
+            this.tableLayoutPanel35.Size = new System.Drawing.Size(610, 330);
             this.tableLayoutPanel35.Name = "tableLayoutPanel35";
             // 
             // dataGridViewTcrMetricsInner
@@ -4516,6 +4518,8 @@ namespace Talvevan
             this.tableLayoutPanel70.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tableLayoutPanel70.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tableLayoutPanel70.Controls.Add(this.dataGridViewRtotOuter);
+            this.tableLayoutPanel70.Location = new System.Drawing.Point(6, 44);
+            this.tableLayoutPanel70.Size = new System.Drawing.Size(610, 330);
             this.tableLayoutPanel70.Name = "tableLayoutPanel70";
             // 
             // dataGridViewTcrMetricsOuter
