@@ -19,8 +19,8 @@ namespace Talvevan.Tests
       string folder = Path.Combine(StandIn.Folder, "ConfigFiles", "ComparePage");
       string html = Path.Combine(StandIn.Folder, "ComparePage.html");
       Directory.CreateDirectory(folder);
-      File.WriteAllText(Path.Combine(folder, "new.csv"), header + "Output Function,0x0006,0x05,0x06,0x05,1,UINT,RW,12,16,True,3\n");
-      File.WriteAllText(Path.Combine(folder, "reference.csv"), header + "Output Function,0x0006,0x05,0x06,0x05,1,UINT,RW,12,16,True,61\n");
+      File.WriteAllText(Path.Combine(folder, "new.csv"), header + "Loop Enable,0x0008,0x01,0x08,0x01,1,USINT,RW,12,16,True,1\nOutput Function,0x0006,0x05,0x06,0x05,1,UINT,RW,12,16,True,3\n");
+      File.WriteAllText(Path.Combine(folder, "reference.csv"), header + "Loop Enable,0x0008,0x01,0x08,0x01,1,USINT,RW,12,16,True,1\nOutput Function,0x0006,0x05,0x06,0x05,1,UINT,RW,12,16,True,61\n");
       using (MainWindow window = new MainWindow())
         window.Run(form =>
         {
@@ -33,6 +33,7 @@ namespace Talvevan.Tests
           referenceTree.SelectedNode = MainWindow.Nodes(referenceTree.Nodes).Single(n => n.ToolTipText == Path.Combine(folder, "reference.csv"));
           MainWindow.Find<Button>(form, "buttonRunCompare").PerformClick();
 
+          // Only the parameter that differs is listed.
           DataGridViewRow row = Assert.Single(MainWindow.Find<DataGridView>(form, "dataGridViewCompare").Rows.Cast<DataGridViewRow>());
           Assert.Equal(new object[] { "3", "61" }, new[] { row.Cells[7].Value, row.Cells[8].Value });
 

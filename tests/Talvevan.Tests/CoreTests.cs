@@ -105,6 +105,8 @@ namespace Talvevan.Tests
       ParameterClass loopEnable = set.FindParamViaCMI(8, 1, 2);
       loopEnable.Value.Byte = (byte)(loopEnable.Value.Byte == 1 ? 0 : 1);
       byte written = loopEnable.Value.Byte;
+      // A REAL with a fraction: the verify keeps the number downloaded, not its whole part.
+      set.FindParamViaCMI(226, 35, 1).Value.Float = 1.5f;
 
       bench.UploadService.StartDownload(bench.Rmz, set);
       Assert.True(StandIn.PumpUntil(() => bench.UploadService.DownloadComplete, 30000));
@@ -112,6 +114,7 @@ namespace Talvevan.Tests
       Assert.True(StandIn.PumpUntil(() => bench.UploadService.VerifyComplete, 30000));
       Assert.Equal(0, bench.UploadService.VerifyNegatives);
       Assert.Equal(written, Upload().FindParamViaCMI(8, 1, 2).Value.Byte);
+      Assert.Equal(1.5f, Upload().FindParamViaCMI(226, 35, 1).Value.Float);
 
       set.FindParamViaCMI(8, 1, 2).Value.Byte = (byte)(written == 1 ? 0 : 1);
       bench.UploadService.StartVerify();
@@ -173,33 +176,6 @@ namespace Talvevan.Tests
 
       Assert.True(StandIn.PumpUntil(() => answered != null, 5000));
       Assert.Equal("Failed", answered.State);
-    }
-  }
-
-  public class CompareTests
-  {
-    [Fact]
-    public void ComparingTwoFilesReportsTheParameterThatDiffers()
-    {
-      string header = "#Format,1\n#Model,RMZ4-1204-AAAA\nName,CoeIndex,CoeSubIndex,Class,Member,Instance,DataType,Access,MaxInstances,CoeIndexDistance,Saveable,Value\n";
-      string folder = Path.Combine(StandIn.Folder, "compare");
-      Directory.CreateDirectory(folder);
-      File.WriteAllText(Path.Combine(folder, "reference.csv"), header + "Loop Enable,0x0008,0x01,0x08,0x01,1,USINT,RW,12,16,True,1\nOutput Function,0x0006,0x05,0x06,0x05,1,UINT,RW,12,16,True,3\n");
-      File.WriteAllText(Path.Combine(folder, "new.csv"), header + "Loop Enable,0x0008,0x01,0x08,0x01,1,USINT,RW,12,16,True,1\nOutput Function,0x0006,0x05,0x06,0x05,1,UINT,RW,12,16,True,4\n");
-      CompareServiceClass compare = new CompareServiceClass();
-      compare.NewFileTree = new TreeView();
-      compare.ReferenceFileTree = new TreeView();
-      compare.NewFileTree.Nodes.Add(new TreeNode { ToolTipText = Path.Combine(folder, "new.csv") });
-      compare.ReferenceFileTree.Nodes.Add(new TreeNode { ToolTipText = Path.Combine(folder, "reference.csv") });
-      compare.NewFileTree.SelectedNode = compare.NewFileTree.Nodes[0];
-      compare.ReferenceFileTree.SelectedNode = compare.ReferenceFileTree.Nodes[0];
-      compare.Grid = new DataGridView();
-      for (int column = 0; column < 10; column++)
-        compare.Grid.Columns.Add("c" + column, "c" + column);
-
-      compare.Compare(false);
-
-      Assert.Equal("Output Function", Assert.Single(compare.DifferenceSet).Name);
     }
   }
 }
