@@ -34,16 +34,10 @@ namespace Talvevan.Tests
     {
       window.Run(form =>
       {
-        MainWindow.Device(form, "RMZ4-1204-AAAA");
-        TreeNode node = MainWindow.DeviceNode(form, "RMZ4-1204-AAAA");
-        node.TreeView.SelectedNode = node;
-        TabControl sets = MainWindow.Find<TabControl>(form, "tabControlParameterSets");
-        node.ContextMenuStrip.Items["uploadToolStripMenuItem"].PerformClick();
-        TabPage first = sets.SelectedTab;
+        TabPage first = MainWindow.UploadFromMenu(form, "RMZ4-1204-AAAA");
         Assert.True(StandIn.PumpUntil(() => ShowsTheRmz(first), 60000));
 
-        node.ContextMenuStrip.Items["uploadToolStripMenuItem"].PerformClick();
-        TabPage second = sets.SelectedTab;
+        TabPage second = MainWindow.UploadFromMenu(form, "RMZ4-1204-AAAA");
         Assert.NotSame(first, second);
         Assert.True(StandIn.PumpUntil(() => ShowsTheRmz(second), 60000));
       });

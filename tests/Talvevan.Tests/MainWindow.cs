@@ -100,6 +100,18 @@ namespace Talvevan.Tests
       Assert.True(StandIn.PumpUntil(() => DeviceNode(form, model) != null && ((DeviceClass)DeviceNode(form, model).Tag).ClassesKnown, 30000), model + " not found");
       return (DeviceClass)DeviceNode(form, model).Tag;
     }
+
+    /// <summary>
+    /// Uploads the device with Upload in its node's menu; returns the parameter tab it opens.
+    /// </summary>
+    public static ParameterTabControlClass UploadFromMenu(Form1 form, string model)
+    {
+      Device(form, model);
+      TreeNode node = DeviceNode(form, model);
+      node.TreeView.SelectedNode = node;
+      node.ContextMenuStrip.Items["uploadToolStripMenuItem"].PerformClick();
+      return (ParameterTabControlClass)Find<TabControl>(form, "tabControlParameterSets").SelectedTab;
+    }
   }
 
   /// <summary>

@@ -21,13 +21,11 @@ namespace Talvevan.Tests
     {
       window.Run(form =>
       {
-        MainWindow.Device(form, "RMZ4-1204-AAAA");
-        TreeNode node = MainWindow.DeviceNode(form, "RMZ4-1204-AAAA");
-        node.TreeView.SelectedNode = node;
-        node.ContextMenuStrip.Items["uploadToolStripMenuItem"].PerformClick();
+        ParameterTabControlClass tab = MainWindow.UploadFromMenu(form, "RMZ4-1204-AAAA");
         TabControl sets = MainWindow.Find<TabControl>(form, "tabControlParameterSets");
-        Assert.True(StandIn.PumpUntil(() => sets.TabCount > 1 && ((ParameterTabControlClass)sets.TabPages[1]).Grid.Rows.Count > 0, 60000));
-        ParameterSetClass set = ((ParameterTabControlClass)sets.TabPages[1]).MyParameterSet;
+        Assert.Same(tab, sets.TabPages[1]);
+        Assert.True(StandIn.PumpUntil(() => tab.Grid.Rows.Count > 0, 60000));
+        ParameterSetClass set = tab.MyParameterSet;
 
         WindowActions.ChooseParameter(form, "buttonSelectParam", "RMZ4-1204-AAAA", "PV Bias");
         DataGridView grid = MainWindow.Find<DataGridView>(form, "dataGridOnLineEdit");

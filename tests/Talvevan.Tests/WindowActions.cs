@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -62,6 +63,9 @@ namespace Talvevan.Tests
     /// </summary>
     public static void AnswerFileDialog(string file)
     {
+      // Mono's dialog opens in the folder it last used, or else on the desktop, and warns in a box
+      // of its own where that folder is missing (a new machine has no desktop folder).
+      Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
       Timer timer = new Timer { Interval = 100 };
       timer.Tick += (s, e) =>
       {
