@@ -170,6 +170,20 @@ namespace Talvevan.Tests
     }
 
     [Fact]
+    public void AnAutoCalChoiceOutlastsTheRefreshAndIsSavedToThePed()
+    {
+      window.Run(form =>
+      {
+        DataGridView grid = WindowActions.Shown<DataGridView>(form, "dataGridViewAutoCal");
+        Row(grid, "Control with").Cells[3].Value = "Pedestal TC";
+        StandIn.PumpUntil(() => false, 1500);
+        WindowActions.Click(form, "button121");
+
+        Assert.True(Held.Holds(window.Ped, 0x81, 52, 1, p => p.UInt16Value == 95));
+      });
+    }
+
+    [Fact]
     public void AProtectionLimitEditedIsWrittenToThePed()
     {
       window.Run(form =>

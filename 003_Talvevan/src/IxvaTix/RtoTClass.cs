@@ -225,6 +225,8 @@ namespace Talvevan.IxvaTix
         /// Rebuilt on every refresh with the same fixed rows, last index 24. The labels in column 0
         /// are the keys SaveAutoCalGrid looks up. The settings rows show ModelPid instance 1 only,
         /// while the set point and control value rows show each zone's own ModelPid.
+        /// The two combo cells are put in only while the cell is not one yet, so a refresh keeps a
+        /// choice the user has not sent.
         /// </summary>
         private void BuildAutoCalGrid()
         {
@@ -290,7 +292,8 @@ namespace Talvevan.IxvaTix
             comboBox.Items.Add("Filament");
             vals.Add(1183);
             comboBox.Tag = vals;
-            AutoCalGrid.Rows[RowCount].Cells[3] = comboBox;
+            if (!(AutoCalGrid.Rows[RowCount].Cells[3] is DataGridViewComboBoxCell))
+                AutoCalGrid.Rows[RowCount].Cells[3] = comboBox;
 
             RowCount++;
             AutoCalGrid.Rows[RowCount].Cells[0].Value = "Calibrate to";
@@ -309,7 +312,8 @@ namespace Talvevan.IxvaTix
             comboBox2.Items.Add("Wafer TC");
             vals2.Add(1329);
             comboBox2.Tag = vals2;
-            AutoCalGrid.Rows[RowCount].Cells[3] = comboBox2;
+            if (!(AutoCalGrid.Rows[RowCount].Cells[3] is DataGridViewComboBoxCell))
+                AutoCalGrid.Rows[RowCount].Cells[3] = comboBox2;
             RowCount++;
 
             AutoCalGrid.Rows[RowCount].Cells[0].Style = bigBoldStyle;
