@@ -394,8 +394,10 @@ namespace Talvevan.MelreNor.Watbus.Connection
 					}
 				}else
 				{	packetInfo.frameType = WatbusLinkFrameType.ReplyTimeout;
-					size = PacketLastSent.aduFrameSize;
-					Marshal.Copy(PacketLastSent.aduFrame, packetInfo.packet, 0, size);
+					if (PacketLastSent != null)
+					{	size = PacketLastSent.aduFrameSize;
+						Marshal.Copy(PacketLastSent.aduFrame, packetInfo.packet, 0, size);
+					}
 				}
 				packetInfo.sourceAddress = source;
 				packetInfo.packetLength = size;
@@ -782,7 +784,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
 				else
 					zone = address - 3;
 			else
-				zone = address;
+				zone = address + 1;
 			return zone;
 		}
 		// this method returns the device type associated with an address							- Utility method
