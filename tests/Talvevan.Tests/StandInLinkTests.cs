@@ -36,6 +36,19 @@ namespace Talvevan.Tests
     }
 
     [Fact]
+    public void ABlockingDiscoveryWaitsForItsZoneWhileOtherDevicesAreKnown()
+    {
+      using (new StandIn("1:RMZ4-1204-AAAA", "2:RMZ4-1204-AAAA"))
+      {
+        WatbusConnection connection = Connect();
+        Assert.Contains(1, connection.sDiscoverDevices(DeviceType.Control, 1, 1).Keys);
+
+        Assert.Contains(2, connection.sDiscoverDevices(DeviceType.Control, 2, 2).Keys);
+        connection.Close();
+      }
+    }
+
+    [Fact]
     public void AWrittenValueIsReadBack()
     {
       using (new StandIn("1:RMZ4-1204-AAAA"))

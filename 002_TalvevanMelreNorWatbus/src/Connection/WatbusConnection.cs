@@ -88,18 +88,20 @@ namespace Talvevan.MelreNor.Watbus.Connection
             // and the Semaphore constructor then throws.
             int TotalDevices = ZoneIdEnd - ZoneIdBegin + 1;
 
+            int KnownInRange = 0;
             foreach (int BusEntry in busPopulation.Keys)
             {
                 DeviceData busElement = busPopulation[BusEntry];
                 sListOfDevices.Add(busElement.DeviceParameters.zone, busElement.DeviceParameters);
+                if (busElement.DeviceParameters.deviceType == Type && busElement.DeviceParameters.zone >= ZoneIdBegin && busElement.DeviceParameters.zone <= ZoneIdEnd) KnownInRange++;
             }
             // Known devices get their permits up front, because DiscoverDevices only pings a zone
             // that is already in busPopulation, and that ping releases nothing here. The initial
-            // count covers every known device, including those outside the range and of other
-            // types. Semaphore throws ArgumentException if that count exceeds TotalDevices, and
-            // ArgumentOutOfRangeException if TotalDevices is below 1. Example: zones 1 to 16 with
-            // 3 known devices gives 3 permits ready and 13 still to come from events.
-            SemDiscovery = new Semaphore(busPopulation.Count, TotalDevices);
+            // count covers only known devices of this type whose zone lies inside the range.
+            // Semaphore throws ArgumentOutOfRangeException if TotalDevices is below 1. Example:
+            // zones 1 to 16 with 3 known devices gives 3 permits ready and 13 still to come from
+            // events.
+            SemDiscovery = new Semaphore(KnownInRange, TotalDevices);
 
             // Assigning the event fields replaces every existing subscriber rather than adding to
             // them, so outside subscribers receive no join, leave or not-on-bus events until the
