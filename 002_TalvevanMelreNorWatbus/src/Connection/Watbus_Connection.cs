@@ -162,7 +162,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
                 }
                 catch (Exception e)
                 {
-                    throw new ApplicationException("Attempted to close connection in WatbusConnection deconstructor", e);
+                    DebugException(e);
                 }
                 finally
                 {
@@ -2252,7 +2252,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
         /// </summary>
         void ResetCheck()
         {
-            for (int tries = 0; tries < RESET_MAX_CHECKS ; tries++)
+            for (int tries = 0; tries <= RESET_MAX_CHECKS ; tries++)
             {
                 if (ResetCompleted)
                 {
@@ -2366,9 +2366,9 @@ namespace Talvevan.MelreNor.Watbus.Connection
 
                     pendingResponses.Add(packetNumber, newRespData);
                 }
-            }
 
-            return (packetNumber);
+                return (packetNumber);
+            }
         }
 
         #region Receive Watbus Responses
@@ -3737,7 +3737,6 @@ namespace Talvevan.MelreNor.Watbus.Connection
                                 break;
 
                             default:
-                                returnValue = DecodeError.UnhandledRepresentation;
                                 break;
                         }
 
@@ -3761,7 +3760,6 @@ namespace Talvevan.MelreNor.Watbus.Connection
                                     break;
 
                                 default:
-                                    returnValue = DecodeError.UnhandledRepresentation;
                                     break;
                             }
                         }
