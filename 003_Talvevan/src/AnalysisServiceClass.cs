@@ -360,7 +360,7 @@ namespace Talvevan
             trans.Instance = Instance;
             trans.Class = 0x00c6;
             trans.ReadCallback = new Callback(Read4002Response);
-            trans.CoeIndex = (ushort)(0x4000 + (Instance - 1) * 16);
+            trans.CoeIndex = (ushort)(0x4002 + (Instance - 1) * 16);
             trans.Device = RmzDevice;
             trans.EcatDevice = RmzDevice.EtherCATDevice;
             if (trans.EcatDevice != null) trans.EcatAddress = RmzDevice.EtherCATDevice.FixedAddress;
@@ -2057,9 +2057,10 @@ namespace Talvevan
                         if (param != null)
                         {
                             string v1 = workingrow.Cells[Opt.ColumnIndex[1]].Value.ToString();
-                            if (IsValidInt(v1))
+                            byte b1;
+                            if (byte.TryParse(v1, out b1))
                             {
-                                param.WriteValue.Byte = byte.Parse(v1);
+                                param.WriteValue.Byte = b1;
                                 workingrow.Cells[Opt.ColumnIndex[1]].Style.ForeColor = Color.Black;
                                 workingrow.Cells[Opt.ColumnIndex[1]].Style.BackColor = Color.White;
                                 WriteParam(dev, param);
@@ -2076,8 +2077,8 @@ namespace Talvevan
                         if (param != null)
                         {
                             // REAL parameters are parsed as float in the current culture, the same
-                            // way IsValidFloat checks them. Every other type, enums included, is
-                            // sent from a single byte.
+                            // way IsValidFloat checks them. UINT is sent from a word, and every
+                            // other type, enums included, from a single byte.
                             if (param.DataType == "REAL")
                             {
                                 string v1 =workingrow.Cells[Opt.ColumnIndex[0]].Value.ToString();
@@ -2097,9 +2098,11 @@ namespace Talvevan
                             else
                             {
                                 string v1 = workingrow.Cells[Opt.ColumnIndex[0]].Value.ToString();
-                                if (IsValidInt(v1))
+                                ushort u1;
+                                if (ushort.TryParse(v1, out u1) && (param.DataType == "UINT" || u1 <= 255))
                                 {
-                                    param.WriteValue.Byte = byte.Parse(v1); 
+                                    if (param.DataType == "UINT") param.WriteValue.UInt16 = u1;
+                                    else param.WriteValue.Byte = (byte)u1;
                                     workingrow.Cells[Opt.ColumnIndex[0]].Style.ForeColor = Color.Black;
                                     workingrow.Cells[Opt.ColumnIndex[0]].Style.BackColor = Color.White;
                                     WriteParam(dev, param);

@@ -35,6 +35,23 @@ namespace Talvevan.Tests
     }
 
     [Fact]
+    public void ALineHeatingFaultEnablesAboveOneByteReachesTheRmz()
+    {
+      window.Run(form =>
+      {
+        DeviceClass rmz = MainWindow.Device(form, "RMZ4-1204-AAAA");
+        DataGridView grid = ShowView(form, 4);
+        Assert.True(StandIn.PumpUntil(() => grid.Columns.Count > 10 && grid.Columns[10].HeaderText == "FaultEnables", 10000));
+        DataGridViewRow loop2 = grid.Rows.Cast<DataGridViewRow>().First(r => "2".Equals(r.Cells[0].Value.ToString()));
+        loop2.Cells[AnalysisServiceClass.COL_FIRST_FLEX_COLUMN + 3].Value = "300";
+
+        WindowActions.Click(form, "buttonWriteIoMap");
+
+        Assert.True(Held.Holds(rmz, 198, 37, 2, p => p.UInt16Value == 300));
+      });
+    }
+
+    [Fact]
     public void TheCommitSavesTheRmzToNonVolatileMemory()
     {
       window.Run(form =>
