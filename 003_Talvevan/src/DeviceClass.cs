@@ -583,6 +583,9 @@ namespace Talvevan
         /// </summary>
         public void ReadModelNumber( DeviceClass Device )
         {
+            // Exit if the Queue is not available
+            if ( TransManagerRef == null ) return;
+
             Transaction Trans = new Transaction();
 
             Trans.Command = "ReadSingle";
