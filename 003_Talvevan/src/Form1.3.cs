@@ -68,9 +68,9 @@ namespace Talvevan
           LineHeatSetup.Heaters.Add(LineHeaters.Heaters[3]);         
           DeviceClass RMG = null;
           DeviceClass device;
-          // Takes the first device whose Type is "RMG". The search only runs when there are more
-          // than two devices, so RMG can still be null when it reaches SelectHeater below.
-          if (Devices.Count > 2 && Devices[0] != null)
+          // Takes the first device whose Type is "RMG". RMG stays null when no device has that
+          // type, and null then reaches SelectHeater below.
+          if (Devices.Count >= 2 && Devices[0] != null)
           {
               foreach (object DevObj in Devices)
               {
@@ -85,7 +85,7 @@ namespace Talvevan
           LineHeatSetup.Setup(1);
           LineHeatSetup.SelectHeater(1, RMG);
           // All four heaters are bound to the same RMG device and to its zone address.
-          if (Devices.Count > 2 && RMG != null)
+          if (Devices.Count >= 2 && RMG != null)
           {          
               LineHeaters.Heaters[0].MyDevice = RMG;
               LineHeaters.Heaters[0].ZoneAddress = RMG.DeviceInfo.Zone;

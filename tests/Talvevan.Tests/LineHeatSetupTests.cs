@@ -26,7 +26,7 @@ namespace Talvevan.Tests
     {
       window.Run(form =>
       {
-        MainWindow.Device(form, "RMC4-0000-AAAA");   // the heaters are bound to the RMG once all three are found
+        MainWindow.Device(form, "RMC4-0000-AAAA");   // the heaters are bound to the RMG once the scan has found all three
         Held.Write(MainWindow.Device(form, "RMG4-0000-AAAA"), 198, 36, 1, 120f);
         WindowActions.Click(form, "buttonStartLineHeaterSetup");
 

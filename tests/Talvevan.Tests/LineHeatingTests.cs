@@ -6,7 +6,7 @@ using Xunit;
 namespace Talvevan.Tests
 {
   /// <summary>
-  /// The Line Heating page with the README's devices: more than two devices are found, so its
+  /// The Line Heating page with the README's devices: two or more devices are found, so its
   /// four heaters are the RMG's (zone 2) instances 1 to 4.
   /// </summary>
   public class LineHeatingTests : IClassFixture<ReadmeWindow>
