@@ -223,6 +223,7 @@ namespace Talvevan
 			// The new instance is replaced at once by the one stored in the grid's Tag. A
 			// parameter must have been selected first, or there is nothing to write with.
 			service = (ParameterInspectorService)dataGridOnLineEdit.Tag;
+			if (service == null) return;
 
 			service.WriteChangedValues();
 		}
@@ -256,7 +257,7 @@ namespace Talvevan
 
 			// Only nodes with a grandparent reach the selector. That grandparent's Text is taken
 			// as the device type and its Tag as the DeviceClass.
-			if ( ParamChooser.Tree.SelectedNode.Parent.Parent != null ) 
+			if ( ParamChooser.Tree.SelectedNode.Parent != null && ParamChooser.Tree.SelectedNode.Parent.Parent != null ) 
 			{
 				string deviceType = ParamChooser.Tree.SelectedNode.Parent.Parent.Text;
 				DeviceClass device = (DeviceClass)ParamChooser.Tree.SelectedNode.Parent.Parent.Tag;
