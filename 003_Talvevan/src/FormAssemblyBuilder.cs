@@ -375,6 +375,7 @@ namespace Talvevan
                         // value is never queued and its cell stays red.
                         continue;
 
+                    case "UWord":
                     case "WideEnum":
                         ushort ParsedUWord;
                         if (ushort.TryParse(TempAssembly.MyRow.Cells[WRITE_VALUE_INDEX].Value.ToString(), out ParsedUWord))
@@ -386,8 +387,47 @@ namespace Talvevan
 
                         TempAssembly.MyRow.Cells[WRITE_VALUE_INDEX].Style.BackColor = Color.Red;
                         continue;
+                    case "UByte":
+                    case "Byte":
+                    case "Enum":
+                        byte ParsedByte;
+                        if (byte.TryParse(TempAssembly.MyRow.Cells[WRITE_VALUE_INDEX].Value.ToString(), out ParsedByte))
+                        {
+                            Trans.ByteValue = ParsedByte;
+                            ValueParsed = true;
+                            break;
+                        }
+
+                        TempAssembly.MyRow.Cells[WRITE_VALUE_INDEX].Style.BackColor = Color.Red;
+                        continue;
+                    case "ULong":
+                        uint ParsedULong;
+                        if (uint.TryParse(TempAssembly.MyRow.Cells[WRITE_VALUE_INDEX].Value.ToString(), out ParsedULong))
+                        {
+                            Trans.ULongValue = ParsedULong;
+                            ValueParsed = true;
+                            break;
+                        }
+
+                        TempAssembly.MyRow.Cells[WRITE_VALUE_INDEX].Style.BackColor = Color.Red;
+                        continue;
+                    case "Word":
+                    case "Long":
+                        int ParsedLong;
+                        if (int.TryParse(TempAssembly.MyRow.Cells[WRITE_VALUE_INDEX].Value.ToString(), out ParsedLong))
+                        {
+                            Trans.LongValue = ParsedLong;
+                            ValueParsed = true;
+                            break;
+                        }
+
+                        TempAssembly.MyRow.Cells[WRITE_VALUE_INDEX].Style.BackColor = Color.Red;
+                        continue;
                     default:
-                        break;
+                        // No parser for this data type, so the value is not queued and its cell
+                        // turns red.
+                        TempAssembly.MyRow.Cells[WRITE_VALUE_INDEX].Style.BackColor = Color.Red;
+                        continue;
                 }
 
                 // The cell is cleared only after a successful parse, so text that was not parsed
