@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Globalization;
 
 namespace Talvevan.IxvaTix
 {
@@ -274,20 +275,20 @@ namespace Talvevan.IxvaTix
                 {
                     sr.WriteLine(Prints[j].PrintType.ToString() + "," +
                                  Prints[j].StartAction.ToString() + "," +
-                                 Prints[j].Scale.ToString() + "," + 
-                                 Prints[j].Offset.ToString() + "," +
-                                 Prints[j].Constant.ToString() + "," +
-                                 Prints[j].Pb.ToString() + "," +
-                                 Prints[j].Ti.ToString() + "," +
-                                 Prints[j].Td.ToString() + "," + 
-                                 Prints[j].RateSp.ToString() + "," +
+                                 Prints[j].Scale.ToString(CultureInfo.InvariantCulture) + "," +
+                                 Prints[j].Offset.ToString(CultureInfo.InvariantCulture) + "," +
+                                 Prints[j].Constant.ToString(CultureInfo.InvariantCulture) + "," +
+                                 Prints[j].Pb.ToString(CultureInfo.InvariantCulture) + "," +
+                                 Prints[j].Ti.ToString(CultureInfo.InvariantCulture) + "," +
+                                 Prints[j].Td.ToString(CultureInfo.InvariantCulture) + "," +
+                                 Prints[j].RateSp.ToString(CultureInfo.InvariantCulture) + "," +
                                  Prints[j].ExitCondition1.ToString() + "," +
-                                 Prints[j].ExitAbsParameter1.ToString() + "," +
-                                 Prints[j].ExitRelParameter1.ToString() + "," + 
+                                 Prints[j].ExitAbsParameter1.ToString(CultureInfo.InvariantCulture) + "," +
+                                 Prints[j].ExitRelParameter1.ToString(CultureInfo.InvariantCulture) + "," +
                                  Prints[j].NextPrint1.ToString() + "," +
                                  Prints[j].ExitCondition2.ToString() + "," +
-                                 Prints[j].ExitAbsParameter2.ToString() + "," +
-                                 Prints[j].ExitRelParameter2.ToString() + "," +   
+                                 Prints[j].ExitAbsParameter2.ToString(CultureInfo.InvariantCulture) + "," +
+                                 Prints[j].ExitRelParameter2.ToString(CultureInfo.InvariantCulture) + "," +
                                  Prints[j].NextPrint2.ToString()
                         );
                 }
@@ -318,22 +319,22 @@ namespace Talvevan.IxvaTix
 
                     Prints[j].PrintType = byte.Parse(macaddress[0]);
                     Prints[j].StartAction = byte.Parse(macaddress[1]);
-                    Prints[j].Scale = float.Parse(macaddress[2]);
-                    Prints[j].Offset = float.Parse(macaddress[3]);
-                    Prints[j].Constant = float.Parse(macaddress[4]);
-                    Prints[j].Timer = float.Parse(macaddress[4]);
-                    Prints[j].ManualRampMax = float.Parse(macaddress[4]);
-                    Prints[j].Pb = float.Parse(macaddress[5]);
-                    Prints[j].Ti = float.Parse(macaddress[6]);
-                    Prints[j].Td = float.Parse(macaddress[7]);
-                    Prints[j].RateSp = float.Parse(macaddress[8]);
+                    Prints[j].Scale = float.Parse(macaddress[2], CultureInfo.InvariantCulture);
+                    Prints[j].Offset = float.Parse(macaddress[3], CultureInfo.InvariantCulture);
+                    Prints[j].Constant = float.Parse(macaddress[4], CultureInfo.InvariantCulture);
+                    Prints[j].Timer = float.Parse(macaddress[4], CultureInfo.InvariantCulture);
+                    Prints[j].ManualRampMax = float.Parse(macaddress[4], CultureInfo.InvariantCulture);
+                    Prints[j].Pb = float.Parse(macaddress[5], CultureInfo.InvariantCulture);
+                    Prints[j].Ti = float.Parse(macaddress[6], CultureInfo.InvariantCulture);
+                    Prints[j].Td = float.Parse(macaddress[7], CultureInfo.InvariantCulture);
+                    Prints[j].RateSp = float.Parse(macaddress[8], CultureInfo.InvariantCulture);
                     Prints[j].ExitCondition1 = byte.Parse(macaddress[9]);
-                    Prints[j].ExitAbsParameter1 = float.Parse(macaddress[10]);
-                    Prints[j].ExitRelParameter1 = float.Parse(macaddress[11]);
+                    Prints[j].ExitAbsParameter1 = float.Parse(macaddress[10], CultureInfo.InvariantCulture);
+                    Prints[j].ExitRelParameter1 = float.Parse(macaddress[11], CultureInfo.InvariantCulture);
                     Prints[j].NextPrint1 = byte.Parse(macaddress[12]);
                     Prints[j].ExitCondition2 = byte.Parse(macaddress[13]);
-                    Prints[j].ExitAbsParameter2 = float.Parse(macaddress[14]);
-                    Prints[j].ExitRelParameter2 = float.Parse(macaddress[15]);
+                    Prints[j].ExitAbsParameter2 = float.Parse(macaddress[14], CultureInfo.InvariantCulture);
+                    Prints[j].ExitRelParameter2 = float.Parse(macaddress[15], CultureInfo.InvariantCulture);
                     Prints[j].NextPrint2 = byte.Parse(macaddress[16]);
 
                     // Reaching the end of the file after any row ends the load. Profiles not yet
@@ -367,8 +368,8 @@ namespace Talvevan.IxvaTix
 
             for (i = 0; i < Prints.Count; i++)
             {
-                // Index 0 is sent as print instance 1, whatever this.Instance is.
-                byte PrintInstance = (byte)(i + 1);
+                // Index 0 is sent as print instance 9 when this.Instance is 1, otherwise as 1.
+                byte PrintInstance = (byte)(this.Instance == 1 ? i + 9 : i + 1);
                 WritePrintMember(17, this.Prints[i].PrintType, "Byte", PrintInstance);
                 WritePrintMember(18, this.Prints[i].StartAction, "Byte", PrintInstance);
                 WritePrintMember(19, this.Prints[i].Scale, "Float", PrintInstance);
