@@ -235,11 +235,11 @@ public void RefreshPrintGrid(DataGridView PrintGrid)
             while (PrintGrid.Rows.Count < 4)
                 PrintGrid.Rows.Add();
 
-            int CurRow = PrintGrid.Rows.GetLastRow(DataGridViewElementStates.Displayed);
+            int CurRow = PrintGrid.Rows.Count - 1;
             while (PrintGrid.Rows.Count > 4)
             {
                 PrintGrid.Rows.RemoveAt(CurRow);
-                CurRow = PrintGrid.Rows.GetLastRow(DataGridViewElementStates.Displayed);
+                CurRow--;
             }
 
 
