@@ -225,7 +225,7 @@ namespace Talvevan.IxvaTix
             while (this.MetricsGrid.Rows.Count > Groups.Count) this.MetricsGrid.Rows.RemoveAt(Groups.Count);
 
 
-            if (Chart.Series.Count < Groups.Count)
+            while (Chart.Series.Count < Groups.Count)
             {
                 Series ChartSeries = new Series();
                 ChartSeries.ChartType = SeriesChartType.FastLine;
@@ -433,11 +433,12 @@ namespace Talvevan.IxvaTix
                                 break;
                             }
                         case 25:
+                        case 26:
                             {
                                 switch (cmipoint.Member)
                                 {
                                     case 22: ps.SensorValue = cmipoint.FloatValue; break;
-                                    case 1: ps.SensorError = cmipoint.UInt16Value; break;
+                                    case 23: ps.SensorError = cmipoint.UInt16Value; break;
                                 }
                                 break;
                             }
@@ -496,6 +497,7 @@ namespace Talvevan.IxvaTix
 
             foreach (DataGridViewRow row in this.Grid.Rows)
             {
+                if (row.Index >= MetrologySensors.Count) continue;
                 if (row.Cells[(int)MetrologyCol.NewGroup].Value != null
                     && row.Cells[(int)MetrologyCol.NewGroup].Value.ToString() != "")
                 {
