@@ -238,6 +238,7 @@ namespace Talvevan.IxvaTix
                 // StartLogging.
                 Writer.Flush();
                 Writer.Close();
+                Writer = null;
             }
 
         }
