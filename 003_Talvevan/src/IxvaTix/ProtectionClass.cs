@@ -58,7 +58,7 @@ namespace Talvevan.IxvaTix
             int DataInst;
  
             // Device instances are 1-based, and the Data index is Instance - 1.
-            if (Trans.Instance > 8)  return;  // handle UI Instances
+            if (Trans.Instance > 4)  return;  // handle UI Instances
  
             DataInst = (int)(Trans.Instance - 1);
  
