@@ -161,11 +161,15 @@ namespace Talvevan.Tests
       {
         DataGridView grid = WindowActions.Shown<DataGridView>(form, "dataGridViewRtotInner");
         Assert.True(StandIn.PumpUntil(() => grid.Rows.Count >= 16, 10000));
+        // Row 3's time, member 51, is not shown; the page reads it with the rest of the row.
+        Held.Write(window.Ped, 130, 51, 1, 12f);
+        StandIn.PumpUntil(() => false, 1500);
         Type(grid.Rows[2].Cells[1], "250");
         WindowActions.Click(form, "buttonRtoTWrite");
 
         // Row 3's calibration set point is member 52 of class 130, zone 1.
         Assert.True(Held.Holds(window.Ped, 130, 52, 1, p => p.FloatValue == 250f));
+        Assert.Equal(12f, Held.Read(window.Ped, 130, 51, 1).FloatValue);
       });
     }
 

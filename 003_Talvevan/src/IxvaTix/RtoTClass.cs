@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
 using System.IO;
+using System.Globalization;
 using Talvevan.MelreNor.Watbus;
 
 namespace Talvevan.IxvaTix
@@ -450,7 +451,7 @@ namespace Talvevan.IxvaTix
         /// <summary>
         /// Writes the format LoadFromFile reads back. For each zone it writes a header line,
         /// "BaseResistance,PPM", then "CalSp,Offset,Filament,Tc" for every Table row, using default
-        /// ToString in the current culture. WattageGain and Time are not saved.
+        /// ToString in the invariant culture. WattageGain and Time are not saved.
         /// </summary>
         public void SaveToFile()
         {
@@ -461,22 +462,22 @@ namespace Talvevan.IxvaTix
             {
                 StreamWriter writer = new StreamWriter(saveDialog.FileName);
                 writer.WriteLine("InnerZone");
-                writer.WriteLine(Zone[0].BaseResistance.ToString() + "," + Zone[0].PPM.ToString());
+                writer.WriteLine(Zone[0].BaseResistance.ToString(CultureInfo.InvariantCulture) + "," + Zone[0].PPM.ToString(CultureInfo.InvariantCulture));
                 for (int i = 0; i < Zone[0].Table.Count; i++)
                 {
-                    writer.WriteLine(Zone[0].Table[i].CalSp.ToString() + ","
-                        + Zone[0].Table[i].Offset.ToString() + ","
-                        + Zone[0].Table[i].Filament.ToString() + ","
-                        + Zone[0].Table[i].Tc.ToString());
+                    writer.WriteLine(Zone[0].Table[i].CalSp.ToString(CultureInfo.InvariantCulture) + ","
+                        + Zone[0].Table[i].Offset.ToString(CultureInfo.InvariantCulture) + ","
+                        + Zone[0].Table[i].Filament.ToString(CultureInfo.InvariantCulture) + ","
+                        + Zone[0].Table[i].Tc.ToString(CultureInfo.InvariantCulture));
                 }
                 writer.WriteLine("OuterZone");
-                writer.WriteLine(Zone[1].BaseResistance.ToString() + "," + Zone[1].PPM.ToString());
+                writer.WriteLine(Zone[1].BaseResistance.ToString(CultureInfo.InvariantCulture) + "," + Zone[1].PPM.ToString(CultureInfo.InvariantCulture));
                 for (int i = 0; i < Zone[1].Table.Count; i++)
                 {
-                    writer.WriteLine(Zone[1].Table[i].CalSp.ToString() + ","
-                        + Zone[1].Table[i].Offset.ToString() + ","
-                        + Zone[1].Table[i].Filament.ToString() + ","
-                        + Zone[1].Table[i].Tc.ToString());
+                    writer.WriteLine(Zone[1].Table[i].CalSp.ToString(CultureInfo.InvariantCulture) + ","
+                        + Zone[1].Table[i].Offset.ToString(CultureInfo.InvariantCulture) + ","
+                        + Zone[1].Table[i].Filament.ToString(CultureInfo.InvariantCulture) + ","
+                        + Zone[1].Table[i].Tc.ToString(CultureInfo.InvariantCulture));
                 }
 
                 writer.Close();
@@ -503,7 +504,7 @@ namespace Talvevan.IxvaTix
         /// <summary>
         /// Reads the format SaveToFile writes. For each zone there is a header line, a
         /// "BaseResistance,PPM" line, then one "CalSp,Offset,Filament,Tc" line per Table row.
-        /// Values are parsed in the current culture, the same culture SaveToFile formats with. Each
+        /// Values are parsed in the invariant culture, the same culture SaveToFile formats with. Each
         /// loaded row is marked WritePending, so ReadResponse leaves it alone until WriteGrid sends
         /// it at the end.
         /// </summary>
@@ -525,17 +526,17 @@ namespace Talvevan.IxvaTix
                     // The zone header line read just above is skipped without checking its text.
                     line = reader.ReadLine();
                     subStrings = line.Split(',');
-                    Zone[0].BaseResistance = float.Parse(subStrings[0]);
-                    Zone[0].PPM = float.Parse(subStrings[1]);
+                    Zone[0].BaseResistance = float.Parse(subStrings[0], CultureInfo.InvariantCulture);
+                    Zone[0].PPM = float.Parse(subStrings[1], CultureInfo.InvariantCulture);
                     for (int i = 0; i < Zone[0].Table.Count; i++)
                     {
                         line = reader.ReadLine();
                         subStrings = line.Split(',');
                         Zone[0].Table[i].WritePending = true;
-                        Zone[0].Table[i].CalSp = float.Parse(subStrings[0]);
-                        Zone[0].Table[i].Offset = float.Parse(subStrings[1]);
-                        Zone[0].Table[i].Filament = float.Parse(subStrings[2]);
-                        Zone[0].Table[i].Tc = float.Parse(subStrings[3]);
+                        Zone[0].Table[i].CalSp = float.Parse(subStrings[0], CultureInfo.InvariantCulture);
+                        Zone[0].Table[i].Offset = float.Parse(subStrings[1], CultureInfo.InvariantCulture);
+                        Zone[0].Table[i].Filament = float.Parse(subStrings[2], CultureInfo.InvariantCulture);
+                        Zone[0].Table[i].Tc = float.Parse(subStrings[3], CultureInfo.InvariantCulture);
                         // Grid columns run CalSp, Filament, Tc, Offset, which is not the order
                         // used in the file.
                         Zone[0].Grid.Rows[i].Cells[1].Value = Zone[0].Table[i].CalSp.ToString("F1");
@@ -551,17 +552,17 @@ namespace Talvevan.IxvaTix
                     line = reader.ReadLine();
                     line = reader.ReadLine();
                     subStrings = line.Split(',');
-                    Zone[1].BaseResistance = float.Parse(subStrings[0]);
-                    Zone[1].PPM = float.Parse(subStrings[1]);
+                    Zone[1].BaseResistance = float.Parse(subStrings[0], CultureInfo.InvariantCulture);
+                    Zone[1].PPM = float.Parse(subStrings[1], CultureInfo.InvariantCulture);
                     for (int i = 0; i < Zone[1].Table.Count; i++)
                     {
                         line = reader.ReadLine();
                         subStrings = line.Split(',');
                         Zone[1].Table[i].WritePending = true;
-                        Zone[1].Table[i].CalSp = float.Parse(subStrings[0]);
-                        Zone[1].Table[i].Offset = float.Parse(subStrings[1]);
-                        Zone[1].Table[i].Filament = float.Parse(subStrings[2]);
-                        Zone[1].Table[i].Tc = float.Parse(subStrings[3]);
+                        Zone[1].Table[i].CalSp = float.Parse(subStrings[0], CultureInfo.InvariantCulture);
+                        Zone[1].Table[i].Offset = float.Parse(subStrings[1], CultureInfo.InvariantCulture);
+                        Zone[1].Table[i].Filament = float.Parse(subStrings[2], CultureInfo.InvariantCulture);
+                        Zone[1].Table[i].Tc = float.Parse(subStrings[3], CultureInfo.InvariantCulture);
                         Zone[1].Grid.Rows[i].Cells[1].Value = Zone[1].Table[i].CalSp.ToString("F1");
                         Zone[1].Grid.Rows[i].Cells[2].Value = Zone[1].Table[i].Filament.ToString("F1");
                         Zone[1].Grid.Rows[i].Cells[3].Value = Zone[1].Table[i].Tc.ToString("F1");
@@ -895,7 +896,7 @@ namespace Talvevan.IxvaTix
             trans.Class = 129;
             trans.ReadCallback = WriteModelPidResponse;
             trans.Member = 46;
-            trans.CoeIndex = 130;
+            trans.CoeIndex = 129;
             trans.Device = DeviceRef;
             trans.Address = DeviceRef.DeviceInfo.WatbusAddress;
             trans.DataType = "UByte";
@@ -950,7 +951,23 @@ namespace Talvevan.IxvaTix
 			0x82,
 			0x8A,
 			0x92,
-			0x9A
+			0x9A,
+			0x23,
+			0x2B,
+			0x33,
+			0x3B,
+			0x43,
+			0x4B,
+			0x53,
+			0x5B,
+			0x63,
+			0x6B,
+			0x73,
+			0x7B,
+			0x83,
+			0x8B,
+			0x93,
+			0x9B
 		};
         private static readonly byte[] Members2 = new byte[]
 		{
