@@ -419,9 +419,8 @@ namespace Talvevan.IxvaTix
             row.DefaultCellStyle.ForeColor = BCol;
             row.Tag = (byte)34;
 
-            // WriteGrid picks the write by the exact Item text. Only the plain "Wafer TC Sensor"
-            // label matches a case there, so a row showing a friendly name from MetrologyRef
-            // matches no case.
+            // WriteGrid picks the write by the Item text. A row showing a friendly name from
+            // MetrologyRef is written as the plain "Wafer TC Sensor" label.
             String FriendlyName;
             if (MetrologyRef == null)
                 FriendlyName = null;
@@ -933,7 +932,7 @@ namespace Talvevan.IxvaTix
                 {
 
                     // Determine and call the write function cooresponding to a specific item.
-                    switch (Row.Cells[SourceCol.Item].Value.ToString())
+                    switch (Row.Cells[SourceCol.Item].Value.ToString().StartsWith("Wafer TC: ") ? "Wafer TC Sensor" : Row.Cells[SourceCol.Item].Value.ToString())
                     {
                         // Writes go to ModelPid class 129 at the heater number as instance. Each
                         // item has its own member numbers, queued in the order source, zone,
@@ -1237,7 +1236,7 @@ namespace Talvevan.IxvaTix
                 // The tag holds the index of the logging sensor this request was made for.
                 SensorListIndex = (int)Trans.Tag;
 
-                // Only classes 4 and 25 update SensorValue. Points of any other class, or any
+                // Only classes 4, 25 and 26 update SensorValue. Points of any other class, or any
                 // member other than 22, leave the stored value as it was.
                 if (Param.Class == 4) // TC
                 {
@@ -1251,7 +1250,7 @@ namespace Talvevan.IxvaTix
                     }
                 }
                  
-                if (Param.Class == 25) // Math
+                if (Param.Class == 25 || Param.Class == 26) // Math, PV Math
                 {
                     switch (Param.Member)
                     {
