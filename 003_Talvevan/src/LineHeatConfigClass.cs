@@ -349,7 +349,7 @@ namespace Talvevan
                     // the user changed.
                     if((String)Cell.Tag == "Edited")
                     {
-                        StringValue = (String)Cell.Value;
+                        StringValue = Convert.ToString(Cell.Value);
                         
                         // A single character is parsed as a byte, so only 0 to 9 takes this path.
                         // This check must come before Substring(0,2), which throws on strings
@@ -368,7 +368,7 @@ namespace Talvevan
                             else
                             {
                                 // write it to the device
-                                WriteCellValue(Cell,StringValue,"Byte");
+                                WriteCellValue(Cell,StringValue,(Cell.ColumnIndex == ColIndex.StartState) ? "Byte" : "Float");
                                 // Clear the edited flag
                                 Cell.Tag = null;
                                 Cell.Style.BackColor = Color.White;
