@@ -165,7 +165,7 @@ namespace Talvevan
                         FloatValue = ChartItem.Value.UInt16;
                         ChartItem.Row.Cells[VALUE_COLUMN].Value = FloatValue.ToString();
                     }
-                    if (IsLongData == false)
+                    if ((IsLongData == false) && (ChartItem.ChartSeries != null))
                     {
                         DateTime Now = DateTime.Now;
                         string TimeKey = Now.TimeOfDay.ToString(@"hh\:mm\:ss");
