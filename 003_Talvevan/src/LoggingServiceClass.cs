@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
 using System.Windows.Forms;
 
 namespace Talvevan
@@ -45,6 +46,10 @@ namespace Talvevan
         /// passes by, the next file to capture data for all group members picks up accordingly.
         /// </summary>
         private DateTime CurrentDate;
+        /// <summary>
+        /// Rows whose columns are in the header of the currently opened log file, in header order.
+        /// </summary>
+        private List<DataGridViewRow> LoggedRows = new List<DataGridViewRow>();
 
         /// <summary>
         /// Constructor: Define the timer components.
@@ -79,16 +84,18 @@ namespace Talvevan
                 // writer throws, the catch swallows it and the timer stays off.
                 LoggingFileName = "DataLogs/" + DateTime.Now.DayOfWeek + "-" + DateTime.Now.Month.ToString() + "-" + DateTime.Now.Day.ToString() + "_" + DateTime.Now.Hour.ToString() + "_" + DateTime.Now.Minute.ToString() + ".csv";
                 string Line = "DateTime";
+                LoggedRows = new List<DataGridViewRow>();
                 foreach (DataGridViewRow row in MyGrid.Rows)
                 {
                     // Column 6 must hold the checkbox and each row's Tag must be a ChartItemClass.
-                    // Rows are chosen again at every tick, so changing a box after start shifts
-                    // values against this header.
+                    // The rows chosen here are kept for every tick, so changing a box after start
+                    // takes effect at the next start.
                     DataGridViewCheckBoxCell Current = (DataGridViewCheckBoxCell)row.Cells[6];
                     if ((bool)Current.Value == true)
                     {
                         ChartItemClass Item = (ChartItemClass)row.Tag;
                         Line = Line + "," + Item.Decription + " " + Item.Instance;
+                        LoggedRows.Add(row);
                     }
                 }
                 // This constructor overwrites any existing file of the same name, such as a second
@@ -130,26 +137,22 @@ namespace Talvevan
                 // The timestamp uses a 24-hour clock with no milliseconds, so ticks within one
                 // second share a timestamp.
                 string Line = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                foreach (DataGridViewRow row in MyGrid.Rows)
+                foreach (DataGridViewRow row in LoggedRows)
                 {
-                    DataGridViewCheckBoxCell Current = (DataGridViewCheckBoxCell)row.Cells[6];
-                    if ((bool)Current.Value == true)
+                    ChartItemClass Item = (ChartItemClass)row.Tag;
+                    // Only these type names select the float or 32-bit views. Every other type
+                    // is written as UInt16.
+                    if (Item.DataType == "REAL" || Item.DataType == "Float")
                     {
-                        ChartItemClass Item = (ChartItemClass)row.Tag;
-                        // Only these type names select the float or 32-bit views. Every other type
-                        // is written as UInt16.
-                        if (Item.DataType == "REAL" || Item.DataType == "Float")
-                        {
-                            Line = Line + "," + Item.Value.Float.ToString();
-                        }
-                        else if (Item.DataType == "LONG" || Item.DataType == "ULONG")
-                        {
-                            Line = Line + "," + Item.Value.UInt32.ToString();
-                        }
-                        else
-                        {
-                            Line = Line + "," + Item.Value.UInt16.ToString();
-                        }
+                        Line = Line + "," + Item.Value.Float.ToString();
+                    }
+                    else if (Item.DataType == "LONG" || Item.DataType == "ULONG")
+                    {
+                        Line = Line + "," + Item.Value.UInt32.ToString();
+                    }
+                    else
+                    {
+                        Line = Line + "," + Item.Value.UInt16.ToString();
                     }
                 }
                 // The writer is buffered, so rows may not reach the file until the buffer fills or
