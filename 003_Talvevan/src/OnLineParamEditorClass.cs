@@ -330,9 +330,13 @@ namespace Talvevan
                     {
                         DeviceClass device = (DeviceClass)r.Tag;
                         ParameterClass param = (ParameterClass)r.Cells[COLUMN_INSTANCE].Tag;
-                        // float.Parse uses the current culture and throws on text that is not a
+                        // Parsing uses the current culture and throws on text that is not a
                         // number, which stops the remaining rows from being written.
-                        param.WriteValue.Float = float.Parse(r.Cells[COLUMN_NEW_VALUE].Value.ToString());
+                        string newText = r.Cells[COLUMN_NEW_VALUE].Value.ToString();
+                        if (param.DataType == "DINT" || param.DataType == "UDINT")
+                            param.WriteValue.UInt32 = unchecked((uint)(long)double.Parse(newText));
+                        else
+                            param.WriteValue.Float = float.Parse(newText);
                         WriteParam(device, param);
                         // Clearing the cell after queueing stops a second WritePending from
                         // sending the same value again.
@@ -381,9 +385,9 @@ namespace Talvevan
         public void BuildTreeByDeviceType(string DeviceType)
         {
             Tree.Nodes.Clear();
-            // This requires at least one device and throws on an empty list.
-            DeviceClass device = Devices[0];
-            foreach (ParameterSetClass set in ParameterSets)
+            // Only the first device of the given type is shown; nothing is added when none matches.
+            DeviceClass device = Devices.Find(d => d.Type == DeviceType);
+            if (device != null)
             {
                 BuildTreeView(device);
             }
