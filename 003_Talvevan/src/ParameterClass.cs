@@ -105,7 +105,7 @@ namespace Talvevan
 
             // DataType picks both the wire type and which WriteValue field is read. Only the names
             // tested here are recognized.
-            if (DataType == "REAL" || DataType == "EXP")
+            if (DataType == "REAL" || DataType == "EXP" || DataType == "Float" || DataType == "FLOAT")
             {
                 cTrans.DataType = "Float";
                 cTrans.FloatValue = WriteValue.Float;
