@@ -118,9 +118,8 @@ namespace Talvevan
         {
             float f;
             ParameterClass param;
-            // The loop and item columns are not checked; every column from the value column onward
-            // is.
-            if(e.ColumnIndex < COL_VALUE)
+            // Only the new value column is checked.
+            if(e.ColumnIndex != COL_NEW_VALUE)
                return;
 
             DataGridViewRow row = Grid.Rows[e.RowIndex];
@@ -137,6 +136,8 @@ namespace Talvevan
             if (!Single.TryParse(e.FormattedValue.ToString(), out f))
             {
                 param = (ParameterClass)row.Tag;
+                if (param.DataType == "STRING")
+                    return;
                 Grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Style.BackColor = Color.LightPink;
                 Grid.Rows[e.RowIndex].Cells[e.ColumnIndex].ErrorText = "INVALID";
                 return;
@@ -164,13 +165,12 @@ namespace Talvevan
             foreach (DataGridViewRow row in Grid.Rows)
             {
                 // If no change to this value entered, skip it
-                if (row.Cells[COL_NEW_VALUE].Value.ToString() == "")
+                if (Convert.ToString(row.Cells[COL_NEW_VALUE].Value) == "")
                     continue;
 
                 param = (ParameterClass)row.Tag;
-                // Every entry is parsed as a float before the type switch, so even STRING entries
-                // must be numeric.
-                NewValue = float.Parse(row.Cells[COL_NEW_VALUE].Value.ToString());
+                // Every entry except a STRING one is parsed as a float before the type switch.
+                NewValue = param.DataType == "STRING" ? 0 : float.Parse(row.Cells[COL_NEW_VALUE].Value.ToString());
 
                 DataType = param.DataType;
 

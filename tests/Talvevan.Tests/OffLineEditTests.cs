@@ -39,5 +39,21 @@ namespace Talvevan.Tests
         Assert.Equal(0f, set.FindParamViaCMI(226, 35, 3).Value.Float);
       });
     }
+
+    [Fact]
+    public void TextEnteredForAStringParameterIsWrittenIntoTheSet()
+    {
+      window.Run(form =>
+      {
+        ParameterTabControlClass tab = MainWindow.UploadFromMenu(form, "RMZ4-1204-AAAA");
+        Assert.True(StandIn.PumpUntil(() => tab.Grid.Rows.Count > 0, 60000));
+
+        WindowActions.ChooseParameter(form, "buttonSelectParam", "RMZ4-1204-AAAA", "Device Name");
+        MainWindow.Find<DataGridView>(form, "dataGridOnLineEdit").Rows[0].Cells[3].Value = "Oven A";
+        WindowActions.Click(form, "buttonWriteToParamSet");
+
+        Assert.Equal("Oven A", tab.MyParameterSet.FindParamViaCMI(1, 11, 1).Value.String);
+      });
+    }
   }
 }
