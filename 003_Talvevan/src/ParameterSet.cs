@@ -626,7 +626,7 @@ namespace Talvevan
                     Item.DataType = Tokens[DataTypeLoc].ToUpper();
 
                     // Read as decimal, the form SaveToFile writes.
-                    Item.CoeDistance = Convert.ToByte(Tokens[CoeIndexDistanceColumn], 10);
+                    Item.CoeDistance = Convert.ToUInt16(Tokens[CoeIndexDistanceColumn], 10);
                     // Convert.ToUInt16 with base 16 accepts the "0x" prefix SaveToFile writes, so
                     // "0x2010" reads as 8208.
                     Item.CoeIndex = Convert.ToUInt16(Tokens[CoeIndexLoc], 16);
@@ -664,9 +664,9 @@ namespace Talvevan
                             case "EXP":
                                 {
                                     if (ReferenceLoad)
-                                        Item.ReferenceValue.Float = Convert.ToSingle(Tokens[ValueColumn]);
+                                        Item.ReferenceValue.Float = Convert.ToSingle(Tokens[ValueColumn], System.Globalization.CultureInfo.InvariantCulture);
                                     else
-                                        Item.Value.Float = Convert.ToSingle(Tokens[ValueColumn]);
+                                        Item.Value.Float = Convert.ToSingle(Tokens[ValueColumn], System.Globalization.CultureInfo.InvariantCulture);
                                 }
                                 break;
                             case "BOOL":
@@ -995,7 +995,7 @@ namespace Talvevan
                 // Only REAL is written with four decimals. FLOAT and EXP are written from
                 // Value.String. CMI is written as class|member|instance, each in decimal.
                 if (P.DataType == "REAL")
-                    S = S + P.Value.Float.ToString("F4");
+                    S = S + P.Value.Float.ToString("F4", System.Globalization.CultureInfo.InvariantCulture);
                 else if (P.DataType == "CMI")
                     S = S +  P.Value.CMI.Class + "|" + P.Value.CMI.Member + "|" + P.Value.CMI.Instance;
                 else
