@@ -74,7 +74,7 @@ namespace Talvevan.Services
             }
             if (File.Exists("ExtraFeatures.eff"))
             {
-                r = new StreamReader("Features.eff");
+                r = new StreamReader("ExtraFeatures.eff");
             }
         }
     }
