@@ -98,6 +98,7 @@ namespace Talvevan.Services
 		
 		private void MyTreeView_NodeMouseClick(System.Object sender, System.Windows.Forms.TreeNodeMouseClickEventArgs e)
 		{
+			if(e.Node.Tag == null) return;
 			SelectedDevice = (DeviceClass)e.Node.Tag;
 			// Clicks on nodes without a device tag are ignored.
 			if(SelectedDevice != null)
