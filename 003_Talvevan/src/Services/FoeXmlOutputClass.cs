@@ -21,7 +21,7 @@ namespace Talvevan.Services
 		{
 			ParameterSetClass Set = new ParameterSetClass();
 
-			CsvInputFile = "ConfigFiles/C3_RMZ4-1604-AAHD_e5_Stan.csv";
+			CsvInputFile = CsvFile;
 			Set.LoadFromFile(CsvInputFile, false);
 			WriteParameterSet(Set);
 		}
