@@ -82,7 +82,7 @@ namespace Talvevan.Services
       void ChooserTree_DoubleClick( object sender, EventArgs e )
       {
          // if a leaf node
-         if ( ChooserTree.SelectedNode.Level > 1 )
+         if ( ChooserTree.SelectedNode != null && ChooserTree.SelectedNode.Level > 1 )
          {
             // Level 0 is a device node, level 1 a class node and level 2 a parameter node. Only
             // parameter nodes carry a ParameterClass tag.
@@ -257,7 +257,7 @@ namespace Talvevan.Services
                              == null && Device.EtherCATDevice == null )
                continue;
 
-            if ( param.Class != CurrentClass )
+            if ( classnode == null || param.Class != CurrentClass )
             {
                classnode = new TreeNode();
 
