@@ -280,10 +280,9 @@ namespace Talvevan.Services
                         TuneValue.ActualState  = Pt.ByteValue;
                         break;
                     case 4:
-                        TuneValue.TuneState = Pt.ByteValue;
+                        TuneValue.TuneOccurring = Pt.ByteValue;
                         break;
-                    // Members 4 and 26 both write TuneState. Whichever comes later in PointsList
-                    // wins.
+                    // Member 4 writes TuneOccurring and member 26 writes TuneState.
                     case 26:
                         TuneValue.TuneState = Pt.ByteValue;
                         break;
