@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
@@ -116,19 +117,19 @@ namespace Talvevan.Services
             Out += ChannelNumber.ToString() + ",";
             // Gains and offsets keep six decimals, resistance values two, currents three. For
             // example, 1.2 written with F3 gives "1.200".
-            Out += CurrentGain.ToString("F6") + ",";
-            Out += CurrentOffset.ToString("F6") + ",";
-            Out += VoltageGain.ToString("F6") + ",";
-            Out += VoltageOffset.ToString("F6") + ",";
-            Out += ResistanceAlarmHighSetpoint.ToString("F2") + ",";
-            Out += ResistanceAlarmLowSetpoint.ToString("F2") + ",";
-            Out += ResistanceAlarmHighShift.ToString("F2") + ",";
-            Out += ResistanceAlarmLowShift.ToString("F2") + ",";
-            Out += CurrentAlarmHighSetpoint.ToString("F3") + ",";
-            Out += CurrentAlarmLowSetpoint.ToString("F3") + ",";
-            Out += ResistanceBaseLine.ToString("F2") + ",";
-            Out += CurrentBaseLine.ToString("F3") + ",";
-            Out += FilterTimeResistance.ToString("F2") + ",";
+            Out += CurrentGain.ToString("F6", CultureInfo.InvariantCulture) + ",";
+            Out += CurrentOffset.ToString("F6", CultureInfo.InvariantCulture) + ",";
+            Out += VoltageGain.ToString("F6", CultureInfo.InvariantCulture) + ",";
+            Out += VoltageOffset.ToString("F6", CultureInfo.InvariantCulture) + ",";
+            Out += ResistanceAlarmHighSetpoint.ToString("F2", CultureInfo.InvariantCulture) + ",";
+            Out += ResistanceAlarmLowSetpoint.ToString("F2", CultureInfo.InvariantCulture) + ",";
+            Out += ResistanceAlarmHighShift.ToString("F2", CultureInfo.InvariantCulture) + ",";
+            Out += ResistanceAlarmLowShift.ToString("F2", CultureInfo.InvariantCulture) + ",";
+            Out += CurrentAlarmHighSetpoint.ToString("F3", CultureInfo.InvariantCulture) + ",";
+            Out += CurrentAlarmLowSetpoint.ToString("F3", CultureInfo.InvariantCulture) + ",";
+            Out += ResistanceBaseLine.ToString("F2", CultureInfo.InvariantCulture) + ",";
+            Out += CurrentBaseLine.ToString("F3", CultureInfo.InvariantCulture) + ",";
+            Out += FilterTimeResistance.ToString("F2", CultureInfo.InvariantCulture) + ",";
 
             return Out;
         }
@@ -152,19 +153,19 @@ namespace Talvevan.Services
             try
             {
                 // Zone and Channel are written by StreamOut but never read back here.
-                CurrentGain = float.Parse(Entries[Array.IndexOf(Headers, "CurrentGain")]);
-                CurrentOffset = float.Parse(Entries[Array.IndexOf(Headers, "CurrentOffset")]);
-                VoltageGain = float.Parse(Entries[Array.IndexOf(Headers, "VoltageGain")]);
-                VoltageOffset = float.Parse(Entries[Array.IndexOf(Headers, "VoltageOffset")]);
-                ResistanceAlarmHighSetpoint = float.Parse(Entries[Array.IndexOf(Headers, "RSpecHigh")]);
-                ResistanceAlarmLowSetpoint = float.Parse(Entries[Array.IndexOf(Headers, "RSpecLow")]);
-                ResistanceAlarmHighShift = float.Parse(Entries[Array.IndexOf(Headers, "RShiftHigh")]);
-                ResistanceAlarmLowShift = float.Parse(Entries[Array.IndexOf(Headers, "RShiftLow")]);
-                CurrentAlarmHighSetpoint = float.Parse(Entries[Array.IndexOf(Headers, "IHigh")]);
-                CurrentAlarmLowSetpoint = float.Parse(Entries[Array.IndexOf(Headers, "ILow")]);
-                ResistanceBaseLine = float.Parse(Entries[Array.IndexOf(Headers, "RBaseline")]);
-                CurrentBaseLine = float.Parse(Entries[Array.IndexOf(Headers, "IBaseline")]);
-                FilterTimeResistance = float.Parse(Entries[Array.IndexOf(Headers, "RFilterTime")]);
+                CurrentGain = float.Parse(Entries[Array.IndexOf(Headers, "CurrentGain")], CultureInfo.InvariantCulture);
+                CurrentOffset = float.Parse(Entries[Array.IndexOf(Headers, "CurrentOffset")], CultureInfo.InvariantCulture);
+                VoltageGain = float.Parse(Entries[Array.IndexOf(Headers, "VoltageGain")], CultureInfo.InvariantCulture);
+                VoltageOffset = float.Parse(Entries[Array.IndexOf(Headers, "VoltageOffset")], CultureInfo.InvariantCulture);
+                ResistanceAlarmHighSetpoint = float.Parse(Entries[Array.IndexOf(Headers, "RSpecHigh")], CultureInfo.InvariantCulture);
+                ResistanceAlarmLowSetpoint = float.Parse(Entries[Array.IndexOf(Headers, "RSpecLow")], CultureInfo.InvariantCulture);
+                ResistanceAlarmHighShift = float.Parse(Entries[Array.IndexOf(Headers, "RShiftHigh")], CultureInfo.InvariantCulture);
+                ResistanceAlarmLowShift = float.Parse(Entries[Array.IndexOf(Headers, "RShiftLow")], CultureInfo.InvariantCulture);
+                CurrentAlarmHighSetpoint = float.Parse(Entries[Array.IndexOf(Headers, "IHigh")], CultureInfo.InvariantCulture);
+                CurrentAlarmLowSetpoint = float.Parse(Entries[Array.IndexOf(Headers, "ILow")], CultureInfo.InvariantCulture);
+                ResistanceBaseLine = float.Parse(Entries[Array.IndexOf(Headers, "RBaseline")], CultureInfo.InvariantCulture);
+                CurrentBaseLine = float.Parse(Entries[Array.IndexOf(Headers, "IBaseline")], CultureInfo.InvariantCulture);
+                FilterTimeResistance = float.Parse(Entries[Array.IndexOf(Headers, "RFilterTime")], CultureInfo.InvariantCulture);
             }
             catch
             {
