@@ -434,7 +434,7 @@ namespace Talvevan
             // callback that runs at once still finds it. The callbacks match replies to requests
             // only by order: each takes the oldest entry, so replies must come back in the order
             // the requests were sent.
-            SentQueue.Enqueue(NewTrans);
+            lock (SentQueue) SentQueue.Enqueue(NewTrans);
             // Adds at least 2 ms to each request, so this loop sends no more than about 500
             // requests per second.
             Thread.Sleep(2);
@@ -510,7 +510,7 @@ namespace Talvevan
                     break;
                 case "WriteSingle":
                     // DataType picks which value field is sent. UByte, Byte and Enum use
-                    // ByteValue. UWord and WideEnum use UWordValue. Word and Long use LongValue.
+                    // ByteValue. UWord and WideEnum use UWordValue. _Byte, Word and Long use LongValue.
                     // ULong, Float/REAL, String and CMI use their own fields. The other value
                     // fields are ignored.
                     switch (NewTrans.DataType)
@@ -537,6 +537,7 @@ namespace Talvevan
                                 new GetSetValueResponse(SetValueResponse));
                             break;
 
+                        case "_Byte":
                         case "Word":
                         case "Long":
                             Connection.SetValue(device.deviceType, device.zone, NewTrans.Class, NewTrans.Instance,
@@ -569,16 +570,30 @@ namespace Talvevan
                             throw new NotImplementedException(string.Format("Data type {0} not implemented", NewTrans.DataType));
                     }
                     break;
+                default:
+                    RemoveFromSent(NewTrans);
+                    Failed(NewTrans);
+                    break;
             }
 
+        }
+        /// <summary>Takes a transaction that was not sent back out of SentQueue.</summary>
+        private void RemoveFromSent(Transaction T)
+        {
+            lock (SentQueue)
+            {
+                List<Transaction> rest = SentQueue.Where(t => t != T).ToList();
+                SentQueue.Clear();
+                foreach (Transaction t in rest) SentQueue.Enqueue(t);
+            }
         }
         /// <summary>This is executed by the Parser, it handles the Class Instance Response</summary>
         private void ClassInstanceResponse(int classId, List<int> instanceList, CallbackStatusInfo statusInfo)
         {
-            if (SentQueue.Count < 1) return;
             // The oldest outstanding request is taken as the one this reply belongs to. Nothing
             // here checks the reply against it. If SentQueue is empty, the reply is ignored.
-            Transaction Trans = SentQueue.Dequeue();
+            Transaction Trans;
+            lock (SentQueue) { if (SentQueue.Count < 1) return; Trans = SentQueue.Dequeue(); }
 
             Responses++;
             if (statusInfo.Status != CallbackStatus.Completed)
@@ -596,8 +611,8 @@ namespace Talvevan
         /// <summary>This is executed by the Parser, it handles the Get Value Response</summary>
         private void GetValueResponse(WatbusAttributes memberAttributes, CallbackStatusInfo statusInfo)
         {
-            if (SentQueue.Count < 1) return;
-            Transaction Trans = SentQueue.Dequeue();
+            Transaction Trans;
+            lock (SentQueue) { if (SentQueue.Count < 1) return; Trans = SentQueue.Dequeue(); }
 
             if (statusInfo.Status != CallbackStatus.Completed)
             {
@@ -625,8 +640,8 @@ namespace Talvevan
         private void GetClassResponse(DeviceType deviceType, int zone, Dictionary<int, WatbusAttributes> memberCollection,
         CallbackStatusInfo statusInfo)
         {
-            if (SentQueue.Count < 1) return;
-            Transaction Trans = SentQueue.Dequeue();
+            Transaction Trans;
+            lock (SentQueue) { if (SentQueue.Count < 1) return; Trans = SentQueue.Dequeue(); }
 
             Metrics_ClassReadResponses++;
             // On failure both failure counters increase.
@@ -662,8 +677,8 @@ namespace Talvevan
         /// to the input since Watbus Devices may not accept the requested data if the item is to be hidden.</summary>
         private void GetMultipleResponse(List<WatbusAttributes> memberAttributes, CallbackStatusInfo statusInfo)
         {
-            if (SentQueue.Count < 1) return;
-            Transaction Trans = SentQueue.Dequeue();
+            Transaction Trans;
+            lock (SentQueue) { if (SentQueue.Count < 1) return; Trans = SentQueue.Dequeue(); }
             if (Trans == null)
             {
                 Metrics_BadClassReadResponses++;
@@ -689,20 +704,23 @@ namespace Talvevan
                 NewPoint.Class = (byte)item.ClassId;
                 NewPoint.Instance = (byte)item.Instance;
                 NewPoint.Member = (byte)item.MemberId;
-                // Representations not listed here, such as Enum, leave the point's value and
+                // Representations not listed here leave the point's value and
                 // DataType unset, and the point is still added.
                 switch (item.Representation)
                 {
-                    // Both byte representations are stored in ByteValue and tagged SByte, so a
-                    // signed -1 arrives as 255. ParseValue tags Byte as UByte instead and keeps
-                    // SignedByte's sign in IntValue.
+                    // As in ParseValue, Byte is tagged UByte, and SignedByte's sign is kept in
+                    // IntValue.
                     case DataRepresentation.Byte:
                         NewPoint.ByteValue = (byte)item.ValueAsLong;
-                        NewPoint.DataType = (int)DataType.SByte;
+                        NewPoint.DataType = (int)DataType.UByte;
                         break;
                     case DataRepresentation.SignedByte:
-                        NewPoint.ByteValue = (byte)item.ValueAsLong;
+                        NewPoint.IntValue = (int)item.ValueAsLong;
                         NewPoint.DataType = (int)DataType.SByte;
+                        break;
+                    case DataRepresentation.Enum:
+                        NewPoint.ByteValue = (byte)item.ValueAsLong;
+                        NewPoint.DataType = (int)DataType.Enum;
                         break;
                     case DataRepresentation.UWord:
                         // Unchecked casts wrap out-of-range values: 70000 as UWord becomes 4464,
@@ -759,7 +777,8 @@ namespace Talvevan
         /// <summary>This is executed by the Parser, it handles the Set Value Response.</summary>
         private void SetValueResponse(WatbusAttributes memberAttributes, CallbackStatusInfo statusInfo)
         {
-            Transaction Trans = SentQueue.Dequeue();
+            Transaction Trans;
+            lock (SentQueue) Trans = SentQueue.Dequeue();
             // Write failures go back to RxQueue with State "Exception", so the caller sees both
             // outcomes of a write.
             if (statusInfo.Status != CallbackStatus.Completed)
@@ -841,8 +860,8 @@ namespace Talvevan
         /// <summary>This is executed by the Parser, it handles the Class List Response.</summary>
         private void GetClassListResponse(List<int> classList, CallbackStatusInfo statusInfo)
         {
-            if (SentQueue.Count < 1) return;
-            Transaction Trans = SentQueue.Dequeue();
+            Transaction Trans;
+            lock (SentQueue) { if (SentQueue.Count < 1) return; Trans = SentQueue.Dequeue(); }
             if (Trans == null) return;
 
             if (statusInfo.Status != CallbackStatus.Completed)
@@ -860,8 +879,8 @@ namespace Talvevan
         /// <summary>This is executed by the Parser, it handles the Functions List Response.</summary>
         private void GetFunctionsListResponse(List<int> functionList, CallbackStatusInfo statusInfo)
         {
-            if (SentQueue.Count < 1) return;
-            Transaction Trans = SentQueue.Dequeue();
+            Transaction Trans;
+            lock (SentQueue) { if (SentQueue.Count < 1) return; Trans = SentQueue.Dequeue(); }
             if (Trans == null) return;
 
             // Failures here count only in Metrics_BadClassReadResponses, not BadResponses.
@@ -878,8 +897,8 @@ namespace Talvevan
         /// <summary>This is executed by the Parser, it handles the Class Instance Response.</summary>
         private void GetClassInstanceResponse(int classId, List<int> InstanceList, CallbackStatusInfo statusInfo)
         {
-            if (SentQueue.Count < 1) return;
-            Transaction Trans = SentQueue.Dequeue();
+            Transaction Trans;
+            lock (SentQueue) { if (SentQueue.Count < 1) return; Trans = SentQueue.Dequeue(); }
             if (Trans == null) return;
 
             // Checked before the status, so a reply for another class is consumed and marked

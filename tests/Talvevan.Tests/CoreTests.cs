@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
+using Talvevan.MelreNor.Watbus;
 using Talvevan.Services;
 using Xunit;
 
@@ -155,6 +156,26 @@ namespace Talvevan.Tests
       Assert.True(program.WaitForExit(60000));
       Assert.Equal(22, program.ExitCode);
       Assert.Equal(61, Upload().FindParamViaCMI(6, 5, 1).Value.UInt16);
+    }
+
+    [Fact]
+    public void ARandomReadGivesAnEnumerationItsValue()
+    {
+      Transaction answered = null;
+      Transaction request = new Transaction();
+      request.Command = "ReadRandom";
+      request.ReadRandomRequestList = new List<Cmi> { new Cmi(1, 16, 1) };
+      request.ReadRandomAttributesList = new List<AttributeId> { AttributeId.kAttrValue };
+      request.WatbusDevice = bench.Rmz.WatbusDevice;
+      request.Connection = bench.Rmz.WatbusConnections[0];
+      request.ReadCallback = t => answered = t;
+
+      bench.TransactionManager.QueueRequest(request);
+
+      // Member 16 of class 1, the device status, is an enumeration: 0x8A is OK.
+      Assert.True(StandIn.PumpUntil(() => answered != null, 5000));
+      Assert.Equal((int)DataType.Enum, answered.PointsList[0].DataType);
+      Assert.Equal(0x8A, answered.PointsList[0].ByteValue);
     }
 
     [Fact]
