@@ -12,7 +12,7 @@
 // FILE holds one "zone,partnumber[,name]" per line ('#' starts a comment). Without --device and
 // --devices the default set is an RMZ at zone 1 and an RMG at zone 2. DIR holds the program's
 // Parameters_<TYPE>.csv templates (default: a "data" folder next to the exe, else the first
-// 003_Talvevan/data found above the exe, else the current directory).
+// Talvevan/data found above the exe, else the current directory).
 
 using System;
 using System.Collections.Generic;
@@ -243,7 +243,7 @@ namespace DeviceStandIn
             DirectoryInfo d = new DirectoryInfo(exeDir);
             for (int up = 0; d != null && up < 10; up++, d = d.Parent)
             {
-                string candidate = Path.Combine(d.FullName, "003_Talvevan", "data");
+                string candidate = Path.Combine(d.FullName, "Talvevan", "data");
                 if (HasTemplates(candidate)) return candidate;
             }
             return Directory.GetCurrentDirectory();

@@ -1,6 +1,6 @@
 // Stand-in for a Watbus controller (device), used because there is no hardware here.
 // One simulated controller: its member values and the answer it gives to each Watbus request.
-// The reply layouts follow the library's parsers (002_TalvevanMelreNorWatbus/src/Connection/
+// The reply layouts follow the library's parsers (TalvevanMelreNorWatbus/src/Connection/
 // Watbus_Connection.cs, the ProcessXxxResponse methods and DecodeMemberValue).
 
 using System;
