@@ -290,18 +290,18 @@ namespace Talvevan
                 {
                     case "REAL":
                     case "Float":
-                        ChartItem.Value.Float = (float)Point.FloatValue;
+                        ChartItem.Value.Float = Point.FloatValue;
                         break;
                     case "ENUM8":
-                        ChartItem.Value.Byte = (byte)Point.ByteValue;
+                        ChartItem.Value.Byte = Point.ByteValue;
                         break;
                     case "USINT":
-                        ChartItem.Value.Byte = (byte)Point.ByteValue;
+                        ChartItem.Value.Byte = Point.ByteValue;
                         break;
                     case "ENUM":
                     case "Word":
                     case "UWord":
-                        ChartItem.Value.UInt16 = (ushort)Point.UInt16Value;
+                        ChartItem.Value.UInt16 = Point.UInt16Value;
                         break;
                     // The signed reading is cast to uint without a range check, so it keeps its
                     // bit pattern: -1 is stored as 4294967295.
@@ -309,10 +309,10 @@ namespace Talvevan
                         ChartItem.Value.UInt32 = (uint)Point.Int32Value; 
                         break;
                     case "UDINT":
-                        ChartItem.Value.UInt32 = (uint)Point.UInt32Value;
+                        ChartItem.Value.UInt32 = Point.UInt32Value;
                         break;
                     default:
-                        ChartItem.Value.UInt16 = (ushort)Point.UInt16Value;
+                        ChartItem.Value.UInt16 = Point.UInt16Value;
                         break;
                 }
             }

@@ -529,7 +529,7 @@ namespace Talvevan {
                         SelectedSeries.Points.AddXY(TimeNow, Y);
                     }
                     // One Show checkbox controls the series of both zones in the row.
-                    DataGridViewCheckBoxCell CheckBoxCell = (DataGridViewCheckBoxCell)((DataGridViewRow)NewRow).Cells[Columns.Show];
+                    DataGridViewCheckBoxCell CheckBoxCell = (DataGridViewCheckBoxCell)NewRow.Cells[Columns.Show];
                     if (Convert.ToBoolean(CheckBoxCell.Value)) {
                         SelectedSeries.Enabled = true;
                     }
@@ -1120,7 +1120,7 @@ namespace Talvevan {
                         NewRow.Cells[Columns.NewValue[i]].ReadOnly = true;
                     }
                     if (NewRow.Cells[Columns.Show] == null) continue;
-                    DataGridViewCheckBoxCell CheckBoxCell = (DataGridViewCheckBoxCell)((DataGridViewRow)NewRow).Cells[Columns.Show];
+                    DataGridViewCheckBoxCell CheckBoxCell = (DataGridViewCheckBoxCell)NewRow.Cells[Columns.Show];
                     System.Windows.Forms.DataVisualization.Charting.Series SelectedSeries;
                     if (i == 0) {
                         SelectedSeries = (System.Windows.Forms.DataVisualization.Charting.Series)NewRow.Cells[3].Tag;
@@ -1177,12 +1177,12 @@ namespace Talvevan {
                 for (i = 0; i < Zones; i++) {
                     // The background is reset for every cell on each pass, which also clears the
                     // red mark left by an earlier bad entry.
-                    if (Member == READ_ONLY) NewRow.Cells[Columns.NewValue[(int)i]].Style.BackColor = Color.LightGray;
-                    else NewRow.Cells[Columns.NewValue[(int)i]].Style.BackColor = NewRow.Cells[Columns.Units].Style.BackColor;
-                    if ((NewRow.Cells[Columns.NewValue[(int)i]].Value != null) && (NewRow.Cells[Columns.NewValue[(int)i]].Value.ToString() != "")) {
+                    if (Member == READ_ONLY) NewRow.Cells[Columns.NewValue[i]].Style.BackColor = Color.LightGray;
+                    else NewRow.Cells[Columns.NewValue[i]].Style.BackColor = NewRow.Cells[Columns.Units].Style.BackColor;
+                    if ((NewRow.Cells[Columns.NewValue[i]].Value != null) && (NewRow.Cells[Columns.NewValue[i]].Value.ToString() != "")) {
                         // float.TryParse follows the current culture, so the decimal separator
                         // typed must match the Windows regional setting.
-                        if (float.TryParse(NewRow.Cells[Columns.NewValue[(int)i]].Value.ToString(), out WorkingValue)) {
+                        if (float.TryParse(NewRow.Cells[Columns.NewValue[i]].Value.ToString(), out WorkingValue)) {
                             // The type name comes from the row's item cell tag. Every row with a
                             // writable member tag carries "Float" or "Byte"; the empty tags sit
                             // only on READ_ONLY rows.
@@ -1190,13 +1190,13 @@ namespace Talvevan {
                             this.WriteModelClassMember(Member, WorkingValue, Type, (byte)(i + 1));
                         }
                         else {
-                            NewRow.Cells[Columns.NewValue[(int)i]].Style.BackColor = Color.Red;
+                            NewRow.Cells[Columns.NewValue[i]].Style.BackColor = Color.Red;
                             NewRow.Selected = false;
                         }
                         // The entry is cleared whether or not it parsed, so a rejected value
                         // leaves only the red background, which the next pass resets.
-                        NewRow.Cells[Columns.NewValue[(int)i]].Value = "";
-                        NewRow.Cells[Columns.NewValue[(int)i]].Style.ForeColor = NewRow.Cells[Columns.Units].Style.ForeColor;
+                        NewRow.Cells[Columns.NewValue[i]].Value = "";
+                        NewRow.Cells[Columns.NewValue[i]].Style.ForeColor = NewRow.Cells[Columns.Units].Style.ForeColor;
                     }
                 }
             }

@@ -301,7 +301,7 @@ namespace Talvevan
                     case "BYTE":
                     case "BOOL":
                     case "USINT":
-                        Trans.ByteValue = (byte)Param.Value.Byte;
+                        Trans.ByteValue = Param.Value.Byte;
                         Trans.DataType = "Byte";
                         break;
                     case "INT":
@@ -310,11 +310,11 @@ namespace Talvevan
                         break;
                     case "WORD":
                     case "UINT":
-                        Trans.UWordValue = (UInt16)Param.Value.UInt16;
+                        Trans.UWordValue = Param.Value.UInt16;
                         Trans.DataType = "UWord";
                         break;
                     case "ENUM":
-                        Trans.UWordValue = (UInt16)Param.Value.UInt16;
+                        Trans.UWordValue = Param.Value.UInt16;
                         Trans.DataType = "WideEnum";
                         break;
                     case "ENUM8":
@@ -436,21 +436,21 @@ namespace Talvevan
                             case "BYTE":
                             case "BOOL":
                             case "USINT":
-                                Trans.ByteValue = (byte)Param.Value.Byte;
+                                Trans.ByteValue = Param.Value.Byte;
                                 Trans.DataType = "Byte";
                                 break;
                             case "WORD":
                             case "UINT":
                             case "INT":
-                                Trans.UWordValue = (UInt16)Param.Value.UInt16;
+                                Trans.UWordValue = Param.Value.UInt16;
                                 Trans.DataType = "Word";
                                 break;
                             case "ENUM":
-                                Trans.UWordValue = (UInt16)Param.Value.UInt16;
+                                Trans.UWordValue = Param.Value.UInt16;
                                 Trans.DataType = "WideEnum";
                                 break;
                             case "ENUM8":
-                                Trans.UWordValue = (UInt16)Param.Value.UInt16;
+                                Trans.UWordValue = Param.Value.UInt16;
                                 Trans.DataType = "Enum";
                                 break;
                             case "STRING":
@@ -500,21 +500,21 @@ namespace Talvevan
                     case "BYTE":
                     case "BOOL":
                     case "USINT":
-                        Trans.ByteValue = (byte)Param.Value.Byte;
+                        Trans.ByteValue = Param.Value.Byte;
                         Trans.DataType = "Byte";
                         break;
                     case "WORD":
                     case "UINT":
                     case "INT":
-                        Trans.UWordValue = (UInt16)Param.Value.UInt16;
+                        Trans.UWordValue = Param.Value.UInt16;
                         Trans.DataType = "Word";
                         break;
                     case "ENUM":
-                        Trans.UWordValue = (UInt16)Param.Value.UInt16;
+                        Trans.UWordValue = Param.Value.UInt16;
                         Trans.DataType = "WideEnum";
                         break;
                     case "ENUM8":
-                        Trans.UWordValue = (UInt16)Param.Value.UInt16;
+                        Trans.UWordValue = Param.Value.UInt16;
                         Trans.DataType = "Enum";
                         break;
                     case "STRING":

@@ -753,7 +753,7 @@ namespace Talvevan
                         NewPoint.DataType = (int)DataType.WideEnum;
                         break;
                     case DataRepresentation.String:
-                        NewPoint.StringValue = (string)item.ValueAsString;
+                        NewPoint.StringValue = item.ValueAsString;
                         NewPoint.DataType = (int)DataType.String;
                         break;
                 }
@@ -829,11 +829,11 @@ namespace Talvevan
                     break;
                 case DataRepresentation.Float:
                     Point.DataType = (int)DataType.Float;
-                    Point.FloatValue = (float)Value.ValueAsFloat;
+                    Point.FloatValue = Value.ValueAsFloat;
                     break;
                 case DataRepresentation.String:
                     Point.DataType = (int)DataType.String;
-                    Point.StringValue = (string)Value.ValueAsString;
+                    Point.StringValue = Value.ValueAsString;
                     break;
                 case DataRepresentation.Enum:
                     Point.DataType = (int)DataType.Enum;
