@@ -219,10 +219,8 @@ namespace Talvevan
 
 		private void buttonWriteToParamSet_Click(object sender, EventArgs e)
 		{
-			ParameterInspectorService service = new ParameterInspectorService();
-			// The new instance is replaced at once by the one stored in the grid's Tag. A
-			// parameter must have been selected first, or there is nothing to write with.
-			service = (ParameterInspectorService)dataGridOnLineEdit.Tag;
+			// A parameter must have been selected first, or there is nothing to write with.
+			ParameterInspectorService service = (ParameterInspectorService)dataGridOnLineEdit.Tag;
 			if (service == null) return;
 
 			service.WriteChangedValues();

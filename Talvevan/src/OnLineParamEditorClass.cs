@@ -432,10 +432,9 @@ namespace Talvevan
         {
             for (byte i = 1; i <= Param.MaxInstance; i++)
             {
-                ParameterClass p = new ParameterClass();
                 // Each transaction gets its own copy, so setting Instance here does not change the
                 // parameter held by the tree node.
-                p = Param.ShallowCopy();
+                ParameterClass p = Param.ShallowCopy();
                 p.Instance = i;
                 ReadParam(Dev, p);                
             }            

@@ -426,10 +426,9 @@ namespace Talvevan
         /// <summary>
         /// SendRequest - convert a transaction into a request
         /// </summary>
-        /// <param name="T">The transaction</param>
-        void SendRequest(Transaction T)
+        /// <param name="NewTrans">The transaction</param>
+        void SendRequest(Transaction NewTrans)
         {
-            Transaction NewTrans = T;
             // The transaction is queued as sent before the request goes out, so a response
             // callback that runs at once still finds it. The callbacks match replies to requests
             // only by order: each takes the oldest entry, so replies must come back in the order
