@@ -910,7 +910,7 @@ namespace Talvevan
             ContextMenuStrip DataGridViewContextMenu = new ContextMenuStrip();
 
             // Create a new ToolStripMenuItem for the Tag option
-            ToolStripMenuItem CopyMenuItem = new ToolStripMenuItem(Text);
+            ToolStripMenuItem MaskBuilderMenuItem = new ToolStripMenuItem(Text);
 
             // Set the value in the Tag
             MaskBuilderCellClass MaskBuilderCell = new MaskBuilderCellClass();
@@ -918,13 +918,13 @@ namespace Talvevan
             MaskBuilderCell.Cell                 = Cell;
             // The value was assigned just before this call, so it is never null here.
             MaskBuilderCell.ValueString          = Cell.Value.ToString();
-            CopyMenuItem.Tag = MaskBuilderCell;
+            MaskBuilderMenuItem.Tag = MaskBuilderCell;
 
             // Add the EventHandler for the Click event
-            CopyMenuItem.Click += Handler;
+            MaskBuilderMenuItem.Click += Handler;
 
             // Add the ToolStripMenuItem to the menu
-            DataGridViewContextMenu.Items.Add(CopyMenuItem);
+            DataGridViewContextMenu.Items.Add(MaskBuilderMenuItem);
             return(DataGridViewContextMenu);
         }
 

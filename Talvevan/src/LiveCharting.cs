@@ -213,7 +213,7 @@ namespace Talvevan
                 List<Cmi> Requests = new List<Cmi>();
                 List<AttributeId> Attributes = new List<AttributeId>();
                 Attributes.Add(AttributeId.kAttrValue);
-                DeviceClass FirstDevice = null;
+                DeviceClass LastDevice = null;
 
                 foreach (ChartItemClass ChartItem in ChartItems)
                 {
@@ -226,10 +226,10 @@ namespace Talvevan
                         Requests.Add(Param);
                         // This is overwritten on each match, so the whole zone's request goes to
                         // the device of the last matching item in list order.
-                        FirstDevice = ChartItem.Device;
+                        LastDevice = ChartItem.Device;
                     }
                 }
-                DoReadRandom(Zone, Requests, Attributes, FirstDevice);
+                DoReadRandom(Zone, Requests, Attributes, LastDevice);
             }
         }
 
@@ -394,14 +394,14 @@ namespace Talvevan
             // This ends up holding the instance of the last matching item in list order, not the
             // largest. With existing instances 1 then 3 the new one gets 4, and with 3 then 1 it
             // gets 2.
-            byte HighestInstance = 0;
+            byte LastInstance = 0;
             bool timerEnabledPrior = PlottingTimer.Enabled;
             foreach (ChartItemClass ChartItem in ChartItems)
             {
                 if ((ChartItem.ZoneNumber == Device.DeviceInfo.Zone) && (ChartItem.ClassId == P.Class)
                     && (ChartItem.MemberId == P.Member))
                 {
-                    HighestInstance = ChartItem.Instance;
+                    LastInstance = ChartItem.Instance;
                 }
             }
 
@@ -411,7 +411,7 @@ namespace Talvevan
             ThisItem.ClassId = P.Class;
             ThisItem.MemberId = P.Member;
             // Byte arithmetic wraps, so a last instance of 255 yields 0.
-            ThisItem.Instance = (byte)(HighestInstance + 1);
+            ThisItem.Instance = (byte)(LastInstance + 1);
             ThisItem.Device = Device;
             ThisItem.Connection = Device.ConnectionType;
             ThisItem.DeviceType = TemplateDeviceType.Substring(0, 3);

@@ -227,9 +227,9 @@ namespace Talvevan
             // Columns are found by header name, so their order may vary. A missing name gives -1,
             // and indexing a row with it throws.
             int NameColumn = Words.IndexOf("Name");
-            int CoeIndex = Words.IndexOf("CoeIndex");
-            int CoeSubIndex = Words.IndexOf("CoeSubIndex");
-            int CoeIndexDistance = Words.IndexOf("CoeDistance");
+            int CoeIndexColumn = Words.IndexOf("CoeIndex");
+            int CoeSubIndexColumn = Words.IndexOf("CoeSubIndex");
+            int CoeDistanceColumn = Words.IndexOf("CoeDistance");
             int ClassColumn = Words.IndexOf("Class");
             int MemberColumn = Words.IndexOf("Member");
             int MaxInstanceColumn = Words.IndexOf("MaxInstance");
@@ -258,9 +258,9 @@ namespace Talvevan
                     P.Name = Words[NameColumn];
                     P.Class = Convert.ToByte(Words[ClassColumn], 16);
                     P.Member = Convert.ToByte(Words[MemberColumn], 16);
-                    P.CoeDistance = Convert.ToUInt16(Words[CoeIndexDistance], 16);
-                    P.CoeIndex = Convert.ToUInt16(Words[CoeIndex], 16);
-                    P.CoeSubIndex = Convert.ToByte(Words[CoeSubIndex], 16);
+                    P.CoeDistance = Convert.ToUInt16(Words[CoeDistanceColumn], 16);
+                    P.CoeIndex = Convert.ToUInt16(Words[CoeIndexColumn], 16);
+                    P.CoeSubIndex = Convert.ToByte(Words[CoeSubIndexColumn], 16);
                     // Each row gives a single entry, as instance 1. LoadParameterTemplateFromFile
                     // instead expands a row into every instance.
                     P.Instance = 1;
@@ -869,7 +869,7 @@ namespace Talvevan
             int NameColumn = Words.IndexOf("Name");
             int CoeIndexColumn = Words.IndexOf("CoeIndex");
             int CoeSubIndexColumn = Words.IndexOf("CoeSubIndex");
-            int CoeIndexDistance = Words.IndexOf("CoeDistance");
+            int CoeDistanceColumn = Words.IndexOf("CoeDistance");
             int ClassColumn = Words.IndexOf("Class");
             int MemberColumn = Words.IndexOf("Member");
             int MaxInstanceColumn = Words.IndexOf("MaxInstance");
@@ -914,7 +914,7 @@ namespace Talvevan
                             P.Member = Convert.ToByte(Tokens[MemberColumn], 16);
                             // The template stores CoeDistance in hexadecimal. Saved sets store it
                             // in decimal, as LoadFromFile and SaveToFile do.
-                            P.CoeDistance = Convert.ToUInt16(Tokens[CoeIndexDistance], 16);
+                            P.CoeDistance = Convert.ToUInt16(Tokens[CoeDistanceColumn], 16);
                             // Each instance gets its own CoE index, stepped by CoeDistance from
                             // the base in the table. Example: base 0x2000, distance 0x10, instance
                             // 3 gives 0x2000 + 2 * 0x10 = 0x2020. The result is cast to UInt16, so
