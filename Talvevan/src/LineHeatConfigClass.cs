@@ -471,7 +471,7 @@ namespace Talvevan
             Trans.Command             = "WriteSingle";
             Trans.Address             = Device.DeviceInfo.Zone;
             Trans.Instance            = Instance;
-            Trans.Class               = 0xC6;
+            Trans.Class               = Protocol.Classes.Coe4002LineHeatingParameters;
             Trans.Member              = Member;
             Trans.EcatDevice          = Device.EtherCATDevice;
             if(Trans.EcatDevice != null)
@@ -618,7 +618,7 @@ namespace Talvevan
             Trans.Command          = "ReadClass";
             Trans.Address          = Device.DeviceInfo.Zone;
             Trans.Instance         = Instance;
-            Trans.Class            = 0xC6;
+            Trans.Class            = Protocol.Classes.Coe4002LineHeatingParameters;
             Trans.ReadCallback     = new Callback(Read4002Response);
             // 0x4000+2 is the same base as the 0x4002 that WriteCellValue uses. Instance 40 reads
             // 0x4002 + 39*16 = 0x4272.
@@ -641,7 +641,7 @@ namespace Talvevan
             Trans.Command          = "ReadClass";
             Trans.Address          = Device.DeviceInfo.Zone;
             Trans.Instance         = Instance;
-            Trans.Class            = 0xC0;
+            Trans.Class            = Protocol.Classes.Coe2000Inputs;
             Trans.ReadCallback     = new Callback(Read2000Response);
             // Live values sit 16 indexes apart from 0x2000, so instance 2 reads 0x2010.
             Trans.CoeIndex         = (ushort)(0x2000 + (Instance-1)*16);
@@ -961,8 +961,8 @@ namespace Talvevan
             Trans.DataType         = "Byte";
             Trans.ByteValue        = 1;
             Trans.Instance         = 1;
-            Trans.Class            = 0xC1;
-            Trans.Member           = 23;
+            Trans.Class            = Protocol.Classes.Coe3000Outputs;
+            Trans.Member           = Protocol.Coe3000OutputMembers.HeaterFaultReset;
             Trans.ReadCallback     = new Callback(ResetResponse);
             Trans.PriorityWrite    = 1;
             TransManagerRef.QueueRequest(Trans);
@@ -998,8 +998,8 @@ namespace Talvevan
             Trans.DataType         = "Byte";
             Trans.ByteValue        = 1;
             Trans.Instance         = Instance;
-            Trans.Class            = 0xC1;
-            Trans.Member           = 22;
+            Trans.Class            = Protocol.Classes.Coe3000Outputs;
+            Trans.Member           = Protocol.Coe3000OutputMembers.InitiateBaseline;
             Trans.ReadCallback     = new Callback(BaselineResponse);
             Trans.PriorityWrite    = 1;
             TransManagerRef.QueueRequest(Trans);

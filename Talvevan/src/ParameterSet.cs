@@ -719,7 +719,7 @@ namespace Talvevan
             // Class 1, member 9, instance 1 holds the model number. When that parameter exists,
             // its value replaces what the #Model line set, and the setter recomputes
             // ActiveLoopCount.
-            Item = FindParamViaCMI(1, 9, 1);
+            Item = FindParamViaCMI(Protocol.Classes.Device, Protocol.DeviceMembers.ModelNumber, 1);
             if (Item != null)
                 ModelNumber=Item.Value.String;
         }//method

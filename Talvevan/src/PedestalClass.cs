@@ -245,7 +245,7 @@ namespace Talvevan {
         public void ClearFaults() {
             // Member 44 is read back as ClearFaultRequest. Writing 1 as a Byte to instance 1
             // addresses the first zone only.
-            WriteModelClassMember(44, 0x01, "Byte", 1);
+            WriteModelClassMember(Protocol.ModelPidMembers.ClearFaultRequest, 0x01, "Byte", 1);
         }
 
         DeviceClass GetCurrentDevice() {
@@ -1104,7 +1104,7 @@ namespace Talvevan {
                 MyLiveGrid.Rows[r].Cells[Columns.Show].ReadOnly = true;
                 MyLiveGrid.Rows[r].Cells[Columns.Show].Style.BackColor = Color.LightGray;
                 MyLiveGrid.Rows[r].DefaultCellStyle.ForeColor = PowerColor;
-                MyLiveGrid.Rows[r++].Tag = (byte)0xFF;
+                MyLiveGrid.Rows[r++].Tag = READ_ONLY;
             }
             else {
             }
@@ -1225,7 +1225,7 @@ namespace Talvevan {
             Transaction p = new Transaction();
             p.Command = "ReadClass";        // string representation of the function we intend to call on the receiving device
             p.Instance = Instance;          // the index to which our transaction is targeted
-            p.Class = 0x81;                 // decimal 129 the class that we intend to access
+            p.Class = Protocol.Classes.ModelPid; // decimal 129 the class that we intend to access
             p.ReadCallback = new Callback(ReadModelResponse);  // method to invoke when response to transaction is received
             p.CoeIndex = 0x81;              // decimal 129 index into the Coe dictionary that describes our class
             p.Device = Device;              // the device being polled
@@ -1255,7 +1255,7 @@ namespace Talvevan {
             Transaction p = new Transaction();
             p.Command = "ReadClass";        // string representation of the function we intend to call on the receiving device
             p.Instance = 1;          // the index to which our transaction is targeted
-            p.Class = 0x81;                 // decimal 129 the class that we intend to access
+            p.Class = Protocol.Classes.ModelPid; // decimal 129 the class that we intend to access
             // Reads instance 1 of the model class on each controller. The reply goes to
             // AllZonesGui, not to ReadModelResponse.
             p.ReadCallback = new Callback(AllZonesGui.ReadAllZonesResponse);  // method to invoke when response to transaction is received
@@ -1279,7 +1279,7 @@ namespace Talvevan {
             Transaction p = new Transaction();
             p.Command = "ReadClass";        // string representation of the function we intend to call on the receiving device
             p.Instance = Instance;          // the index to which our transaction is targeted
-            p.Class = 0x80;                 // decimal 128 the class that we intend to access
+            p.Class = Protocol.Classes.EffortLimit; // decimal 128 the class that we intend to access
             p.ReadCallback = new Callback(PowerDelivery.ReadEffortResponse);  // method to invoke when response to transaction is received
             p.CoeIndex = 0x80;              // decimal 128 index into the Coe dictionary that describes our class
             p.Device = Device;              // the device being polled
@@ -1300,7 +1300,7 @@ namespace Talvevan {
             // are instances 1 to 8, and zone 2 prints 1 to 8 are instances 9 to 16. For example,
             // model 2, print 3 gives 3 + 8 = 11.
             p.Instance = (byte)(PrintNumber + ((ModelInstance - 1) * 8));          // the index to which our transaction is targeted
-            p.Class = 0xC8;                 // decimal 200 the class that we intend to access
+            p.Class = Protocol.Classes.Coe4003FingerPrintingParameters; // decimal 200 the class that we intend to access
             p.ReadCallback = new Callback(ModelPid[ModelInstance - 1].PrintSet.ReadPrintResponse);  // method to invoke when response to transaction is received
             p.CoeIndex = 0xC8;              // decimal 200 index into the Coe dictionary that describes our class
             p.Device = Device;              // the device being polled
@@ -1322,7 +1322,7 @@ namespace Talvevan {
             Transaction p = new Transaction();
             p.Command = "ReadClass";        // string representation of the function we intend to call on the receiving device
             p.Instance = Instance;          // the index to which our transaction is targeted
-            p.Class = 0x85;                 // decimal 133 the class that we intend to access
+            p.Class = Protocol.Classes.Ats; // decimal 133 the class that we intend to access
             p.ReadCallback = new Callback(this.ReadAtsResponse);  // method to invoke when response to transaction is received
             p.CoeIndex = 0x85;              // decimal 133 index into the Coe dictionary that describes our class
             p.Device = Device;              // the device being polled
@@ -1343,7 +1343,7 @@ namespace Talvevan {
             Transaction p = new Transaction();
             p.Command = "ReadClass";        // string representation of the function we intend to call on the receiving device
             p.Instance = Instance;          // the index to which our transaction is targeted
-            p.Class = 0xD3;                 // decimal 211 the class that we intend to access
+            p.Class = Protocol.Classes.Calibration; // decimal 211 the class that we intend to access
             p.ReadCallback = new Callback(Cal.ReadResponse);  // method to invoke when response to transaction is received
             p.CoeIndex = 0xD3;              // decimal 211 index into the Coe dictionary that describes our class
             p.Device = Device;              // the device being polled
@@ -1364,7 +1364,7 @@ namespace Talvevan {
             Transaction p = new Transaction();
             p.Command = "ReadClass";        // string representation of the function we intend to call on the receiving device
             p.Instance = Instance;          // the index to which our transaction is targeted
-            p.Class = 0x84;                 // decimal 132 the class that we intend to access
+            p.Class = Protocol.Classes.Protection; // decimal 132 the class that we intend to access
             p.ReadCallback = new Callback(Protection.ReadResponse);  // method to invoke when response to transaction is received
             p.CoeIndex = 0x84;              // decimal 132 index into the Coe dictionary that describes our class
             p.Device = Device;              // the device being polled
@@ -1386,7 +1386,7 @@ namespace Talvevan {
             Transaction p = new Transaction();
             p.Command = "ReadClass";        // string representation of the function we intend to call on the receiving device
             p.Instance = Instance;          // the index to which our transaction is targeted
-            p.Class = 0x06;                 // decimal 6 the class that we intend to access
+            p.Class = Protocol.Classes.DigitalIO; // decimal 6 the class that we intend to access
             p.ReadCallback = new Callback(Protection.ReadDioResponse);  // method to invoke when response to transaction is received
             p.CoeIndex = 0x06;              // decimal 6 index into the Coe dictionary that describes our class
             p.Device = Device;              // the device being polled
@@ -1723,7 +1723,7 @@ namespace Talvevan {
             if (Device == null) return;
             p.Command = "WriteSingle";              // the function we would like to invoke on the remote device
             p.Instance = Instance;                  // the instance on which we intend to operate 
-            p.Class = 0x81;                         // the class in which we intend to operate
+            p.Class = Protocol.Classes.ModelPid;    // the class in which we intend to operate
             // The response handler is empty, so there is no confirmation. A new value appears in
             // the grids only once the next model poll reads it back.
             p.ReadCallback = new Callback(WriteModelPidResponse);   // the response handler for this transaction
@@ -2001,12 +2001,12 @@ namespace Talvevan {
             // Member 34 is read back per zone as ControlSensor, so it is written to both zones,
             // instances 1 and 2. 1329 is the token that turns the live grid's Control via row dark
             // green.
-            for (byte i = 1; i <= Zones; i++) this.WriteModelClassMember(34, 1329, "WideEnum", i);
+            for (byte i = 1; i <= Zones; i++) this.WriteModelClassMember(Protocol.ModelPidMembers.ControlSensor, 1329, "WideEnum", i);
         }
 
         public void SetControlToTwoWire() {
             // Writes the same member as SetControlToRefTC, with token 2057.
-            for (byte i = 1; i <= Zones; i++) this.WriteModelClassMember(34, 2057, "WideEnum", i);
+            for (byte i = 1; i <= Zones; i++) this.WriteModelClassMember(Protocol.ModelPidMembers.ControlSensor, 2057, "WideEnum", i);
         }
 
     }
