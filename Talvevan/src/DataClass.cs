@@ -102,8 +102,8 @@ namespace Talvevan
         {
             string FileName;
             string Line;
-            List<string> Temp = new List<string>();
-            List<string> Headings = new List<string>();
+            List<string> Temp;
+            List<string> Headings;
             WatbusClassesClass NewClassDefinition;
             InstanceClass NewInstClass;
             IdClass IdReference;
@@ -169,8 +169,8 @@ namespace Talvevan
         {
             string FileName;
             string Line;
-            List<string> Temp = new List<string>();
-            List<string> Headings = new List<string>();
+            List<string> Temp;
+            List<string> Headings;
             MembersClass NewMember;
             FileName = "DeviceData/" + MemberFileName;
 
@@ -225,10 +225,9 @@ namespace Talvevan
         {
             string FileName;
             string Line;
-            List<string> Temp = new List<string>();
-            List<string> Headings = new List<string>();
+            List<string> Temp;
+            List<string> Headings;
             IdClass NewClassId;
-            InstanceClass NewInstClass; 
             FileName = "DeviceData/Objects.csv"; 
             if (!File.Exists(FileName))
             {
@@ -251,7 +250,6 @@ namespace Talvevan
                 NewClassId.ClassId = Convert.ToByte(Temp[ClassIdOffset], 16);    // Hexadecimal
                 NewClassId.Name = Temp[ObjectNameOffset];                  // grab from file, but we will verify later when we get
                 NewClassId.MemberFileName = Temp[MemberFileOffset];
-                NewInstClass = new InstanceClass();
                 // Parsed as decimal, so "8192" gives 0x2000; on failure CoeIndex is left at 0.
                 ushort.TryParse(Temp[CoeIndexOffset], out NewClassId.CoeIndex); 
                 ClassIds.Add(NewClassId);
@@ -267,10 +265,9 @@ namespace Talvevan
         {
             string FileName;
             string Line;
-            List<string> Temp = new List<string>();
-            List<string> Headings = new List<string>();
+            List<string> Temp;
+            List<string> Headings;
             IdClass NewClassId;
-            InstanceClass NewInstClass;
             FileName = "DeviceData/Objects.csv";
             if (!File.Exists(FileName))
             {
@@ -291,7 +288,6 @@ namespace Talvevan
                 NewClassId = new IdClass();
                 NewClassId.ClassId = Convert.ToByte(Temp[ClassIdOffset], 16);    // Hexadecimal
                 NewClassId.Name = Temp[ObjectNameOffset];                  // grab from file, but we will verify later when we get
-                NewInstClass = new InstanceClass();
                 ushort.TryParse(Temp[CoeIndexOffset], out NewClassId.CoeIndex);
                 ClassIds.Add(NewClassId);
             }

@@ -417,7 +417,7 @@ namespace Talvevan
             // neither list is chosen yet.
             string WriteMode = "";
             string Text;
-            string[] values = new string[2];
+            string[] values;
 
             // A missing file is created empty, and nothing is loaded on this call.
             if (!File.Exists("EthernetNodes.txt"))
