@@ -435,7 +435,7 @@ namespace Talvevan
             int x1 = IxvaTixPicture.Left;
             int y1 = IxvaTixPicture.Top + (int)(IxvaTixPicture.Height * 0.8f);
             int x2 = RmSensor.Left + RmSensor.Width / 2;
-            int y2 = (int)(RmSensor.Top);
+            int y2 = RmSensor.Top;
             Point Start = new Point(x1, y1);
             Point End = new Point(x2, y2);
             // Antialiasing has to be set before DrawLine to affect this line.

@@ -62,18 +62,18 @@ namespace Talvevan
 				// with several RMZ devices the last one is left in place.
 				foreach( DeviceClass d in Devices)
 				{
-					DeviceClass deviceInfo = d;
+					DeviceClass device = d;
 
-					if (deviceInfo.DeviceInfo == null) continue;
-					if (deviceInfo.DeviceInfo.ModelNumber == null ) continue;
+					if (device.DeviceInfo == null) continue;
+					if (device.DeviceInfo.ModelNumber == null ) continue;
 
 					// Configure for the RMZ as a source
-					if ( deviceInfo.Type == "RMZ" )
+					if ( device.Type == "RMZ" )
 					{
-						textBoxRMZFound.Text = deviceInfo.DeviceInfo.ModelNumber;
+						textBoxRMZFound.Text = device.DeviceInfo.ModelNumber;
 
 						AnalysisService.DeviceName = textBoxRMZFound.Text;
-						AnalysisService.RmzDevice = deviceInfo;
+						AnalysisService.RmzDevice = device;
 						AnalysisService.TransManagerRef = TransactionManager;
 						AnalysisService.LoadOnLineParameterSet();
 
@@ -96,25 +96,25 @@ namespace Talvevan
 
 				foreach (DeviceClass d in Devices)
 				{
-					DeviceClass deviceInfo = d;
+					DeviceClass device = d;
 
-					if (deviceInfo.DeviceInfo == null) continue;
-					if (deviceInfo.DeviceInfo.ModelNumber == null) continue;
+					if (device.DeviceInfo == null) continue;
+					if (device.DeviceInfo.ModelNumber == null) continue;
 
-					if ( deviceInfo.Type == "RMZ" )
+					if ( device.Type == "RMZ" )
 					{
-						LineHeatConfig.AvailableDevices.Add(deviceInfo);
-						LineHeatConfig.DeviceComboBox.Items.Add(deviceInfo.DeviceInfo.ModelNumber );
+						LineHeatConfig.AvailableDevices.Add(device);
+						LineHeatConfig.DeviceComboBox.Items.Add(device.DeviceInfo.ModelNumber );
 
-						rmzDevice = deviceInfo;
+						rmzDevice = device;
 					}
 						
-					if ( deviceInfo.Type == "RMG" )
+					if ( device.Type == "RMG" )
 					{
-						LineHeatConfig.AvailableDevices.Add(deviceInfo);
-						LineHeatConfig.DeviceComboBox.Items.Add(deviceInfo.DeviceInfo.ModelNumber);
+						LineHeatConfig.AvailableDevices.Add(device);
+						LineHeatConfig.DeviceComboBox.Items.Add(device.DeviceInfo.ModelNumber);
 
-						rmgDevice = deviceInfo;
+						rmgDevice = device;
 					}
 
 				}
@@ -630,9 +630,9 @@ namespace Talvevan
 			foreach (TreeNode t in treeViewDevices.Nodes)
 			{
 
-				foreach (TreeNode parm in t.Nodes)
+				foreach (TreeNode node in t.Nodes)
 				{
-					if (parm.Text.Contains("RMZ")) device = (DeviceClass)parm.Tag;
+					if (node.Text.Contains("RMZ")) device = (DeviceClass)node.Tag;
 				}
 			}
 
@@ -649,9 +649,9 @@ namespace Talvevan
 			foreach (TreeNode t in treeViewDevices.Nodes)
 			{
 
-				foreach (TreeNode parm in t.Nodes)
+				foreach (TreeNode node in t.Nodes)
 				{
-					if (parm.Text.Contains("RMZ")) device = (DeviceClass)parm.Tag;
+					if (node.Text.Contains("RMZ")) device = (DeviceClass)node.Tag;
 				}
 			}
 
