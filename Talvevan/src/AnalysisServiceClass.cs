@@ -22,14 +22,14 @@ namespace Talvevan
         /// Fixed grid column positions. The analysis and write methods address cells by these
         /// indices, and everything from COL_FIRST_FLEX_COLUMN on is rebuilt for each analysis.
         /// </summary>
-        public const int COL_LOOP = (int)0;
-        public const int COL_ITEM = (int)1;
-        public const int COL_BUS = (int)2;
-        public const int COL_ZONE = (int)3;
-        public const int COL_INSTANCE = (int)4;
-        public const int COL_TYPE = (int)5;
-        public const int COL_MODULE = (int)6;
-        public const int COL_FIRST_FLEX_COLUMN = (int)7;
+        public const int COL_LOOP = 0;
+        public const int COL_ITEM = 1;
+        public const int COL_BUS = 2;
+        public const int COL_ZONE = 3;
+        public const int COL_INSTANCE = 4;
+        public const int COL_TYPE = 5;
+        public const int COL_MODULE = 6;
+        public const int COL_FIRST_FLEX_COLUMN = 7;
         private const string BusTypeToolTip = "0=Off\r\n1=RM Backplane\r\n2=Legacy\r\n3=Modbus\r\n4=OpticalCard";
         public DataGridView Grid;
         public ParameterSetClass ParameterSet;
@@ -130,31 +130,31 @@ namespace Talvevan
             // later case.
             switch (e.RowIndex)
             {
-                case (int)0: SensorInputs(); break;
-                case (int)1: LimitInputs(); break;
-                case (int)2: CurrentInputs(); break;
-                case (int)3: AnalogDirectInputs(); break;
-                case (int)4: LineHeating(); break;
-                case (int)5: break;
-                case (int)6: HeatDigitalOutputs(); break;
-                case (int)7: CoolDigitalOutputs(); break;
-                case (int)8: Alarm1Outputs(); break;
-                case (int)9: Alarm2Outputs(); break;
-                case (int)10: DirectDigitalIns(); break;
-                case (int)11: DirectDigitalOuts(); break;
-                case (int)12: AlarmGroups(); break;
-                case (int)13: AllDigitals(); break;
-                case (int)14: break;
-                case (int)15: AnalogHeatOutputs(); break;
-                case (int)16: AnalogCoolOutputs(); break;
-                case (int)17: AnalogRetransmitOutputs(); break;
-                case (int)18: AnalogDirectOutputs(); break;
-                case (int)19: AllAnalogOutputs(); break;
-                case (int)20: break;
-                case (int)21: WatchVariable1(); break;
-                case (int)22: WatchVariable2(); break;
-                case (int)23: break;
-                case (int)24: ZeroUnusedZones(); break;
+                case 0: SensorInputs(); break;
+                case 1: LimitInputs(); break;
+                case 2: CurrentInputs(); break;
+                case 3: AnalogDirectInputs(); break;
+                case 4: LineHeating(); break;
+                case 5: break;
+                case 6: HeatDigitalOutputs(); break;
+                case 7: CoolDigitalOutputs(); break;
+                case 8: Alarm1Outputs(); break;
+                case 9: Alarm2Outputs(); break;
+                case 10: DirectDigitalIns(); break;
+                case 11: DirectDigitalOuts(); break;
+                case 12: AlarmGroups(); break;
+                case 13: AllDigitals(); break;
+                case 14: break;
+                case 15: AnalogHeatOutputs(); break;
+                case 16: AnalogCoolOutputs(); break;
+                case 17: AnalogRetransmitOutputs(); break;
+                case 18: AnalogDirectOutputs(); break;
+                case 19: AllAnalogOutputs(); break;
+                case 20: break;
+                case 21: WatchVariable1(); break;
+                case 22: WatchVariable2(); break;
+                case 23: break;
+                case 24: ZeroUnusedZones(); break;
             }
         }
 
@@ -165,12 +165,12 @@ namespace Talvevan
         {
             switch (Bus)
             {
-                case (byte)0: return "Off";
-                case (byte)1: return "RM Backplane";
-                case (byte)2: return "Standard Bus ST";
-                case (byte)3: return "Modbus SL-10";
-                case (byte)4: return "Optical";
-                case (byte)5: return "Digital";
+                case 0: return "Off";
+                case 1: return "RM Backplane";
+                case 2: return "Standard Bus ST";
+                case 3: return "Modbus SL-10";
+                case 4: return "Optical";
+                case 5: return "Digital";
             }
 
             return "???";
@@ -204,14 +204,14 @@ namespace Talvevan
             // transactions (Request4001 queues four), 528 in all.
             for (byte loop=1; loop<49; loop++)
             {
-                Request2000((byte)loop);
-                Request3000((byte)loop);
-                Request4000((byte)loop);
-                Request4001((byte)loop);
-                Request4002((byte)loop);
-                Request6000((byte)loop);
-                Request7000((byte)loop);
-                Request8000((byte)loop);
+                Request2000(loop);
+                Request3000(loop);
+                Request4000(loop);
+                Request4001(loop);
+                Request4002(loop);
+                Request6000(loop);
+                Request7000(loop);
+                Request8000(loop);
             }
         }
 
@@ -234,7 +234,7 @@ namespace Talvevan
             trans.Command = "ReadClass";
             trans.Address = RmzDevice.DeviceInfo.Zone;
             trans.Instance = Instance;
-            trans.Class = 0x00c0;
+            trans.Class = Protocol.Classes.Coe2000Inputs;
             trans.ReadCallback = new Callback(Read2000Response);
             // Each instance has a 16-entry stride in the CoE index: instance 1 is 0x2000, instance
             // 3 is 0x2020 and instance 48 is 0x22F0. The highest base, 0x8000, reaches 0x82F0,
@@ -254,7 +254,7 @@ namespace Talvevan
             trans.Command = "ReadClass";
             trans.Address = RmzDevice.DeviceInfo.Zone;
             trans.Instance = Instance;
-            trans.Class = 0x00c1;
+            trans.Class = Protocol.Classes.Coe3000Outputs;
             // Class 0xC1 responses go to the same handler as class 0xC0. The handler copies class,
             // member and instance from each point, so one handler serves both.
             trans.ReadCallback = new Callback(Read2000Response);
@@ -273,7 +273,7 @@ namespace Talvevan
             trans.Command = "ReadClass";
             trans.Address = RmzDevice.DeviceInfo.Zone;
             trans.Instance = Instance;
-            trans.Class = 0x00c2;
+            trans.Class = Protocol.Classes.Coe4000Mapping;
             trans.ReadCallback = new Callback(Read4000Response);
             trans.CoeIndex = (ushort)(0x4000 + (Instance - 1) * 16);
             trans.Device = RmzDevice;
@@ -290,7 +290,7 @@ namespace Talvevan
             trans.Command = "ReadClass";
             trans.Address = RmzDevice.DeviceInfo.Zone;
             trans.Instance = Instance;
-            trans.Class = 0x00c3;
+            trans.Class = Protocol.Classes.Coe4001Parameters;
             trans.ReadCallback = new Callback(Read4001Response);
             // Besides the whole-class read, members 58, 56 and 57 of class 0xC3 are read one by
             // one. These are the members the FilterTime, HighPowerScale and LowPowerScale option
@@ -307,11 +307,11 @@ namespace Talvevan
             trans.Command = "ReadSingle";
             trans.Address = RmzDevice.DeviceInfo.Zone;
             trans.Instance = Instance;
-            trans.Class = 0x00c3;
-            trans.Member = 58;
+            trans.Class = Protocol.Classes.Coe4001Parameters;
+            trans.Member = Protocol.Coe4001ConfigurationMembers.SensorFilterTime;
             trans.ReadCallback = new Callback(Read4001SingleResponse);
             trans.CoeIndex = (ushort)(0x4001 + (Instance - 1) * 16);
-            trans.CoeSubIndex = 58;
+            trans.CoeSubIndex = Protocol.Coe4001ConfigurationMembers.SensorFilterTime;
             trans.Device = RmzDevice;
             trans.EcatDevice = RmzDevice.EtherCATDevice;
             if (trans.EcatDevice != null) trans.EcatAddress = RmzDevice.EtherCATDevice.FixedAddress;
@@ -323,11 +323,11 @@ namespace Talvevan
             trans.Command = "ReadSingle";
             trans.Address = RmzDevice.DeviceInfo.Zone;
             trans.Instance = Instance;
-            trans.Class = 0x00c3;
-            trans.Member = 56;
+            trans.Class = Protocol.Classes.Coe4001Parameters;
+            trans.Member = Protocol.Coe4001ConfigurationMembers.ControlPowerScaleHigh;
             trans.ReadCallback = new Callback(Read4001SingleResponse);
             trans.CoeIndex = (ushort)(0x4001 + (Instance - 1) * 16);
-            trans.CoeSubIndex = 56;
+            trans.CoeSubIndex = Protocol.Coe4001ConfigurationMembers.ControlPowerScaleHigh;
             trans.Device = RmzDevice;
             trans.EcatDevice = RmzDevice.EtherCATDevice;
             if (trans.EcatDevice != null) trans.EcatAddress = RmzDevice.EtherCATDevice.FixedAddress;
@@ -339,11 +339,11 @@ namespace Talvevan
             trans.Command = "ReadSingle";
             trans.Address = RmzDevice.DeviceInfo.Zone;
             trans.Instance = Instance;
-            trans.Class = 0x00c3;
-            trans.Member = 57;
+            trans.Class = Protocol.Classes.Coe4001Parameters;
+            trans.Member = Protocol.Coe4001ConfigurationMembers.ControlPowerScaleLow;
             trans.ReadCallback = new Callback(Read4001SingleResponse);
             trans.CoeIndex = (ushort)(0x4001 + (Instance - 1) * 16);
-            trans.CoeSubIndex = 57;
+            trans.CoeSubIndex = Protocol.Coe4001ConfigurationMembers.ControlPowerScaleLow;
             trans.Device = RmzDevice;
             trans.EcatDevice = RmzDevice.EtherCATDevice;
             if (trans.EcatDevice != null) trans.EcatAddress = RmzDevice.EtherCATDevice.FixedAddress;
@@ -358,7 +358,7 @@ namespace Talvevan
             trans.Command = "ReadClass";
             trans.Address = RmzDevice.DeviceInfo.Zone;
             trans.Instance = Instance;
-            trans.Class = 0x00c6;
+            trans.Class = Protocol.Classes.Coe4002LineHeatingParameters;
             trans.ReadCallback = new Callback(Read4002Response);
             trans.CoeIndex = (ushort)(0x4002 + (Instance - 1) * 16);
             trans.Device = RmzDevice;
@@ -375,7 +375,7 @@ namespace Talvevan
             trans.Command = "ReadClass";
             trans.Address = RmzDevice.DeviceInfo.Zone;
             trans.Instance = Instance;
-            trans.Class = 0x00e0;
+            trans.Class = Protocol.Classes.Etg6000Inputs;
             trans.ReadCallback = new Callback(Read6000Response);
             trans.CoeIndex = (ushort)(0x6000 + (Instance - 1) * 16);
             trans.Device = RmzDevice;
@@ -392,7 +392,7 @@ namespace Talvevan
             trans.Command = "ReadClass";
             trans.Address = RmzDevice.DeviceInfo.Zone;
             trans.Instance = Instance;
-            trans.Class = 0x00e1;
+            trans.Class = Protocol.Classes.Etg7000Outputs;
             trans.ReadCallback = new Callback(Read6000Response);
             trans.CoeIndex = (ushort)(0x7000 + (Instance - 1) * 16);
             trans.Device = RmzDevice;
@@ -409,7 +409,7 @@ namespace Talvevan
             trans.Command = "ReadClass";
             trans.Address = RmzDevice.DeviceInfo.Zone;
             trans.Instance = Instance;
-            trans.Class = 0x00e2;
+            trans.Class = Protocol.Classes.Etg8000Settings;
             trans.ReadCallback = new Callback(Read8000Response);
             trans.CoeIndex = (ushort)(0x8000 + (Instance - 1) * 16);
             trans.Device = RmzDevice;
@@ -1509,9 +1509,9 @@ namespace Talvevan
             
             // Columns 0 to 6 are the fixed columns. Everything from COL_FIRST_FLEX_COLUMN on
             // belongs to the previous analysis and is rebuilt from the current option columns.
-            while (Grid.Columns.Count > 7)
+            while (Grid.Columns.Count > COL_FIRST_FLEX_COLUMN)
             {
-                Grid.Columns.RemoveAt(7);
+                Grid.Columns.RemoveAt(COL_FIRST_FLEX_COLUMN);
             }
 
             // reset the column headers for fixed columns in case they've been manually adjusted
@@ -1644,7 +1644,7 @@ namespace Talvevan
             {
                 if (loop >= Grid.Rows.Count) continue; // hang protection
 
-                DataGridViewRow row = Grid.Rows[(int) loop];
+                DataGridViewRow row = Grid.Rows[loop];
                 for (byte row2=0; row2 < RowsInserted; ++row2)
                 {
                     if (row2 == loop)  // don't compare to self
@@ -1692,7 +1692,7 @@ namespace Talvevan
                 {
                     if (loop >= Grid.Rows.Count) continue;  // hang protection
 
-                    DataGridViewRow row = Grid.Rows[(int) loop];
+                    DataGridViewRow row = Grid.Rows[loop];
                     if (row.DefaultCellStyle.BackColor == Color.LightGray)
                     {
                         row.Visible = false;
@@ -1756,9 +1756,9 @@ namespace Talvevan
             Font ColumnFont = new Font("Arial", 9);
             Bitmap bmp = new Bitmap(1, 1);
             Graphics graph = Graphics.FromImage(bmp);
-            while (Grid.Columns.Count > 7)
+            while (Grid.Columns.Count > COL_FIRST_FLEX_COLUMN)
             {
-                Grid.Columns.RemoveAt(7);
+                Grid.Columns.RemoveAt(COL_FIRST_FLEX_COLUMN);
             }
 
             // reset the column headers for fixed columns in case they've been manually adjusted
@@ -1769,7 +1769,7 @@ namespace Talvevan
             // The Type column carries the watched instance here and must be editable. RunAnalysis
             // sets it back to read-only when it rebuilds the bus layout.
             Grid.Columns[COL_TYPE].ReadOnly = false;
-            Grid.Columns[6].HeaderText = "Value";
+            Grid.Columns[COL_MODULE].HeaderText = "Value";
 
             int numcolumns = 6;
 
@@ -1789,7 +1789,7 @@ namespace Talvevan
                 }
             }
 
-            float ScaleHigh;
+            float WatchValue;
 
             foreach (LocationDefinitionClass Loc in Locations)
             {
@@ -1815,7 +1815,7 @@ namespace Talvevan
                     // value is shown in column 6: 19 for Watch Variable 1 and 34 for Watch
                     // Variable 2.
                     param = ParamSet.FindParamViaCMI(192, Loc.BusMember, slot);
-                    ScaleHigh = param.Value.Float;
+                    WatchValue = param.Value.Float;
 
                     workingrow = Grid.Rows[Grid.Rows.Add()];
                     workingrow.Tag = Loc;
@@ -1828,7 +1828,7 @@ namespace Talvevan
                     workingrow.Cells[COL_ZONE].Value = Loc.ClassValue.ToString();
                     workingrow.Cells[COL_INSTANCE].Value = Loc.MemberValue.ToString();
                     workingrow.Cells[COL_TYPE].Value = Loc.InstanceValue.ToString();
-                    workingrow.Cells[6].Value = ScaleHigh.ToString();
+                    workingrow.Cells[COL_MODULE].Value = WatchValue.ToString();
  
                     if (slot > NumberOfLoops)
                     {
@@ -1853,7 +1853,7 @@ namespace Talvevan
                 {
                     if (loop >= Grid.Rows.Count) continue;  // hang protection
 
-                    DataGridViewRow row = Grid.Rows[(int) loop];
+                    DataGridViewRow row = Grid.Rows[loop];
                     if (row.DefaultCellStyle.BackColor == Color.LightGray)
                     {
                         row.Visible = false;
@@ -2005,7 +2005,7 @@ namespace Talvevan
                 // instance of each member is written. The cells are parsed back into the shared
                 // location first, because its stored values belong to whichever slot was built
                 // last.
-                slot = byte.Parse(workingrow.Cells[0].Value.ToString());
+                slot = byte.Parse(workingrow.Cells[COL_LOOP].Value.ToString());
 
                 // Update the location to support autosave from BG loop and refresh
                 Loc.BusValue = byte.Parse(workingrow.Cells[COL_BUS].Value.ToString());
@@ -2142,7 +2142,7 @@ namespace Talvevan
             {
                 Loc = (LocationDefinitionClass)workingrow.Tag;
 
-                slot = byte.Parse(workingrow.Cells[0].Value.ToString());
+                slot = byte.Parse(workingrow.Cells[COL_LOOP].Value.ToString());
 
                 // Update the location to support autosave from BG loop and refresh
                 Loc.ZoneValue = byte.Parse(workingrow.Cells[COL_BUS].Value.ToString());

@@ -66,7 +66,7 @@ namespace Talvevan
         /// Every method below uses only the first connection, and only when the list is not empty.
         /// </summary>
         public List<IWatbusComplete>        WatbusConnections;
-        private WatbusEventArgs             ch;
+        private WatbusEventArgs             watbusDevice;
 
         // Constructor without the WatbusEventArgs object
         public DeviceClass()
@@ -95,8 +95,8 @@ namespace Talvevan
 
         public WatbusEventArgs WatbusDevice
         {
-            get { return ch; }
-            set { ch = value; }
+            get { return watbusDevice; }
+            set { watbusDevice = value; }
         }
 
         // Lookup a parameter object given the Class Member Instance ID
@@ -149,8 +149,8 @@ namespace Talvevan
 
             Trans.Command = "WriteSingle";
             Trans.Address = 11;
-            Trans.Class = 1;
-            Trans.Member = 49;
+            Trans.Class = Protocol.Classes.Device;
+            Trans.Member = Protocol.DeviceMembers.NonVolatileSave;
             Trans.Instance = 1;
             Trans.EcatDevice = EtherCATDevice;
 
@@ -208,8 +208,8 @@ namespace Talvevan
 
             Trans.Command = "WriteSingle";
             Trans.Address = 11;
-            Trans.Class = 1;
-            Trans.Member = 15;
+            Trans.Class = Protocol.Classes.Device;
+            Trans.Member = Protocol.DeviceMembers.TestFactoryEnabled;
             Trans.Instance = 1;
             Trans.EcatDevice = EtherCATDevice;
             if ( Trans.EcatDevice != null )
@@ -230,8 +230,8 @@ namespace Talvevan
 
             Trans.Command = "WriteSingle";
             Trans.Address = 11;
-            Trans.Class = 1;
-            Trans.Member = 9;
+            Trans.Class = Protocol.Classes.Device;
+            Trans.Member = Protocol.DeviceMembers.ModelNumber;
             Trans.Instance = 1;
             Trans.EcatDevice = EtherCATDevice;
             if ( Trans.EcatDevice != null )
@@ -252,8 +252,8 @@ namespace Talvevan
 
             Trans.Command = "WriteSingle";
             Trans.Address = 11;
-            Trans.Class = 1;
-            Trans.Member = 15;
+            Trans.Class = Protocol.Classes.Device;
+            Trans.Member = Protocol.DeviceMembers.TestFactoryEnabled;
             Trans.Instance = 1;
             Trans.EcatDevice = EtherCATDevice;
             if ( Trans.EcatDevice != null )
@@ -284,8 +284,8 @@ namespace Talvevan
 
             Trans.Command = "WriteSingle";
             Trans.Address = 11;
-            Trans.Class = 1;
-            Trans.Member = 13;
+            Trans.Class = Protocol.Classes.Device;
+            Trans.Member = Protocol.DeviceMembers.LoadParameterSet;
             Trans.Instance = 1;
             Trans.EcatDevice = EtherCATDevice;
             if ( Trans.EcatDevice != null )
@@ -314,8 +314,8 @@ namespace Talvevan
             // member 52.
             Trans.Command = "ReadClass";
             Trans.Address = 11;
-            Trans.Class = 1;
-            Trans.Member = 52;
+            Trans.Class = Protocol.Classes.Device;
+            Trans.Member = Protocol.DeviceMembers.ActiveProtocol;
             Trans.Instance = 1;
             Trans.EcatDevice = EtherCATDevice;
             if ( Trans.EcatDevice != null )
@@ -340,7 +340,7 @@ namespace Talvevan
         {
             foreach ( CmiPoint p in Trans.PointsList )
             {
-                if ( p.Member == 52 )
+                if ( p.Member == Protocol.DeviceMembers.ActiveProtocol )
                 {
                     RmzMode = p.UInt16Value;
                     NewRmzMode = true;
@@ -359,8 +359,8 @@ namespace Talvevan
             // The fixed address 16 is used only when there is no Watbus connection. Otherwise it
             // is replaced by the zone below.
             Trans.Address = 16;
-            Trans.Class = 1;
-            Trans.Member = 52;
+            Trans.Class = Protocol.Classes.Device;
+            Trans.Member = Protocol.DeviceMembers.ActiveProtocol;
             Trans.Instance = 1;
             Trans.EcatDevice = EtherCATDevice;
             if ( Trans.EcatDevice != null )
@@ -551,8 +551,8 @@ namespace Talvevan
 
                 Trans.Command = "WriteSingle";
                 Trans.Address = 16;
-                Trans.Class = 226;
-                Trans.Member = 22;
+                Trans.Class = Protocol.Classes.Etg8000Settings;
+                Trans.Member = Protocol.Etg8000Members.SafeAction;
                 // Instance + 1 is at most 48, so the byte cast cannot overflow.
                 Trans.Instance = (byte)( Instance + 1 );
                 Trans.EcatDevice = EtherCATDevice;
@@ -590,8 +590,8 @@ namespace Talvevan
 
             Trans.Command = "ReadSingle";
             Trans.Address = Device.DeviceInfo.Zone;
-            Trans.Class = 1;
-            Trans.Member = 9;
+            Trans.Class = Protocol.Classes.Device;
+            Trans.Member = Protocol.DeviceMembers.ModelNumber;
             Trans.Instance = 1;
             Trans.Device = Device;
             Trans.EcatDevice = EtherCATDevice;

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Collections.Concurrent; 
 using EcatMaster; 
+using CmiLib;
 
 namespace Talvevan
 {
@@ -118,17 +119,17 @@ namespace Talvevan
             ParameterSetClass AppRamParamSet;
             ParameterClass AppRamParam;
             ushort CoeIndex;
-            byte MaxNumOfInst;
+            byte SubIndexCount;
             byte SubIndex;
             byte NumOfInstActual;
 
             // Sub-index 0 of a complete object holds the number of sub-indices that follow.
-            MaxNumOfInst = Buffer[0];
+            SubIndexCount = Buffer[0];
             Device = Trans.Device;
             CoeIndex = Trans.CoeIndex;
             AppRamParamSet = Device.ParameterSet;
 
-            for (SubIndex = 1; SubIndex <= MaxNumOfInst; SubIndex++) // SubIndex > 0 contains data
+            for (SubIndex = 1; SubIndex <= SubIndexCount; SubIndex++) // SubIndex > 0 contains data
             {
                 // Sub-indices without a matching parameter add no point.
                 AppRamParam = AppRamParamSet.FindParamViaCoE(CoeIndex, SubIndex);
@@ -178,27 +179,27 @@ namespace Talvevan
             {
                 case "BOOL":
                     Point.ByteValue = Buffer[Offset];
-                    Point.DataType = 2;
+                    Point.DataType = CmiDataType.UnsignedChar;
                     break;
                 case "USINT":
                     Point.ByteValue = Buffer[Offset];
-                    Point.DataType = 2;
+                    Point.DataType = CmiDataType.UnsignedChar;
                     break;
                 case "REAL":
                     Point.FloatValue = BitConverter.ToSingle(Buffer, Offset);
-                    Point.DataType = 8;
+                    Point.DataType = CmiDataType.Real;
                     break;
                 case "UINT":
                     Point.UInt16Value = BitConverter.ToUInt16(Buffer, Offset);
-                    Point.DataType = 3;
+                    Point.DataType = CmiDataType.UnsignedInt;
                     break;
                 case "INT":
                     Point.ByteValue = Buffer[Offset];
-                    Point.DataType = 4;
+                    Point.DataType = CmiDataType.Int;
                     break;
                 case "UDINT":
                     Point.UInt32Value = BitConverter.ToUInt32(Buffer, Offset);
-                    Point.DataType = 5;
+                    Point.DataType = CmiDataType.UnsignedLong;
                     break;
                 case "STRING":
                     // Currently Strings are not supported

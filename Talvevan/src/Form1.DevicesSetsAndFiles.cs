@@ -851,7 +851,7 @@ namespace Talvevan
               Connection = EthernetConnection as IWatbusComplete,
               WatbusDevice = e,
               Command = "DiscoverInstances",
-              Class = 8,
+              Class = Protocol.Classes.Loop,
               ReadCallback  = NumberOfLoopsCallback
           };
           WatbusPolling.Client.AddToTxQueue(Trans);
@@ -927,7 +927,7 @@ namespace Talvevan
               Connection = SerialConnection as IWatbusComplete,
               WatbusDevice = e,
               Command = "DiscoverInstances",
-              Class = 8,
+              Class = Protocol.Classes.Loop,
               ReadCallback = NumberOfLoopsCallback
           };
           WatbusPolling.Client.AddToTxQueue(Trans);

@@ -293,7 +293,7 @@ namespace Talvevan
                 Trans = new Transaction();
                 Trans.Command = "WriteSingle";
                 Trans.Address = Device.DeviceInfo.Zone;
-                Trans.Class = 0x13; // Always class 0x13 & mmeber 1-40
+                Trans.Class = Protocol.Classes.AssemblySetup; // Always class 0x13 & mmeber 1-40
                 Trans.Member = (byte)(i + 1);
                 Trans.Instance = Instance; // One of two possible device defined instances of the assembly
                 Trans.DataType = "CMI";
@@ -350,7 +350,7 @@ namespace Talvevan
                 Trans = new Transaction();
                 Trans.Command = "WriteSingle";
                 Trans.Address = Device.DeviceInfo.Zone;
-                Trans.Class = 0x14; // Always class 0x14 & mmeber 1-40
+                Trans.Class = Protocol.Classes.Assembly; // Always class 0x14 & mmeber 1-40
                 Trans.Member = (byte)(i + 1);
                 Trans.Instance = Instance; // One of two possible device defined instances of the assembly
                 Trans.DataType = TempAssembly.DataType;
@@ -483,7 +483,7 @@ namespace Talvevan
             Transaction Trans = new Transaction();    
             Trans.Command = "ReadClass";
             Trans.Address = Device.DeviceInfo.Zone;
-            Trans.Class = 0x13;
+            Trans.Class = Protocol.Classes.AssemblySetup;
             Trans.Instance = Instance;
                 
             Trans.EcatDevice = Device.EtherCATDevice;
@@ -515,7 +515,7 @@ namespace Talvevan
             Transaction Trans = new Transaction();    
             Trans.Command = "ReadClass";
             Trans.Address = Device.DeviceInfo.Zone;
-            Trans.Class = 0x14;
+            Trans.Class = Protocol.Classes.Assembly;
             Trans.Instance = Instance;
             // ReadValueResponse needs the device on the transaction to look up enum text.
             Trans.Device = SelectedDevice;
@@ -898,7 +898,7 @@ namespace Talvevan
                 // Each entry is saved as mapping member 1 to 40 of class 0x13 under its own
                 // assembly instance, with the linked class, member and instance as a CMI value.
                 NewParam.DataType = "CMI";
-                NewParam.Class = 0x13;
+                NewParam.Class = Protocol.Classes.AssemblySetup;
                 NewParam.Member = Asm.MyAssemblyMemberIndex;
                 NewParam.Name = "AssemblySetup" + NewParam.Member.ToString();
                 NewParam.Instance = AssemblyInstance;

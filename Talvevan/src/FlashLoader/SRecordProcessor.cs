@@ -194,7 +194,7 @@ namespace Talvevan.FlashLoader
         private bool Send(WatbusConnection conn, uint sequence, byte[] record)
         {
             byte[] adu = new byte[7 + record.Length];
-            adu[0] = 0x01;
+            adu[0] = Protocol.AduType.RequestExpectingReply;
             adu[1] = FlashFunction;
             adu[2] = FlashWriteRecord;
             adu[3] = (byte)(sequence >> 24);
