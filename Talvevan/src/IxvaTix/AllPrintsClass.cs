@@ -315,27 +315,27 @@ namespace Talvevan.IxvaTix
                 for (int j = 0; j < Prints.Count; j++)
                 {
                     row = sr.ReadLine();
-                    string[] macaddress = row.Split(',');
+                    string[] fields = row.Split(',');
 
-                    Prints[j].PrintType = byte.Parse(macaddress[0]);
-                    Prints[j].StartAction = byte.Parse(macaddress[1]);
-                    Prints[j].Scale = float.Parse(macaddress[2], CultureInfo.InvariantCulture);
-                    Prints[j].Offset = float.Parse(macaddress[3], CultureInfo.InvariantCulture);
-                    Prints[j].Constant = float.Parse(macaddress[4], CultureInfo.InvariantCulture);
-                    Prints[j].Timer = float.Parse(macaddress[4], CultureInfo.InvariantCulture);
-                    Prints[j].ManualRampMax = float.Parse(macaddress[4], CultureInfo.InvariantCulture);
-                    Prints[j].Pb = float.Parse(macaddress[5], CultureInfo.InvariantCulture);
-                    Prints[j].Ti = float.Parse(macaddress[6], CultureInfo.InvariantCulture);
-                    Prints[j].Td = float.Parse(macaddress[7], CultureInfo.InvariantCulture);
-                    Prints[j].RateSp = float.Parse(macaddress[8], CultureInfo.InvariantCulture);
-                    Prints[j].ExitCondition1 = byte.Parse(macaddress[9]);
-                    Prints[j].ExitAbsParameter1 = float.Parse(macaddress[10], CultureInfo.InvariantCulture);
-                    Prints[j].ExitRelParameter1 = float.Parse(macaddress[11], CultureInfo.InvariantCulture);
-                    Prints[j].NextPrint1 = byte.Parse(macaddress[12]);
-                    Prints[j].ExitCondition2 = byte.Parse(macaddress[13]);
-                    Prints[j].ExitAbsParameter2 = float.Parse(macaddress[14], CultureInfo.InvariantCulture);
-                    Prints[j].ExitRelParameter2 = float.Parse(macaddress[15], CultureInfo.InvariantCulture);
-                    Prints[j].NextPrint2 = byte.Parse(macaddress[16]);
+                    Prints[j].PrintType = byte.Parse(fields[0]);
+                    Prints[j].StartAction = byte.Parse(fields[1]);
+                    Prints[j].Scale = float.Parse(fields[2], CultureInfo.InvariantCulture);
+                    Prints[j].Offset = float.Parse(fields[3], CultureInfo.InvariantCulture);
+                    Prints[j].Constant = float.Parse(fields[4], CultureInfo.InvariantCulture);
+                    Prints[j].Timer = float.Parse(fields[4], CultureInfo.InvariantCulture);
+                    Prints[j].ManualRampMax = float.Parse(fields[4], CultureInfo.InvariantCulture);
+                    Prints[j].Pb = float.Parse(fields[5], CultureInfo.InvariantCulture);
+                    Prints[j].Ti = float.Parse(fields[6], CultureInfo.InvariantCulture);
+                    Prints[j].Td = float.Parse(fields[7], CultureInfo.InvariantCulture);
+                    Prints[j].RateSp = float.Parse(fields[8], CultureInfo.InvariantCulture);
+                    Prints[j].ExitCondition1 = byte.Parse(fields[9]);
+                    Prints[j].ExitAbsParameter1 = float.Parse(fields[10], CultureInfo.InvariantCulture);
+                    Prints[j].ExitRelParameter1 = float.Parse(fields[11], CultureInfo.InvariantCulture);
+                    Prints[j].NextPrint1 = byte.Parse(fields[12]);
+                    Prints[j].ExitCondition2 = byte.Parse(fields[13]);
+                    Prints[j].ExitAbsParameter2 = float.Parse(fields[14], CultureInfo.InvariantCulture);
+                    Prints[j].ExitRelParameter2 = float.Parse(fields[15], CultureInfo.InvariantCulture);
+                    Prints[j].NextPrint2 = byte.Parse(fields[16]);
 
                     // Reaching the end of the file after any row ends the load. Profiles not yet
                     // reached keep their values.

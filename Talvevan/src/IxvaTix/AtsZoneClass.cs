@@ -208,26 +208,26 @@ namespace Talvevan.IxvaTix
             var MyChart = AllZonesChart;
 
             // add some prettiness to max value depending on how far apart min-max are
-            double max;
+            double step;
             // The step grows with the visible span. For example, a 0 to 150 axis steps by 20, so
             // the maximum goes from 150 to 170. If either bound is NaN, the range is NaN and the
             // step is 1. The new maximum is then NaN, the comparison fails and the axis is left
             // unchanged.
             double range = MyChart.ChartAreas[0].AxisY.Maximum - MyChart.ChartAreas[0].AxisY.Minimum;
             if (range > 1000.0)
-                max = 100;
+                step = 100;
             else if (range > 500.0)
-                max = 50;
+                step = 50;
             else if (range > 100.0)
-                max = 20.0;
+                step = 20.0;
             else if (range > 20.0)
-                max = 5.0;
+                step = 5.0;
             else if (range > 10.0)
-                max = 2.0;
+                step = 2.0;
             else
-                max = 1.0;
+                step = 1.0;
 
-            double temp = MyChart.ChartAreas[0].AxisY.Maximum + max;
+            double temp = MyChart.ChartAreas[0].AxisY.Maximum + step;
             // Rounding to one decimal stops floating-point drift from building up over repeated
             // steps.
             temp = Math.Round(temp, 1);
@@ -241,28 +241,28 @@ namespace Talvevan.IxvaTix
             var MyChart = AllZonesChart;
 
             // add some prettiness to max value depending on how far apart min-max are
-            double max;
+            double step;
             double range = MyChart.ChartAreas[0].AxisY.Maximum - MyChart.ChartAreas[0].AxisY.Minimum;
             // A span of 1 or less gives a step of 0, so the maximum stops shrinking there. For
             // example, 0 to 150 becomes 0 to 130.
             if (range > 3000.0)
-                max = 1000.0;
+                step = 1000.0;
             else if (range > 1000.0)
-                max = 100.0;
+                step = 100.0;
             else if (range > 500.0)
-                max = 50.0;
+                step = 50.0;
             else if (range > 100.0)
-                max = 20.0;
+                step = 20.0;
             else if (range > 20.0)
-                max = 5.0;
+                step = 5.0;
             else if (range > 10.0)
-                max = 2.0;
+                step = 2.0;
             else if (range > 1.0)
-                max = 1.0;
+                step = 1.0;
             else
-                max = 0.0;
+                step = 0.0;
 
-            double temp = MyChart.ChartAreas[0].AxisY.Maximum - max;
+            double temp = MyChart.ChartAreas[0].AxisY.Maximum - step;
             temp = Math.Round(temp, 1);
             // This keeps the maximum from falling to or below the minimum. For example, with 0 to
             // 1.5 the maximum drops to 0.5, but with 0 to 1 it stays at 1.
@@ -276,28 +276,28 @@ namespace Talvevan.IxvaTix
             try
                 {
                 // add some prettiness to max value depending on how far apart min-max are
-                double max;
+                double step;
                 double range = MyChart.ChartAreas[0].AxisY.Maximum - MyChart.ChartAreas[0].AxisY.Minimum;
                 // The same step table as LiveChartMaxMinus is used, so the span can close to about
                 // 1 but never invert.
                 if (range > 3000.0)
-                    max = 1000.0;
+                    step = 1000.0;
                 else if (range > 1000.0)
-                    max = 100.0;
+                    step = 100.0;
                 else if (range > 500.0)
-                    max = 50.0;
+                    step = 50.0;
                 else if (range > 100.0)
-                    max = 20.0;
+                    step = 20.0;
                 else if (range > 20.0)
-                    max = 5.0;
+                    step = 5.0;
                 else if (range > 10.0)
-                    max = 2.0;
+                    step = 2.0;
                 else if (range > 1.0)
-                    max = 1.0;
+                    step = 1.0;
                 else
-                    max = 0.0;
+                    step = 0.0;
 
-                double temp = MyChart.ChartAreas[0].AxisY.Minimum + max;
+                double temp = MyChart.ChartAreas[0].AxisY.Minimum + step;
                 temp = Math.Round(temp, 1);
                 // The minimum only rises while it stays below the maximum.
                 if (temp < MyChart.ChartAreas[0].AxisY.Maximum) MyChart.ChartAreas[0].AxisY.Minimum = temp;
@@ -316,25 +316,25 @@ namespace Talvevan.IxvaTix
             try
                 {
                 // add some prettiness to max value depending on how far apart min-max are
-                double max;
+                double step;
                 double range = MyChart.ChartAreas[0].AxisY.Maximum - MyChart.ChartAreas[0].AxisY.Minimum;
                 // The smallest step here is 1, never 0, so each call lowers the minimum.
                 if (range > 3000.0)
-                    max = 1000.0;
+                    step = 1000.0;
                 else if (range > 1000.0)
-                    max = 100.0;
+                    step = 100.0;
                 else if (range > 500.0)
-                    max = 50.0;
+                    step = 50.0;
                 else if (range > 100.0)
-                    max = 20.0;
+                    step = 20.0;
                 else if (range > 20.0)
-                    max = 5.0;
+                    step = 5.0;
                 else if (range > 10.0)
-                    max = 2.0;
+                    step = 2.0;
                 else
-                    max = 1.0;
+                    step = 1.0;
 
-                double temp = MyChart.ChartAreas[0].AxisY.Minimum - max;
+                double temp = MyChart.ChartAreas[0].AxisY.Minimum - step;
                 temp = Math.Round(temp, 1);
                 if (temp < MyChart.ChartAreas[0].AxisY.Maximum) MyChart.ChartAreas[0].AxisY.Minimum = temp;
                 }

@@ -686,7 +686,7 @@ namespace Talvevan.IxvaTix
                     // This restores the normal background on writable rows, which undoes the red
                     // mark from an earlier bad entry.
                     b = (byte)row.Tag;
-                    if (b == (byte)READ_ONLY)
+                    if (b == READ_ONLY)
                         row.Cells[col].Style.BackColor = Color.LightGray;
                     else
                         row.Cells[col].Style.BackColor = row.Cells[2].Style.BackColor;

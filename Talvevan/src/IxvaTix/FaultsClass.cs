@@ -324,7 +324,7 @@ namespace Talvevan.IxvaTix
 
             foreach (DataGridViewRow r in MitigationGrid.Rows)
             {
-                row = r as DataGridViewRow;
+                row = r;
                 if (row.Cells[COL_NEW_LIMIT].Value != null && row.Cells[COL_NEW_LIMIT].Value.ToString() != "")
                 {
                     // float.TryParse uses the current culture's decimal separator.
@@ -352,7 +352,7 @@ namespace Talvevan.IxvaTix
             // In FaultsGrid, column 6 is the new percent rather than a delay.
             foreach (DataGridViewRow r in FaultsGrid.Rows)
             {
-                row = r as DataGridViewRow;
+                row = r;
                 if (row.Cells[COL_NEW_LIMIT].Value != null && row.Cells[COL_NEW_LIMIT].Value.ToString() != "")
                 {
                     if (float.TryParse(row.Cells[COL_NEW_LIMIT].Value.ToString(), out Value))

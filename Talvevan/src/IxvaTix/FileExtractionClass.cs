@@ -10,7 +10,7 @@ namespace Talvevan.IxvaTix
     /// </summary>
     class FileExtractionClass
     {
-        private Thread FileTransationThread;
+        private Thread FileTransactionThread;
         private bool DriveMounted;
         private bool ExceptionHappened;
 
@@ -26,7 +26,7 @@ namespace Talvevan.IxvaTix
             File = FileName;
             Device = DeviceRef;
             ExceptionHappened = false;
-            FileTransationThread = new Thread(FileAccessTask);
+            FileTransactionThread = new Thread(FileAccessTask);
         }
 
         ~FileExtractionClass()
@@ -36,7 +36,7 @@ namespace Talvevan.IxvaTix
 
         public void DoExtract()
         {
-            FileTransationThread.Start();
+            FileTransactionThread.Start();
         }
 
         private void FileAccessTask()

@@ -44,7 +44,7 @@ namespace Talvevan.IxvaTix
                 {
                     line = sr.ReadLine();
                     MetrologySensorClass ps;
-                    ps = ps = new MetrologySensorClass();
+                    ps = new MetrologySensorClass();
                     tokens = line.Split(',');
                     // Short rows are padded with zero fields, so "Oven,142" reads as
                     // "Oven,142,0,0,0". A missing group becomes 0 (ungrouped), and a missing zone
@@ -104,7 +104,7 @@ namespace Talvevan.IxvaTix
                 {
                     ps.Source = 0x8e;       //column 5 - use DZ
                     ps.Zone = 5;      //last column, power supply zone
-                    ps.Instance = ps.Instance = (byte)(i - 32);
+                    ps.Instance = (byte)(i - 32);
                 }
                 MetrologySensors.Add(ps);
             }
@@ -166,31 +166,31 @@ namespace Talvevan.IxvaTix
                 row.Cells[0].Tag = "Float";
                 row.DefaultCellStyle.ForeColor = RowColor;
                 row.Tag = 0;
-                row.Cells[(int)MetrologyCol.SensorNumber].Value = (j1 + 1).ToString();
+                row.Cells[MetrologyCol.SensorNumber].Value = (j1 + 1).ToString();
                 // The first refresh fills an empty name cell from the sensor. After that the cell
                 // wins, so a name typed in the grid is copied back to the sensor and saved with
                 // it.
-                if (row.Cells[(int)MetrologyCol.SensorName].Value == null)
-                    row.Cells[(int)MetrologyCol.SensorName].Value = ps.Name;
+                if (row.Cells[MetrologyCol.SensorName].Value == null)
+                    row.Cells[MetrologyCol.SensorName].Value = ps.Name;
                 else
-                    ps.Name = row.Cells[(int)MetrologyCol.SensorName].Value.ToString();
+                    ps.Name = row.Cells[MetrologyCol.SensorName].Value.ToString();
                 // A value is shown only when the error code is 0x3d, which ErrorToString reports
                 // as "None".
                 if (ps.SensorError == 0x3d)
-                    row.Cells[(int)MetrologyCol.Value].Value = ps.SensorValue.ToString("F2");
+                    row.Cells[MetrologyCol.Value].Value = ps.SensorValue.ToString("F2");
                 else
-                    row.Cells[(int)MetrologyCol.Value].Value = "---";
-                row.Cells[(int)MetrologyCol.Error].Value = ErrorToString(ps.SensorError);
-                row.Cells[(int)MetrologyCol.Group].Value = ps.Group;
-                row.Cells[(int)MetrologyCol.Source].Value = SourceToString(ps.Source);
-                row.Cells[(int)MetrologyCol.Zone].Value = ps.Zone.ToString();
-                row.Cells[(int)MetrologyCol.Instance].Value = ps.Instance.ToString();
-                row.Cells[(int)MetrologyCol.RemoteDevice].Value = ps.DeviceModel;
+                    row.Cells[MetrologyCol.Value].Value = "---";
+                row.Cells[MetrologyCol.Error].Value = ErrorToString(ps.SensorError);
+                row.Cells[MetrologyCol.Group].Value = ps.Group;
+                row.Cells[MetrologyCol.Source].Value = SourceToString(ps.Source);
+                row.Cells[MetrologyCol.Zone].Value = ps.Zone.ToString();
+                row.Cells[MetrologyCol.Instance].Value = ps.Instance.ToString();
+                row.Cells[MetrologyCol.RemoteDevice].Value = ps.DeviceModel;
 
                 // The combo cell is created once per row. Its Tag list runs in the same order as
                 // its items, so item index i maps to SourceTokens[i]. The tooltip uses decimal:
                 // 142 = 0x8E, 240 = 0xF0, 241 = 0xF1.
-                if (!(row.Cells[(int)MetrologyCol.NewSource] is DataGridViewComboBoxCell))
+                if (!(row.Cells[MetrologyCol.NewSource] is DataGridViewComboBoxCell))
                 {
                     DataGridViewComboBoxCell cell = new DataGridViewComboBoxCell();
                     List<ushort> SourceTokens = new List<ushort>();
@@ -198,8 +198,8 @@ namespace Talvevan.IxvaTix
                     cell.Items.Add("Math"); SourceTokens.Add(0xf0);
                     cell.Items.Add("Pv Math"); SourceTokens.Add(0xf1);
                     cell.Tag = SourceTokens;
-                    row.Cells[(int)MetrologyCol.NewSource] = cell;
-                    row.Cells[(int)MetrologyCol.NewSource].ToolTipText = "142 = TC Analog Input (TC,RTD, Optical...)\r\n240 = Math\r\n241 = PV Math\r\n";
+                    row.Cells[MetrologyCol.NewSource] = cell;
+                    row.Cells[MetrologyCol.NewSource].ToolTipText = "142 = TC Analog Input (TC,RTD, Optical...)\r\n240 = Math\r\n241 = PV Math\r\n";
                 }
 
             }
@@ -232,7 +232,7 @@ namespace Talvevan.IxvaTix
                 Chart.Series.Add(ChartSeries);
             }
 
-            string qaz;
+            string TimeStamp;
             foreach (GroupClass gr in Groups)
             {
                 row = MetricsGrid.Rows[j];
@@ -243,10 +243,10 @@ namespace Talvevan.IxvaTix
                 row.Cells[4].Value = gr.Min.ToString("F2");
                 j++;
                 // X values are time-of-day strings, not numbers.
-                qaz = DateTime.Now.ToString("HH:mm:ss");
+                TimeStamp = DateTime.Now.ToString("HH:mm:ss");
                 if (GotDataHoldOff == 0)
                 {
-                    Chart.Series[j - 1].Points.AddXY(qaz, gr.Ave);
+                    Chart.Series[j - 1].Points.AddXY(TimeStamp, gr.Ave);
                 }
             }
         }
@@ -362,11 +362,11 @@ namespace Talvevan.IxvaTix
         float StdDev(List<float> Values)
         {
             float vsum = 0;
-            float sum = Values.Average();
+            float mean = Values.Average();
             if (Values.Count < 2) return 0;
             foreach (float v in Values)
             {
-                vsum += (float)Math.Pow((v - sum), 2);
+                vsum += (float)Math.Pow((v - mean), 2);
             }
             vsum /= (Values.Count - 1);
             vsum = (float)Math.Sqrt(vsum);
@@ -498,32 +498,32 @@ namespace Talvevan.IxvaTix
             foreach (DataGridViewRow row in this.Grid.Rows)
             {
                 if (row.Index >= MetrologySensors.Count) continue;
-                if (row.Cells[(int)MetrologyCol.NewGroup].Value != null
-                    && row.Cells[(int)MetrologyCol.NewGroup].Value.ToString() != "")
+                if (row.Cells[MetrologyCol.NewGroup].Value != null
+                    && row.Cells[MetrologyCol.NewGroup].Value.ToString() != "")
                 {
-                    if (byte.TryParse(row.Cells[(int)MetrologyCol.NewGroup].Value.ToString(), out o))
+                    if (byte.TryParse(row.Cells[MetrologyCol.NewGroup].Value.ToString(), out o))
                     {
                         MetrologySensors[row.Index].Group = o;
-                        row.Cells[(int)MetrologyCol.NewGroup].Value = "";
+                        row.Cells[MetrologyCol.NewGroup].Value = "";
 
                     }
                 }
-                if (row.Cells[(int)MetrologyCol.NewZone].Value != null
-                    && row.Cells[(int)MetrologyCol.NewZone].Value.ToString() != "")
+                if (row.Cells[MetrologyCol.NewZone].Value != null
+                    && row.Cells[MetrologyCol.NewZone].Value.ToString() != "")
                 {
-                    if (byte.TryParse(row.Cells[(int)MetrologyCol.NewZone].Value.ToString(), out o))
+                    if (byte.TryParse(row.Cells[MetrologyCol.NewZone].Value.ToString(), out o))
                     {
                         MetrologySensors[row.Index].Zone = o;
-                        row.Cells[(int)MetrologyCol.NewZone].Value = "";
+                        row.Cells[MetrologyCol.NewZone].Value = "";
                     }
                 }
-                if (row.Cells[(int)MetrologyCol.NewInstance].Value != null
-                    && row.Cells[(int)MetrologyCol.NewInstance].Value.ToString() != "")
+                if (row.Cells[MetrologyCol.NewInstance].Value != null
+                    && row.Cells[MetrologyCol.NewInstance].Value.ToString() != "")
                 {
-                    if (byte.TryParse(row.Cells[(int)MetrologyCol.NewInstance].Value.ToString(), out o))
+                    if (byte.TryParse(row.Cells[MetrologyCol.NewInstance].Value.ToString(), out o))
                     {
                         MetrologySensors[row.Index].Instance = o;
-                        row.Cells[(int)MetrologyCol.NewInstance].Value = "";
+                        row.Cells[MetrologyCol.NewInstance].Value = "";
                     }
                 }
             }

@@ -402,7 +402,7 @@ namespace Talvevan.IxvaTix
       byte          RowTag;
       int           ColumnNumber;
       string        DataType;
-      byte          Member;
+      byte          ClassId;
 
       foreach ( DataGridViewRow Row in Grid.Rows )
       {
@@ -438,14 +438,14 @@ namespace Talvevan.IxvaTix
           if ( float.TryParse( Row.Cells[ColumnNumber].Value.ToString(), out TempFloat ) )
           {
 
-            DataType = (string) Row.Cells[0].Tag;
+            DataType = (string) Row.Cells[Col.Item].Tag;
             // Cell 1's Tag becomes the class id sent to the device, and the row Tag becomes the
             // member number. Both must be boxed bytes, or the unboxing cast throws
             // InvalidCastException.
-            Member   = (byte)   Row.Cells[1].Tag;
+            ClassId  = (byte)   Row.Cells[Col.Inner].Tag;
             // Instance 1 addresses the inner channel and the outer column sends instance 2,
             // matching Channel[Instance - 1] in ReadEffortResponse.
-            WriteClassMember( Device, Member, RowTag, 1, TempFloat, DataType );
+            WriteClassMember( Device, ClassId, RowTag, 1, TempFloat, DataType );
           
           }
           else // Mark bad values as bad
@@ -472,9 +472,9 @@ namespace Talvevan.IxvaTix
           if ( float.TryParse( Row.Cells[ColumnNumber].Value.ToString(), out TempFloat ) )
           {
 
-            DataType = (string) Row.Cells[0].Tag;
-            Member   = (byte)   Row.Cells[1].Tag;
-            WriteClassMember( Device, Member, RowTag, 2, TempFloat, DataType );
+            DataType = (string) Row.Cells[Col.Item].Tag;
+            ClassId  = (byte)   Row.Cells[Col.Inner].Tag;
+            WriteClassMember( Device, ClassId, RowTag, 2, TempFloat, DataType );
           
           }
           else 
@@ -503,10 +503,10 @@ namespace Talvevan.IxvaTix
     /// </summary>
     public void ReadEffortResponse(  Transaction Trans )
     {
-      DeliveryChannelClass  Instance;
+      DeliveryChannelClass  ThisChannel;
       // Instance 1 is inner and 2 is outer; any other instance number throws
       // ArgumentOutOfRangeException.
-      Instance = Channel[Trans.Instance - 1];
+      ThisChannel = Channel[Trans.Instance - 1];
 
       foreach( CmiPoint Point in Trans.PointsList )
       {
@@ -515,72 +515,72 @@ namespace Talvevan.IxvaTix
         {
 
           case 1:
-            Instance.InputEffort = Point.FloatValue;
+            ThisChannel.InputEffort = Point.FloatValue;
             break;
 
           case 5:
-            Instance.OutputEffort = Point.FloatValue;
+            ThisChannel.OutputEffort = Point.FloatValue;
             break;
 
           case 2:
-            Instance.RefTemp = Point.FloatValue;
+            ThisChannel.RefTemp = Point.FloatValue;
             break;
 
           case 11:
-            Instance.TempHigh = Point.FloatValue;
+            ThisChannel.TempHigh = Point.FloatValue;
             break;
 
           case 12:
-            Instance.TempLow = Point.FloatValue;
+            ThisChannel.TempLow = Point.FloatValue;
             break;
 
           case 3:
-            Instance.LimitVariableValue = Point.FloatValue;
+            ThisChannel.LimitVariableValue = Point.FloatValue;
             break;
 
           case 9:
-            Instance.LimitVarHigh = Point.FloatValue;
+            ThisChannel.LimitVarHigh = Point.FloatValue;
             break;
 
           case 10:
-            Instance.LimitVarLow = Point.FloatValue;
+            ThisChannel.LimitVarLow = Point.FloatValue;
             break;
 
           case 8:
-            Instance.State = Point.IntValue;
+            ThisChannel.State = Point.IntValue;
             break;
 
           case 6:
-            Instance.MaxAmpsAllowed = Point.FloatValue;
+            ThisChannel.MaxAmpsAllowed = Point.FloatValue;
             break;
 
           case 15:
-            Instance.SlewHigh = Point.FloatValue;
+            ThisChannel.SlewHigh = Point.FloatValue;
             break;
 
           case 16:
-            Instance.SlewLow = Point.FloatValue;
+            ThisChannel.SlewLow = Point.FloatValue;
             break;
 
           case 18:
-            Instance.MaxAllowedSlew = Point.FloatValue;
+            ThisChannel.MaxAllowedSlew = Point.FloatValue;
             break;
 
           case 19:
-            Instance.ActualSlew = Point.FloatValue;
+            ThisChannel.ActualSlew = Point.FloatValue;
             break;
 
           case 14:
-            Instance.Hysteresis = Point.FloatValue;
+            ThisChannel.Hysteresis = Point.FloatValue;
             break;
 
           case 7:
             // Only exactly 63 counts as limited; any other value, including other nonzero ones,
             // clears the flag.
             if ( Point.UInt16Value == (ushort) 63 )
-              Instance.IsLimited = true;
+              ThisChannel.IsLimited = true;
             else
-              Instance.IsLimited = false;
+              ThisChannel.IsLimited = false;
             break;
 
         }
@@ -590,10 +590,10 @@ namespace Talvevan.IxvaTix
       
 
       // If we have bad values drop it down to something useful.
-      if ( Instance.RefTemp < -80 )
-        Instance.RefTemp = 0;
-      if ( Instance.RefTemp > 1000 )
-        Instance.RefTemp = 0;
+      if ( ThisChannel.RefTemp < -80 )
+        ThisChannel.RefTemp = 0;
+      if ( ThisChannel.RefTemp > 1000 )
+        ThisChannel.RefTemp = 0;
 
     }
 
@@ -661,12 +661,12 @@ namespace Talvevan.IxvaTix
       while ( AreaSeries.Points.Count < 4 )
         AreaSeries.Points.AddXY(0,0);
 
-      float RefTempHigh = (float) Channel[0].TempHigh;
-      float RefTempLow  = (float) Channel[0].TempLow;
+      float RefTempHigh = Channel[0].TempHigh;
+      float RefTempLow  = Channel[0].TempLow;
       double XValueLow  = RefTempLow  - 10;
       double XValueHigh = RefTempHigh + 10;
-      float HighValue   = (float) Channel[0].LimitVarHigh;
-      float LowValue    = (float) Channel[0].LimitVarLow;
+      float HighValue   = Channel[0].LimitVarHigh;
+      float LowValue    = Channel[0].LimitVarLow;
 
       CurrentLimitSeries.Points[0].Color       = Color.Blue;
       CurrentLimitSeries.Points[0].MarkerStyle = MarkerStyle.Circle;
@@ -743,10 +743,10 @@ namespace Talvevan.IxvaTix
       while ( HeaterVoltageSeries.Points.Count < 2 )
         HeaterVoltageSeries.Points.AddXY( 0,0);
 
-      float RefTempHigh = (float) Channel[0].TempHigh;
+      float RefTempHigh = Channel[0].TempHigh;
       if ( RefTempHigh < Channel[1].TempHigh )
           RefTempHigh = Channel[1].TempHigh;
-      float RefTempLow  = (float) Channel[0].TempLow;
+      float RefTempLow  = Channel[0].TempLow;
       if ( RefTempLow > Channel[1].TempLow )
           RefTempLow = Channel[1].TempLow;
       // Both reference temperatures can pull the low end down, so a channel reporting 0.0 widens
@@ -758,11 +758,11 @@ namespace Talvevan.IxvaTix
 
       // Math.Round without a mode rounds halves to even, unlike the Y axis. RefTempLow 2.5 gives
       // -7.5, which rounds to -8; 3.5 gives -6.5, which rounds to -6.
-      double XValueLow  = (double) Math.Round( RefTempLow  - 10 );
-      double XValueHigh = (double) Math.Round( RefTempHigh + 10 );
+      double XValueLow  = Math.Round( RefTempLow  - 10 );
+      double XValueHigh = Math.Round( RefTempHigh + 10 );
       // The Y axis is sized from the larger MaxLoadVoltage of the two channels. The drawn limit
       // line and its label use the inner channel's value only.
-      float HighValue   = (float) Channel[0].ModelPid.MaxLoadVoltage;
+      float HighValue   = Channel[0].ModelPid.MaxLoadVoltage;
       if ( HighValue < Channel[1].ModelPid.MaxLoadVoltage )
         HighValue = Channel[1].ModelPid.MaxLoadVoltage;
 
@@ -819,14 +819,14 @@ namespace Talvevan.IxvaTix
 
       SlewSeries.BorderWidth = 3;
 
-      float RefTempHigh = (float) Channel[0].TempHigh;
-        float RefTempLow  = (float) Channel[0].TempLow;
+      float RefTempHigh = Channel[0].TempHigh;
+        float RefTempLow  = Channel[0].TempLow;
         double XValueLow  = RefTempLow  - 10;
         double XValueHigh = RefTempHigh + 10;
-        // The SlewLow value is drawn at the low-temperature end and SlewHigh at the high end,
-        // whatever the local names say. The Y axis is sized from SlewHigh only.
-        float HighValue   = (float) Channel[0].SlewLow;
-        float LowValue    = (float) Channel[0].SlewHigh;
+        // The SlewLow value is drawn at the low-temperature end and SlewHigh at the high end.
+        // The Y axis is sized from SlewHigh only.
+        float SlewLow     = Channel[0].SlewLow;
+        float SlewHigh    = Channel[0].SlewHigh;
 
       // Slew series is line on 
       SlewSeries.Color = Color.Purple;
@@ -834,10 +834,10 @@ namespace Talvevan.IxvaTix
       SlewSeries.Points[1].XValue     = RefTempLow;
       SlewSeries.Points[2].XValue     = RefTempHigh;
       SlewSeries.Points[3].XValue     = XValueHigh;
-      SlewSeries.Points[0].YValues[0] = HighValue;
-      SlewSeries.Points[1].YValues[0] = HighValue;
-      SlewSeries.Points[2].YValues[0] = LowValue;
-      SlewSeries.Points[3].YValues[0] = LowValue;
+      SlewSeries.Points[0].YValues[0] = SlewLow;
+      SlewSeries.Points[1].YValues[0] = SlewLow;
+      SlewSeries.Points[2].YValues[0] = SlewHigh;
+      SlewSeries.Points[3].YValues[0] = SlewHigh;
 
       if ( XValueHigh - XValueLow < 1 )
           XValueHigh = XValueLow + 1;
@@ -846,7 +846,7 @@ namespace Talvevan.IxvaTix
 
       double YValueLow  = (double) 0;
       // For example SlewHigh 12.5 gives Round(13.75) = 14.
-      double YValueHigh = (double) ( (float) Math.Round( LowValue * 1.1f, MidpointRounding.AwayFromZero ) );
+      double YValueHigh = (double) ( (float) Math.Round( SlewHigh * 1.1f, MidpointRounding.AwayFromZero ) );
       if ( YValueHigh - YValueLow < 1 )
         YValueHigh = YValueLow + 1;
 

@@ -60,13 +60,12 @@ namespace Talvevan.IxvaTix
             // Device instances are 1-based, and the Data index is Instance - 1.
             if (Trans.Instance > 4)  return;  // handle UI Instances
  
-            DataInst = (int)(Trans.Instance - 1);
+            DataInst = Trans.Instance - 1;
  
             foreach (CmiPoint ThisPoint in Trans.PointsList)
             {
-                // Member numbers are cast to byte before matching. Members with no case are
-                // ignored, so a response may carry any subset of fields.
-                switch ((byte)ThisPoint.Member)
+                // Members with no case are ignored, so a response may carry any subset of fields.
+                switch (ThisPoint.Member)
                 {
                     case 1:
                         // Byte flags read as true for any nonzero value.
@@ -200,7 +199,7 @@ namespace Talvevan.IxvaTix
                         break;
                     case 47:
                         // Members 62 and 63 sit before 47 here, but switch order has no effect.
-                        Data[DataInst].OverRideBits = (uint)ThisPoint.UInt32Value;
+                        Data[DataInst].OverRideBits = ThisPoint.UInt32Value;
                         break;
                     case 48:
                         Data[DataInst].MasterDelta = ThisPoint.FloatValue;
@@ -322,11 +321,11 @@ namespace Talvevan.IxvaTix
             // DIO instances 1 to 6 map to DioState[0] to DioState[5]. Only member 7 is stored.
             if (Trans.Instance > 6)  return;  // handle UI Instances
  
-            DataInst = (int)(Trans.Instance - 1);
+            DataInst = Trans.Instance - 1;
  
             foreach (CmiPoint ThisPoint in Trans.PointsList)
             {
-                switch ((byte)ThisPoint.Member)
+                switch (ThisPoint.Member)
                 {
                     case 7:
                         DioState[DataInst] = ThisPoint.UInt16Value;
@@ -404,15 +403,15 @@ namespace Talvevan.IxvaTix
             ZoneFaultsGrid.Rows[Row].Cells[0].ReadOnly = true;
             for (Column = 0; Column < NumInputs; Column++)
             {
-                String ok;
-                ok = "";
-                // On the first refresh column 7 is still an empty text cell, so ok stays "" and
-                // FaultToColor treats the group as enabled. After the combo below exists, its
+                String FaultEnabled;
+                FaultEnabled = "";
+                // On the first refresh column 7 is still an empty text cell, so FaultEnabled stays ""
+                // and FaultToColor treats the group as enabled. After the combo below exists, its
                 // current text is used.
-                if (ZoneFaultsGrid.Rows[Row].Cells[7].Value != null)  ok = ZoneFaultsGrid.Rows[Row].Cells[7].Value.ToString();
+                if (ZoneFaultsGrid.Rows[Row].Cells[7].Value != null)  FaultEnabled = ZoneFaultsGrid.Rows[Row].Cells[7].Value.ToString();
  
                 ZoneFaultsGrid.Rows[Row].Cells[Column + 1].Value = FaultToString(Data[Column].GroupFault);
-                ZoneFaultsGrid.Rows[Row].Cells[Column + 1].Style.BackColor = FaultToColor(Data[Column].GroupFault, ok);
+                ZoneFaultsGrid.Rows[Row].Cells[Column + 1].Style.BackColor = FaultToColor(Data[Column].GroupFault, FaultEnabled);
                 ZoneFaultsGrid.Rows[Row].Cells[Column + 1].ReadOnly = true;
             }
  
@@ -504,12 +503,12 @@ namespace Talvevan.IxvaTix
             ZoneFaultsGrid.Rows[Row].Cells[0].ReadOnly = true;
             for (Column = 0; Column < NumInputs; Column++)
             {
-                String ok;
-                ok = "";
-                if (ZoneFaultsGrid.Rows[Row].Cells[7].Value != null)  ok = ZoneFaultsGrid.Rows[Row].Cells[7].Value.ToString();
+                String FaultEnabled;
+                FaultEnabled = "";
+                if (ZoneFaultsGrid.Rows[Row].Cells[7].Value != null)  FaultEnabled = ZoneFaultsGrid.Rows[Row].Cells[7].Value.ToString();
  
                 ZoneFaultsGrid.Rows[Row].Cells[Column + 1].Value = FaultToString(Data[Column].TcFault);
-                ZoneFaultsGrid.Rows[Row].Cells[Column + 1].Style.BackColor = FaultToColor(Data[Column].TcFault, ok);
+                ZoneFaultsGrid.Rows[Row].Cells[Column + 1].Style.BackColor = FaultToColor(Data[Column].TcFault, FaultEnabled);
                 ZoneFaultsGrid.Rows[Row].Cells[Column + 1].ReadOnly = true;
             }
  
@@ -607,12 +606,12 @@ namespace Talvevan.IxvaTix
             ZoneFaultsGrid.Rows[Row].Cells[0].ReadOnly = true;
             for (Column = 0; Column < NumInputs; Column++)
             {
-                String ok;
-                ok = "";
-                if (ZoneFaultsGrid.Rows[Row].Cells[7].Value != null)  ok = ZoneFaultsGrid.Rows[Row].Cells[7].Value.ToString();
+                String FaultEnabled;
+                FaultEnabled = "";
+                if (ZoneFaultsGrid.Rows[Row].Cells[7].Value != null)  FaultEnabled = ZoneFaultsGrid.Rows[Row].Cells[7].Value.ToString();
  
                 ZoneFaultsGrid.Rows[Row].Cells[Column + 1].Value = FaultToString(Data[Column].RateFault);
-                ZoneFaultsGrid.Rows[Row].Cells[Column + 1].Style.BackColor = FaultToColor(Data[Column].RateFault, ok);
+                ZoneFaultsGrid.Rows[Row].Cells[Column + 1].Style.BackColor = FaultToColor(Data[Column].RateFault, FaultEnabled);
                 ZoneFaultsGrid.Rows[Row].Cells[Column + 1].ReadOnly = true;
             }
  
@@ -667,12 +666,12 @@ namespace Talvevan.IxvaTix
             ZoneFaultsGrid.Rows[Row].Cells[0].ReadOnly = true;
             for (Column = 0; Column < NumInputs; Column++)
             {
-                String ok;
-                ok = "";
-                if (ZoneFaultsGrid.Rows[Row].Cells[7].Value != null)  ok = ZoneFaultsGrid.Rows[Row].Cells[7].Value.ToString();
+                String FaultEnabled;
+                FaultEnabled = "";
+                if (ZoneFaultsGrid.Rows[Row].Cells[7].Value != null)  FaultEnabled = ZoneFaultsGrid.Rows[Row].Cells[7].Value.ToString();
  
                 ZoneFaultsGrid.Rows[Row].Cells[Column + 1].Value = FaultToString(Data[Column].TcRunawayFault);
-                ZoneFaultsGrid.Rows[Row].Cells[Column + 1].Style.BackColor = FaultToColor(Data[Column].TcRunawayFault, ok);
+                ZoneFaultsGrid.Rows[Row].Cells[Column + 1].Style.BackColor = FaultToColor(Data[Column].TcRunawayFault, FaultEnabled);
                 ZoneFaultsGrid.Rows[Row].Cells[Column + 1].ReadOnly = true;
             }
  
@@ -728,12 +727,12 @@ namespace Talvevan.IxvaTix
             ZoneFaultsGrid.Rows[Row].Cells[0].ReadOnly = true;
             for (Column = 0; Column < NumInputs; Column++)
             {
-                String ok;
-                ok = "";
-                if (ZoneFaultsGrid.Rows[Row].Cells[7].Value != null)  ok = ZoneFaultsGrid.Rows[Row].Cells[7].Value.ToString();
+                String FaultEnabled;
+                FaultEnabled = "";
+                if (ZoneFaultsGrid.Rows[Row].Cells[7].Value != null)  FaultEnabled = ZoneFaultsGrid.Rows[Row].Cells[7].Value.ToString();
  
                 ZoneFaultsGrid.Rows[Row].Cells[Column + 1].Value = FaultToString(Data[Column].OverCurrentFault);
-                ZoneFaultsGrid.Rows[Row].Cells[Column + 1].Style.BackColor = FaultToColor(Data[Column].OverCurrentFault, ok);
+                ZoneFaultsGrid.Rows[Row].Cells[Column + 1].Style.BackColor = FaultToColor(Data[Column].OverCurrentFault, FaultEnabled);
                 ZoneFaultsGrid.Rows[Row].Cells[Column + 1].ReadOnly = true;
             }
  
@@ -788,12 +787,12 @@ namespace Talvevan.IxvaTix
             ZoneFaultsGrid.Rows[Row].Cells[0].ReadOnly = true;
             for (Column = 0; Column < NumInputs; Column++)
             {
-                String ok;
-                ok = "";
-                if (ZoneFaultsGrid.Rows[Row].Cells[7].Value != null)  ok = ZoneFaultsGrid.Rows[Row].Cells[7].Value.ToString();
+                String FaultEnabled;
+                FaultEnabled = "";
+                if (ZoneFaultsGrid.Rows[Row].Cells[7].Value != null)  FaultEnabled = ZoneFaultsGrid.Rows[Row].Cells[7].Value.ToString();
  
                 ZoneFaultsGrid.Rows[Row].Cells[Column + 1].Value = FaultToString(Data[Column].MaxTempFault);
-                ZoneFaultsGrid.Rows[Row].Cells[Column + 1].Style.BackColor = FaultToColor(Data[Column].MaxTempFault, ok);
+                ZoneFaultsGrid.Rows[Row].Cells[Column + 1].Style.BackColor = FaultToColor(Data[Column].MaxTempFault, FaultEnabled);
                 ZoneFaultsGrid.Rows[Row].Cells[Column + 1].ReadOnly = true;
             }
  
@@ -831,12 +830,12 @@ namespace Talvevan.IxvaTix
             ZoneFaultsGrid.Rows[Row].Cells[0].ReadOnly = true;
             for (Column = 0; Column < NumInputs; Column++)
             {
-                String ok;
-                ok = "";
-                if (ZoneFaultsGrid.Rows[Row].Cells[7].Value != null)  ok = ZoneFaultsGrid.Rows[Row].Cells[7].Value.ToString();
+                String FaultEnabled;
+                FaultEnabled = "";
+                if (ZoneFaultsGrid.Rows[Row].Cells[7].Value != null)  FaultEnabled = ZoneFaultsGrid.Rows[Row].Cells[7].Value.ToString();
  
                 ZoneFaultsGrid.Rows[Row].Cells[Column + 1].Value = FaultToString(Data[Column].HeatsinkFault);
-                ZoneFaultsGrid.Rows[Row].Cells[Column + 1].Style.BackColor = FaultToColor(Data[Column].HeatsinkFault, ok);
+                ZoneFaultsGrid.Rows[Row].Cells[Column + 1].Style.BackColor = FaultToColor(Data[Column].HeatsinkFault, FaultEnabled);
                 ZoneFaultsGrid.Rows[Row].Cells[Column + 1].ReadOnly = true;
             }
  
@@ -881,12 +880,12 @@ namespace Talvevan.IxvaTix
             ZoneFaultsGrid.Rows[Row].Cells[0].ReadOnly = true;
             for (Column = 0; Column < NumInputs; Column++)
             {
-                String ok;
-                ok = "";
-                if (ZoneFaultsGrid.Rows[Row].Cells[7].Value != null)  ok = ZoneFaultsGrid.Rows[Row].Cells[7].Value.ToString();
+                String FaultEnabled;
+                FaultEnabled = "";
+                if (ZoneFaultsGrid.Rows[Row].Cells[7].Value != null)  FaultEnabled = ZoneFaultsGrid.Rows[Row].Cells[7].Value.ToString();
  
                 ZoneFaultsGrid.Rows[Row].Cells[Column + 1].Value = FaultToString(Data[Column].LineVoltageFault);
-                ZoneFaultsGrid.Rows[Row].Cells[Column + 1].Style.BackColor = FaultToColor(Data[Column].LineVoltageFault, ok);
+                ZoneFaultsGrid.Rows[Row].Cells[Column + 1].Style.BackColor = FaultToColor(Data[Column].LineVoltageFault, FaultEnabled);
                 ZoneFaultsGrid.Rows[Row].Cells[Column + 1].ReadOnly = true;
             }
  
@@ -1152,14 +1151,14 @@ namespace Talvevan.IxvaTix
             {
                 if ((Row.Cells[7].Value != null) && (Row.Cells[7].Value.ToString() == "Disabled"))
                 {
-                    if (Row.Cells[0].Value.ToString() == "Max Heatsink")     OverrideBits |= (UInt32)(1);
-                    if (Row.Cells[0].Value.ToString() == "Max Temp")           OverrideBits |= (UInt32)(2);
-                    if (Row.Cells[0].Value.ToString() == "Heater Rate")            OverrideBits |= (UInt32)(4);
-                    if (Row.Cells[0].Value.ToString() == "Zone to TC")          OverrideBits |= (UInt32)(8);
-                    if (Row.Cells[0].Value.ToString() == "Zone to Zone")        OverrideBits |= (UInt32)(16);
-                    if (Row.Cells[0].Value.ToString() == "TC Runaway")          OverrideBits |= (UInt32)(32);
-                    if (Row.Cells[0].Value.ToString() == "Over-Current")         OverrideBits |= (UInt32)(64);
-                    if (Row.Cells[0].Value.ToString() == "Max Line Voltage")   OverrideBits |= (UInt32)(128);
+                    if (Row.Cells[0].Value.ToString() == "Max Heatsink")     OverrideBits |= 1;
+                    if (Row.Cells[0].Value.ToString() == "Max Temp")           OverrideBits |= 2;
+                    if (Row.Cells[0].Value.ToString() == "Heater Rate")            OverrideBits |= 4;
+                    if (Row.Cells[0].Value.ToString() == "Zone to TC")          OverrideBits |= 8;
+                    if (Row.Cells[0].Value.ToString() == "Zone to Zone")        OverrideBits |= 16;
+                    if (Row.Cells[0].Value.ToString() == "TC Runaway")          OverrideBits |= 32;
+                    if (Row.Cells[0].Value.ToString() == "Over-Current")         OverrideBits |= 64;
+                    if (Row.Cells[0].Value.ToString() == "Max Line Voltage")   OverrideBits |= 128;
                 }
             }
  

@@ -638,7 +638,7 @@ namespace Talvevan.IxvaTix
             {
                 if (float.TryParse(TcrGrid.Rows[BaseResRowCh1].Cells[3].Value.ToString(), out NewFloat))
                 {
-                    WriteMembers(1, NewFloat, (byte)1);
+                    WriteMembers(1, NewFloat, 1);
                     TcrGrid.Rows[BaseResRowCh1].Cells[3].Value = "";
                 }
             }
@@ -646,7 +646,7 @@ namespace Talvevan.IxvaTix
             {
                 if (float.TryParse(TcrGrid.Rows[PpmRowCh1].Cells[3].Value.ToString(), out NewFloat))
                 {
-                    WriteMembers(2, NewFloat, (byte)1);
+                    WriteMembers(2, NewFloat, 1);
                     TcrGrid.Rows[PpmRowCh1].Cells[3].Value = "";
                 }
             }
@@ -654,7 +654,7 @@ namespace Talvevan.IxvaTix
             {
                 if (float.TryParse(TcrGrid.Rows[BaseResRowCh2].Cells[3].Value.ToString(), out NewFloat))
                 {
-                    WriteMembers(1, NewFloat, (byte)2);
+                    WriteMembers(1, NewFloat, 2);
                     TcrGrid.Rows[BaseResRowCh2].Cells[3].Value = "";
                 }
             }
@@ -662,7 +662,7 @@ namespace Talvevan.IxvaTix
             {
                 if (float.TryParse(TcrGrid.Rows[PpmRowCh2].Cells[3].Value.ToString(), out NewFloat))
                 {
-                    WriteMembers(2, NewFloat, (byte)2);
+                    WriteMembers(2, NewFloat, 2);
                     TcrGrid.Rows[PpmRowCh2].Cells[3].Value = "";
                 }
             }

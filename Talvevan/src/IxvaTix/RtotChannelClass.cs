@@ -537,12 +537,11 @@ namespace Talvevan.IxvaTix
 			ChangeTableValue( cell );
 		}
 		/// <summary>
-		/// Resistance carries the row's Offset here. The new offset is Offset + (Filament −
-		/// TcValue), so offset 3, Filament 400 and TC 396 give 7.
+		/// The new offset is Offset + (Filament − TcValue), so offset 3, Filament 400 and TC 396 give 7.
 		/// </summary>
-		private float DoNullToReference( int TableIndex, float Resistance, float TcValue )
+		private float DoNullToReference( int TableIndex, float Offset, float TcValue )
 		{
-			float cVal = Resistance;
+			float cVal = Offset;
 			float sp         = Table[ TableIndex ].Filament;
 			float error      = sp - TcValue;
 			float workingOff = error;

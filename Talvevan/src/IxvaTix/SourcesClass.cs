@@ -126,7 +126,7 @@ namespace Talvevan.IxvaTix
                         Sensor.Zone = 5;
                         // Indices 33 to 38 give instances 1 to 6. Indices 39 to 47 set no zone or
                         // instance here, so they keep what a new LoggingSensorClass holds.
-                        Sensor.Instance = Sensor.Instance = (byte)(i - 32);
+                        Sensor.Instance = (byte)(i - 32);
                     }
 
                     // For any additional sensors left over, just make them off-line. They will display as 'none' in the list, but can be connected if needed.
@@ -232,7 +232,7 @@ namespace Talvevan.IxvaTix
             row = Grid.Rows[RowIndex];                        row.DefaultCellStyle.ForeColor = BCol;
             // Row.Tag is not set on the header row. WriteGrid skips rows whose Tag is null, so
             // setting a tag here would make it try to process the header.
-            row.Cells[0].Tag = "";
+            row.Cells[SourceCol.Item].Tag = "";
 
             row.Cells[SourceCol.Item].Value = "Heater " + HtrNumber;
             row.Cells[SourceCol.Item].Style = DataStyleBold;
@@ -243,7 +243,7 @@ namespace Talvevan.IxvaTix
             BCol = Color.Purple;
 
             row = Grid.Rows[RowIndex];
-            row.Cells[0].Tag = "WideEnum";  
+            row.Cells[SourceCol.Item].Tag = "WideEnum";  
             row.DefaultCellStyle.ForeColor = BCol;
             // Every data row gets this same tag. WriteGrid only checks that Row.Tag is non-null;
             // the member actually written is chosen by the Item text, not by this byte.
@@ -306,7 +306,7 @@ namespace Talvevan.IxvaTix
             // Heater temperature (note, this is just a read only display of the value, there is no source nor instance)
             BCol = Color.Red;
             row = Grid.Rows[RowIndex];
-            row.Cells[0].Tag = "WideEnum";       // tag 0 handles enums
+            row.Cells[SourceCol.Item].Tag = "WideEnum";       // tag 0 handles enums
             row.DefaultCellStyle.ForeColor = BCol;
             row.Tag = (byte)34;
 
@@ -335,7 +335,7 @@ namespace Talvevan.IxvaTix
             // Heater load temperature (note, this is just a read only display of the value, there is no source nor instance)
             BCol = Color.DarkRed;
             row = Grid.Rows[RowIndex];
-            row.Cells[0].Tag = "WideEnum";       // tag 0 handles enums
+            row.Cells[SourceCol.Item].Tag = "WideEnum";       // tag 0 handles enums
             row.DefaultCellStyle.ForeColor = BCol;
             row.Tag = (byte)34;
 
@@ -364,7 +364,7 @@ namespace Talvevan.IxvaTix
 
             BCol = Color.Green;
             row = Grid.Rows[RowIndex];
-            row.Cells[0].Tag = "WideEnum";
+            row.Cells[SourceCol.Item].Tag = "WideEnum";
             row.DefaultCellStyle.ForeColor = BCol;
             row.Tag = (byte)34;
 
@@ -415,7 +415,7 @@ namespace Talvevan.IxvaTix
 
             BCol = Color.BlueViolet;
             row = Grid.Rows[RowIndex];
-            row.Cells[0].Tag = "WideEnum";
+            row.Cells[SourceCol.Item].Tag = "WideEnum";
             row.DefaultCellStyle.ForeColor = BCol;
             row.Tag = (byte)34;
 
@@ -473,7 +473,7 @@ namespace Talvevan.IxvaTix
             //---------------------- Setpoint Sourcing
             BCol = Color.Blue;
             row = Grid.Rows[RowIndex];                              row.DefaultCellStyle.ForeColor = BCol;
-            row.Cells[0].Tag = "WideEnum";    // tag 0 handles enums  
+            row.Cells[SourceCol.Item].Tag = "WideEnum";    // tag 0 handles enums  
             row.Tag = (byte)34;
 
             row.Cells[SourceCol.Item].Value = "Set Point Source";
@@ -548,7 +548,7 @@ namespace Talvevan.IxvaTix
 
             BCol = Color.DarkCyan;
             row = Grid.Rows[RowIndex];                              row.DefaultCellStyle.ForeColor = BCol;
-            row.Cells[0].Tag = "WideEnum";    // tag 0 handles enums   
+            row.Cells[SourceCol.Item].Tag = "WideEnum";    // tag 0 handles enums   
             row.Tag = (byte)34;
 
             row.Cells[SourceCol.Item].Value = "Remote Power";
@@ -618,12 +618,12 @@ namespace Talvevan.IxvaTix
             }
 
             // Use the zone to search the list of currently on-line devices.
-            foreach (DeviceClass I in AllDevices)
+            foreach (DeviceClass device in AllDevices)
             {
                 // The first device whose zone matches wins.
-                if (I.DeviceInfo.Zone == Zone)
+                if (device.DeviceInfo.Zone == Zone)
                 {
-                    return I.DeviceInfo.ModelNumber;
+                    return device.DeviceInfo.ModelNumber;
                 }
             }
             return "Off Line";
@@ -1276,11 +1276,11 @@ namespace Talvevan.IxvaTix
             }
 
             // Use the zone to search the list of currently on-line devices.
-            foreach (DeviceClass I in AllDevices)
+            foreach (DeviceClass device in AllDevices)
             {
-                if (I.DeviceInfo.Zone == Zone)
+                if (device.DeviceInfo.Zone == Zone)
                 {
-                    return I;
+                    return device;
                 }
             }
             return null;
