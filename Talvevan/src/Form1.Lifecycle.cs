@@ -358,7 +358,7 @@ namespace Talvevan
             // Initialize the Tune Page Manager
             LoopTuning                 = new LoopTuningClass();
             LoopTuning.InputChart      = chartLoopValues;
-            LoopTuning.OuptutChart     = chartOutputValues;
+            LoopTuning.OutputChart     = chartOutputValues;
             LoopTuning.InputMappingGrid= dataGridViewInputMapping;
             LoopTuning.InputValuesGrid = dataGridViewTuneInputs;
             LoopTuning.PidGrid         = dataGridViewPID;

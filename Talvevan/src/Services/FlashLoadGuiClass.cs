@@ -235,9 +235,7 @@ namespace Talvevan.Services
 
 				for (int i = 0; i < hexString.Length; i += 2)
 				{
-					String hs = string.Empty;
-
-					hs = hexString.Substring(i, 2);
+					String hs = hexString.Substring(i, 2);
 					uint decval = System.Convert.ToUInt32(hs, 16);
 					char character = System.Convert.ToChar(decval);
 					ascii += character;
@@ -254,7 +252,7 @@ namespace Talvevan.Services
 
 		private void Processor_LoadComplete(object sender, LoadCompleteEventArgs e)
 		{
-			ProgressMax = (int)e.RecordCount;
+			ProgressMax = e.RecordCount;
 			State = "LoadComplete";
 		}
 

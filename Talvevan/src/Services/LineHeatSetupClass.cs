@@ -686,7 +686,7 @@ namespace Talvevan.Services
         {
             int RowNo = 0;
 
-            MyResistanceGrid.Rows[RowNo++].Cells[1].Value = Heater.ChannelNumber.ToString();
+            MyResistanceGrid.Rows[RowNo++].Cells[VALUE_COL].Value = Heater.ChannelNumber.ToString();
             UpdateItem(Heater.FilterTimeResistance, 0, "F1", "", MyResistanceGrid.Rows[RowNo++]);
             UpdateItem(Heater.ResistanceBaseLine, 0, "F1", "", MyResistanceGrid.Rows[RowNo++]);
             UpdateItem(Heater.CurrentBaseLine, 0, "F2", "", MyResistanceGrid.Rows[RowNo++]);

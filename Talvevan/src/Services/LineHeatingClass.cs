@@ -455,10 +455,10 @@ namespace Talvevan.Services
 
         private void LoopDataResponse(Transaction Trans)
         {
-            HeaterClass SelectDevice;
+            HeaterClass SelectHeater;
             int Index;
 
-            SelectDevice = (HeaterClass)Trans.Tag;
+            SelectHeater = (HeaterClass)Trans.Tag;
             Index = Trans.Instance - 1;
             if (Trans.PointsList.Count < 1)
                 return;
@@ -576,8 +576,8 @@ namespace Talvevan.Services
             Series TempSeries;
 
             RowIndex = ThisGrid.Rows.Add();
-            ThisGrid.Rows[RowIndex].Cells[0].Value = ParameterLocator.Name;
-            TempSeries = new Series(ThisGrid.Rows[RowIndex].Cells[0].Value.ToString() + ParameterLocator.Channel.ToString());
+            ThisGrid.Rows[RowIndex].Cells[NAME_COL].Value = ParameterLocator.Name;
+            TempSeries = new Series(ThisGrid.Rows[RowIndex].Cells[NAME_COL].Value.ToString() + ParameterLocator.Channel.ToString());
             TempSeries.ChartType = SeriesChartType.FastLine;
             TempSeries.ChartArea = "ChartArea1";
             TempSeries.XValueType = ChartValueType.Double;
@@ -595,7 +595,7 @@ namespace Talvevan.Services
             int RowIndex;
 
             RowIndex = ThisGrid.Rows.Add();
-            ThisGrid.Rows[RowIndex].Cells[0].Value = ParameterLocator.Name;
+            ThisGrid.Rows[RowIndex].Cells[NAME_COL].Value = ParameterLocator.Name;
             ThisGrid.Rows[RowIndex].Tag = ParameterLocator;
         } // end CreateGridRow
 
@@ -1045,38 +1045,38 @@ namespace Talvevan.Services
             // shown as "???" followed by the number, so unknown codes stay visible.
             switch (ItemEnumValue) {
                 case 0:
-                    Row.Cells[1].Value = "----";
+                    Row.Cells[VALUE_COL].Value = "----";
                     break;
                 case 7:
-                    Row.Cells[1].Value = "High";
+                    Row.Cells[VALUE_COL].Value = "High";
                     break;
                 case 8:
-                    Row.Cells[1].Value = "Low";
+                    Row.Cells[VALUE_COL].Value = "Low";
                     break;
                 case 28:
-                    Row.Cells[1].Value = "Error";
+                    Row.Cells[VALUE_COL].Value = "Error";
                     break;
                 case 88:
-                    Row.Cells[1].Value = "StartUp";
+                    Row.Cells[VALUE_COL].Value = "StartUp";
                     break;
                 case 61:
-                    Row.Cells[1].Value = "None";
+                    Row.Cells[VALUE_COL].Value = "None";
                     break;
                 case 37:
-                    Row.Cells[1].Value = "High";
+                    Row.Cells[VALUE_COL].Value = "High";
                     break;
                 case 53:
-                    Row.Cells[1].Value = "Low";
+                    Row.Cells[VALUE_COL].Value = "Low";
                     break;
                 default:
-                    Row.Cells[1].Value = "???" + ItemEnumValue.ToString();
+                    Row.Cells[VALUE_COL].Value = "???" + ItemEnumValue.ToString();
                     break;
             }
         } // end UpdateEnumRow
 
         private void UpdateHeaterStateRow(byte Value, DataGridViewRow Row)
         {
-            Row.Cells[1].Value = GetHeaterStateString(Value);
+            Row.Cells[VALUE_COL].Value = GetHeaterStateString(Value);
         } // UpdateHeaterStateRow
 
         public string GetHeaterState()
@@ -1245,7 +1245,7 @@ namespace Talvevan.Services
         public void WriteThisGridPending(DataGridView ThisGrid, string InstanceSelect)
         {
             foreach (DataGridViewRow TempRow in ThisGrid.Rows) {
-                if (TempRow.Cells[2].Value != null) {
+                if (TempRow.Cells[NEW_COL].Value != null) {
                     string OutString;
                     float FloatValue;
                     UInt16 WordValue;
@@ -1255,7 +1255,7 @@ namespace Talvevan.Services
 
                     // Column 2 is the operator's new-value column. Header rows have no Tag and are
                     // skipped.
-                    OutString = TempRow.Cells[2].Value.ToString();
+                    OutString = TempRow.Cells[NEW_COL].Value.ToString();
                     if (OutString != "") {
                         Param = (ZCMIClass)TempRow.Tag;
                         if (Param == null) {
@@ -1270,7 +1270,7 @@ namespace Talvevan.Services
                                 // The cell is cleared only when parsing succeeds. Text that does
                                 // not parse stays in the cell and is not sent. Parsing uses the
                                 // current culture's number format.
-                                TempRow.Cells[2].Value = "";
+                                TempRow.Cells[NEW_COL].Value = "";
                                 WriteValue(FloatValue, Param, Instance);
                             }
                         }
@@ -1278,7 +1278,7 @@ namespace Talvevan.Services
                         // so text entered for them is never sent.
                         if ((Param.DataType == "USINT") || (Param.DataType == "ENUM")) {
                             if (UInt16.TryParse(OutString, out WordValue)) {
-                                TempRow.Cells[2].Value = "";
+                                TempRow.Cells[NEW_COL].Value = "";
                                 // USINT and ENUM text is parsed as UInt16 and passed as float. Any
                                 // value up to 65535 is held exactly in a float, so it survives the
                                 // round trip.
@@ -1287,7 +1287,7 @@ namespace Talvevan.Services
                         }
                         if (Param.DataType == "ENUM8") {
                             if (byte.TryParse(OutString, out ByteValue)) {
-                                TempRow.Cells[2].Value = "";
+                                TempRow.Cells[NEW_COL].Value = "";
                                 WriteValue((float)ByteValue, Param, Instance);
                             }
                         }

@@ -100,7 +100,7 @@ namespace Talvevan.Services
         public DataGridView PidGrid;
 
         public Chart InputChart;
-        public Chart OuptutChart;
+        public Chart OutputChart;
 
         Series InputSeries;
         Series SpSeries;
@@ -508,19 +508,19 @@ namespace Talvevan.Services
             SpSeries = InputChart.Series[1];
             SpSeries.Color = Color.Blue;
 
-            PowerSeries = OuptutChart.Series[0];
+            PowerSeries = OutputChart.Series[0];
             PowerSeries.Color = Color.Blue;
             PowerSeries.LegendText = "% Power";
 
-            PTermSeries = OuptutChart.Series[1];
+            PTermSeries = OutputChart.Series[1];
             PTermSeries.Color = Color.DarkRed;
             PTermSeries.LegendText = "P Term";
 
-            ITermSeries = OuptutChart.Series[2];
+            ITermSeries = OutputChart.Series[2];
             ITermSeries.Color = Color.Green ;
             ITermSeries.LegendText = "I Term";
 
-            DTermSeries = OuptutChart.Series[3];
+            DTermSeries = OutputChart.Series[3];
             DTermSeries.Color = Color.Orange ;
             DTermSeries.LegendText = "D Term";
         }
@@ -739,13 +739,13 @@ namespace Talvevan.Services
             
             // Column 2 is the write column. An empty or null cell means nothing was edited for
             // this row.
-            if (Row.Cells[2].Value == null)
+            if (Row.Cells[WRITE_COLUMN].Value == null)
                 return;
 
-            if (Row.Cells[2].Value.ToString() == "")
+            if (Row.Cells[WRITE_COLUMN].Value.ToString() == "")
                 return;
 
-            string StringValue = Row.Cells[2].Value.ToString();
+            string StringValue = Row.Cells[WRITE_COLUMN].Value.ToString();
 
             Single SingleValue;
             byte ByteValue; 
@@ -775,7 +775,7 @@ namespace Talvevan.Services
                         // Clearing the cell after queuing stops the next WriteChanges from sending
                         // the same value again. If parsing fails, the text stays in the cell and
                         // nothing is sent.
-                        Row.Cells[2].Value = "";
+                        Row.Cells[WRITE_COLUMN].Value = "";
                     }
                     break ;
                 case "USINT":
@@ -786,7 +786,7 @@ namespace Talvevan.Services
                         Param.WriteValue.Byte = ByteValue;
                         Param.Instance = CurrentLoop;
                         Param.DoWrite(Device, TransManagerRef);
-                        Row.Cells[2].Value = "";
+                        Row.Cells[WRITE_COLUMN].Value = "";
                     }
                     break;
                 // Rows whose parameter has any other DataType are left untouched, with their text

@@ -689,17 +689,17 @@ namespace Talvevan.Services
             // alone decides whether they are shown.
             if (Device8 == null)
             {
-                Grid67.Columns[6].Visible = false;
-                Grid67.Columns[7].Visible = false;
-                Grid67.Columns[8].Visible = false;
-                Grid67.Columns[9].Visible = false;
+                Grid67.Columns[ColChannel5].Visible = false;
+                Grid67.Columns[ColChannel6].Visible = false;
+                Grid67.Columns[ColChannel7].Visible = false;
+                Grid67.Columns[ColChannel8].Visible = false;
             }
             else
             {
-                Grid67.Columns[6].Visible = true;
-                Grid67.Columns[7].Visible = true;
-                Grid67.Columns[8].Visible = true;
-                Grid67.Columns[9].Visible = true;
+                Grid67.Columns[ColChannel5].Visible = true;
+                Grid67.Columns[ColChannel6].Visible = true;
+                Grid67.Columns[ColChannel7].Visible = true;
+                Grid67.Columns[ColChannel8].Visible = true;
             }
 
             // The Type string check means a device found at the expected zone but of another type
@@ -997,9 +997,9 @@ namespace Talvevan.Services
                 // 1 to 4.
                 if (Item.Class == 4)
                 {
-                    byte Inst = Item.Member;
+                    byte Member = Item.Member;
 
-                    if (Inst == 22)
+                    if (Member == 22)
                         DataPoint.ControlTc = Item.FloatValue;
                 }
             }
@@ -1078,9 +1078,9 @@ namespace Talvevan.Services
                 }
                 else if (Item.Class == 192)
                 {
-                    byte Inst = Item.Member;
+                    byte Member = Item.Member;
 
-                    if (Inst == 20)
+                    if (Member == 20)
                         DataPoint.RmzLimitTc = Item.FloatValue;
                 }
             }
