@@ -449,7 +449,6 @@ namespace Talvevan.MelreNor.Watbus.Connection
 		{	SendPacketInfo foundPacketInfo;
 			Int32 initialCount, i;
 			ReceivePacketInfo packetInfo;
-			byte[] packet;
 
 			lock(watbusRequestQueue.SyncRoot)
 			{
@@ -468,8 +467,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
 							packetInfo.sourceAddress = (byte)flushAddress;
 							packetInfo.packetLength = 0;
 							packetInfo.packetId = foundPacketInfo.packetId;	
-							packet = new byte[0];
-							packetInfo.packet = packet;
+							packetInfo.packet = new byte[0];
 							packetInfo.frameType = WatbusLinkFrameType.ReplyTimeout;
 							lock (watbusResponseQueue.SyncRoot)
 							{	watbusResponseQueue.Enqueue(packetInfo);
@@ -650,10 +648,10 @@ namespace Talvevan.MelreNor.Watbus.Connection
             WatbusLocation device;
             foreach (string comPort in System.IO.Ports.SerialPort.GetPortNames())
             {
-                string compn = comPort.Replace("COM", "");
-                if (CanOpenPort(compn))
+                string portNumber = comPort.Replace("COM", "");
+                if (CanOpenPort(portNumber))
                 {
-                    device = new WatbusLocation( InterfaceType.Serial, compn, "COM" + compn, "COM" + compn, "");
+                    device = new WatbusLocation( InterfaceType.Serial, portNumber, "COM" + portNumber, "COM" + portNumber, "");
                     temp.Add(device);
                 }
             }

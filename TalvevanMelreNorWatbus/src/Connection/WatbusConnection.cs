@@ -488,10 +488,10 @@ namespace Talvevan.MelreNor.Watbus.Connection
             List<Cmi> l_members;
             List<AttributeId> l_attributes;
             int count = Members.GetLength(0);
-            int hold = Members.GetLength(1);
+            int columnCount = Members.GetLength(1);
 
-            if(hold != 3)
-                throw new ApplicationException(string.Format("Expected 3 columns, got {0}", hold));
+            if(columnCount != 3)
+                throw new ApplicationException(string.Format("Expected 3 columns, got {0}", columnCount));
 
             l_members = new List<Cmi>(count);
             int classId;

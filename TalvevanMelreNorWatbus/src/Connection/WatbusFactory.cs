@@ -95,8 +95,8 @@ namespace Talvevan.MelreNor.Watbus.Connection
 
     public int CompareTo(object obj)
     {
-      WatbusInterface location = (WatbusInterface)obj;
-      return String.Compare(Description, location.Description);
+      WatbusInterface other = (WatbusInterface)obj;
+      return String.Compare(Description, other.Description);
     }
 
     public override bool Equals(object obj)

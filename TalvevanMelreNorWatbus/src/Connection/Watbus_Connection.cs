@@ -255,16 +255,13 @@ namespace Talvevan.MelreNor.Watbus.Connection
         /// </summary>
         private void closeBus()
         {
-            Exception e;
-
             try
             {
                 connection.Close(true);
             }
             catch (Exception exc)
             {
-                e = exc;
-                DebugException(e);
+                DebugException(exc);
             }
             if (DeviceLeftBus != null)
             {
@@ -275,21 +272,20 @@ namespace Talvevan.MelreNor.Watbus.Connection
                 busPopulation.Clear();
 
             }
-            WatbusEventArgs hold;
+            WatbusEventArgs closedArgs;
             if (BusClosed != null)
             {
-                hold = new WatbusEventArgs();
-                hold.busInterfaceType = connection.BusInterfaceType;
-                hold.busLocation = connection.BusLocation;
+                closedArgs = new WatbusEventArgs();
+                closedArgs.busInterfaceType = connection.BusInterfaceType;
+                closedArgs.busLocation = connection.BusLocation;
 
                 try
                 {
-                    BusClosed(this, hold);
+                    BusClosed(this, closedArgs);
                 }
                 catch (Exception exc)
                 {
-                    e = exc;
-                    DebugException(e);
+                    DebugException(exc);
 
                 }
             }
@@ -1402,7 +1398,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
             adu[cCLASS_ID_INDEX] = (byte)ClassId;
             adu[cMEMBER_ID_INDEX] = (byte)MemberId;
             adu[cINSTANCE_ID_INDEX] = (byte)InstanceId;
-            adu[cDATA_TYPE_INDEX] = (byte)0x08; // Float see Watbus Specification Datatype
+            adu[cDATA_TYPE_INDEX] = (byte)DataRepresentation.Float32; // Float see Watbus Specification Datatype
             adu[cVALUE_HIGH_INDEX] = bytes[3];
             adu[cVALUE_MID_HIGH_INDEX] = bytes[2];
             adu[cVALUE_MID_LOW_INDEX] = bytes[1];
@@ -1462,7 +1458,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
             int size = 8 + byteCount;   // 6 bytes from the above indices, byte count of string, and null at the end.
             byte frameFunction;
             byte frameSubFunction = 0x00;
-            byte[] utf8Bytes = new byte[byteCount];   // Calling encoding.GetByteCount() gives the number of bytes of the encoding - MAX 255 one byte chars.
+            byte[] utf8Bytes;   // Calling encoding.GetByteCount() gives the number of bytes of the encoding - MAX 255 one byte chars.
             byte[] adu = new byte[size];
 
             switch (TemperatureUnits)
@@ -1482,7 +1478,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
             adu[cCLASS_ID_INDEX] = (byte)ClassId;
             adu[cMEMBER_ID_INDEX] = (byte)MemberId;
             adu[cINSTANCE_ID_INDEX] = (byte)InstanceId;
-            adu[cDATA_TYPE_INDEX] = (byte)0x09; // String  see Watbus Specification Datatype
+            adu[cDATA_TYPE_INDEX] = (byte)DataRepresentation.String; // String  see Watbus Specification Datatype
             // The length byte includes the null, so the string must encode to at most 254 bytes
             // for the count to fit one byte.
             adu[cSTRING_LENGTH_INDEX] = (byte)(byteCount + 1);   // length of string + 1
@@ -1561,7 +1557,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
             adu[cCLASS_ID_INDEX] = (byte)ClassId;
             adu[cMEMBER_ID_INDEX] = (byte)MemberId;
             adu[cINSTANCE_ID_INDEX] = (byte)InstanceId;
-            adu[cDATA_TYPE_INDEX] = (byte)0x0C; // see Watbus Specification Datatype
+            adu[cDATA_TYPE_INDEX] = (byte)DataRepresentation.CmiType; // see Watbus Specification Datatype
             adu[cDATA_TYPE_INDEX + 0x01] = (byte)Value.ClassId;
             adu[cDATA_TYPE_INDEX + 0x02] = (byte)Value.MemberId;
             adu[cDATA_TYPE_INDEX + 0x03] = (byte)Value.InstanceId;
@@ -1666,14 +1662,14 @@ namespace Talvevan.MelreNor.Watbus.Connection
             }
             else
             {
-                int adduIndex = cINT_LIST_INDEX;
+                int aduIndex = cINT_LIST_INDEX;
                 for (int index = 0; index < Value.Count; index++)
                 {
                     // bytes[1] and bytes[0] are the high and low bytes of the entry on a
                     // little-endian host.
                     bytes = BitConverter.GetBytes(Value[index]);
-                    adu[adduIndex++] = bytes[1];
-                    adu[adduIndex++] = bytes[0];
+                    adu[aduIndex++] = bytes[1];
+                    adu[aduIndex++] = bytes[0];
                 }
             }
 
@@ -2190,7 +2186,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
                 {
                     ResetCompleted = true;
                     connection.Reset();
-                    resetCallback(resettingZone, new CallbackStatusInfo(CallbackStatus.Success, (Exception)null, string.Empty));
+                    resetCallback(resettingZone, new CallbackStatusInfo(CallbackStatus.Success, null, string.Empty));
                 }
                 resetting = false;
                 resetCallback = null;
@@ -2266,7 +2262,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
                 }
                 else
                 {
-                    resetCallback(resettingZone, new CallbackStatusInfo(CallbackStatus.Success, (Exception)null, string.Empty));
+                    resetCallback(resettingZone, new CallbackStatusInfo(CallbackStatus.Success, null, string.Empty));
                     resetting = false;
                     resetCallback = null;
                     return;
@@ -2850,11 +2846,11 @@ namespace Talvevan.MelreNor.Watbus.Connection
             {
                 case AttributeId.Name:
                     temp = new byte[2];
-                    Array.Copy(Adu, Index, temp, 0, (int)temp.Length);
+                    Array.Copy(Adu, Index, temp, 0, temp.Length);
                     if (BitConverter.IsLittleEndian)
                         Array.Reverse(temp);
                     Value.NameID = (int)BitConverter.ToUInt16(temp, 0);
-                    Index += (int)temp.Length;
+                    Index += temp.Length;
                     break;
 
                 case AttributeId.Representation:
@@ -2947,8 +2943,8 @@ namespace Talvevan.MelreNor.Watbus.Connection
                     break;
             }
 
-            Array.Copy(Adu, Index, temp, 0, (int)temp.Length);
-            Index += (int)temp.Length;
+            Array.Copy(Adu, Index, temp, 0, temp.Length);
+            Index += temp.Length;
 
             // The device sends values big endian, but .NET reads them in the order of the architecture
             // the application is running on, so we need to reverse manually, if necessary.
@@ -3030,11 +3026,11 @@ namespace Talvevan.MelreNor.Watbus.Connection
                     for (x = 0; x < numEntries; x++)
                     {
                         // Wide entries are two bytes each, high byte first.
-                        Array.Copy(Adu, Index, temp, 0, (int)temp.Length);
+                        Array.Copy(Adu, Index, temp, 0, temp.Length);
                         if (BitConverter.IsLittleEndian)
                             Array.Reverse(temp);
                         Value.EnumerationList.Add((int)BitConverter.ToUInt16(temp, 0));
-                        Index += (int)temp.Length;
+                        Index += temp.Length;
                     }
 
                     Value.ValueAsLong = (long)Value.EnumerationList[0];
@@ -3058,11 +3054,11 @@ namespace Talvevan.MelreNor.Watbus.Connection
                     temp = new byte[2];
                     for (x = 0; x < numEntries; x++)
                     {
-                        Array.Copy(Adu, Index, temp, 0, (int)temp.Length);
+                        Array.Copy(Adu, Index, temp, 0, temp.Length);
                         if (BitConverter.IsLittleEndian)
                             Array.Reverse(temp);
                         Value.ValueAsListOfNumbers.Add((int)BitConverter.ToUInt16(temp, 0));
-                        Index += (int)temp.Length;
+                        Index += temp.Length;
                     }
                     break;
 
@@ -3167,12 +3163,12 @@ namespace Talvevan.MelreNor.Watbus.Connection
                             {
                                 functionCodes.Add((int)packet[tempIndex + 4]);
                             }
-                            // Monitor.Enter sets semTaken, so the finally block exits only a lock
+                            // Monitor.Enter sets lockTaken, so the finally block exits only a lock
                             // that was actually taken.
-                            bool semTaken = false;
+                            bool lockTaken = false;
                             try
                             {
-                                Monitor.Enter(busPopulation, ref semTaken);
+                                Monitor.Enter(busPopulation, ref lockTaken);
                                 if (busPopulation.ContainsKey(DeviceHash(deviceType, source)))
                                 {
                                     busPopulation[DeviceHash(deviceType, source)].SupportedFunctionCodes = functionCodes;
@@ -3195,7 +3191,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
                             }
                             finally
                             {
-                                if (semTaken) Monitor.Exit(busPopulation);
+                                if (lockTaken) Monitor.Exit(busPopulation);
                             }
                         }
                     }
@@ -3302,7 +3298,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
         {
             List<int> instanceIDList = new List<int>();
             CallbackStatusInfo e = new CallbackStatusInfo(this, originalRequest.UniqueId);
-            int classKey = 0;
+            int classId = 0;
             if (!timeout)
             {
                 byte function = packet[1];
@@ -3311,7 +3307,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
                 {
                     if (packetLength >= 5)
                     {
-                        classKey = (int)packet[3]; // Class Id is in index 3
+                        classId = (int)packet[3]; // Class Id is in index 3
                         // Class at byte 3, count at byte 4, ids from byte 5. The length must be
                         // exactly count + 5; for example, 2 instances make 7 bytes. The member
                         // reply uses the same layout.
@@ -3357,7 +3353,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
             ClassInstanceResponse handler = (ClassInstanceResponse)(originalRequest.ResponseHandler);
             try
             {
-                handler(classKey, instanceIDList, e);
+                handler(classId, instanceIDList, e);
             }
             catch (Exception exc)
             {
@@ -3373,7 +3369,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
         {
             List<int> memberList = new List<int>();
             CallbackStatusInfo e = new CallbackStatusInfo(this, originalRequest.UniqueId);
-            int classKey = 0;
+            int classId = 0;
 
             if (!timeout)
             {
@@ -3383,7 +3379,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
                 {
                     if (packetLength >= 5)
                     {
-                        classKey = (int)packet[3];
+                        classId = (int)packet[3];
                         int expectedPacketLength = (int)packet[4] + 5;
                         if (packetLength == expectedPacketLength)
                         {
@@ -3426,7 +3422,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
             ClassMembersResponse handler = (ClassMembersResponse)(originalRequest.ResponseHandler);
             try
             {
-                handler(classKey, memberList, e);
+                handler(classId, memberList, e);
             }
             catch (Exception exc)
             {
@@ -3441,8 +3437,8 @@ namespace Talvevan.MelreNor.Watbus.Connection
         private void ProcessGetClassNameResponse(int packetLength, byte[] packet, ResponseData originalRequest, bool timeout)
         {
             CallbackStatusInfo e = new CallbackStatusInfo(this, originalRequest.UniqueId);
-            int classKey = 0;
-            int nameKey = 0;
+            int classId = 0;
+            int nameId = 0;
             if (!timeout)
             {
                 byte function = packet[1];
@@ -3451,10 +3447,10 @@ namespace Talvevan.MelreNor.Watbus.Connection
                 {
                     if (packetLength == 6)
                     {
-                        classKey = (int)packet[3];
+                        classId = (int)packet[3];
                         // The name id is high byte first: 0x01, 0x2C gives 300. The reply must be
                         // exactly 6 bytes.
-                        nameKey = (int)(((int)packet[4]) * 256 + ((int)packet[5]));
+                        nameId = ((int)packet[4]) * 256 + ((int)packet[5]);
                         e.Status = CallbackStatus.Success;
                     }
                     else
@@ -3484,7 +3480,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
             ClassNameResponse handler = (ClassNameResponse)(originalRequest.ResponseHandler);
             try
             {
-                handler(classKey, nameKey, e);
+                handler(classId, nameId, e);
             }
             catch (Exception exc)
             {
@@ -3618,23 +3614,23 @@ namespace Talvevan.MelreNor.Watbus.Connection
                             memberValue.Instance = instanceId;
                             memberValue.MemberId = (int)packet[nextPosition++];
 
-                            DecodeError success = DecodeMemberValue(packet, ref nextPosition, ref memberValue);   // passing ref so return memberValue has appropriate Representation and is sized correctly
+                            DecodeError decodeResult = DecodeMemberValue(packet, ref nextPosition, ref memberValue);   // passing ref so return memberValue has appropriate Representation and is sized correctly
 
                             // A member whose representation byte is 0xFF is left out, decoding
                             // continues with the next byte, and the status stays Success.
-                            if (success == DecodeError.None)
+                            if (decodeResult == DecodeError.None)
                             {
                                 memberCollection.Add(memberValue.MemberId, memberValue);
                                 continue;
                             }
-                            else if (success == DecodeError.UnhandledRepresentation)
+                            else if (decodeResult == DecodeError.UnhandledRepresentation)
                             {
                                 e.Status = CallbackStatus.Failure;
                                 e.Message = string.Format("Unhandled data representation in ProcessGetAllValueResponse, got:{0} for C:{1}, M:{2}, I{3}",
                                     packet[6] /* This would be Representation*/, memberValue.ClassId, memberValue.MemberId, memberValue.Instance);
                                 break;
                             }
-                            else if (success == DecodeError.InvalidPacket)
+                            else if (decodeResult == DecodeError.InvalidPacket)
                             {
                                 e.Status = CallbackStatus.Failure;
                                 e.Message = string.Format("Incorrect packet size in ProcessGetAllValueResponse, got {0} bytes for C:{1}, I{2}",
@@ -4141,7 +4137,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
             // Reads a representation byte and a value at nextPosition and advances past both.
             // Bounds are checked against packet.Length. It throws only when there is no
             // representation byte at all; short value data returns InvalidPacket instead.
-            DecodeError success = DecodeError.None;
+            DecodeError result = DecodeError.None;
 
             if (nextPosition >= packet.Length)
                 throw new ArgumentOutOfRangeException("nextPosition", "Received packet does not contain enough data to Decode a Value from.");
@@ -4172,13 +4168,13 @@ namespace Talvevan.MelreNor.Watbus.Connection
                     if (nextPosition + 1 <= packet.Length)
                         memberAttributes.ValueAsLong = (Int64)(packet[nextPosition++]);
                     else
-                        success = DecodeError.InvalidPacket;
+                        result = DecodeError.InvalidPacket;
                     break;
                 case DataRepresentation.CHAR:
                     if (nextPosition + 1 <= packet.Length)
                         memberAttributes.ValueAsLong = (Int64)((sbyte)packet[nextPosition++]);
                     else
-                        success = DecodeError.InvalidPacket;
+                        result = DecodeError.InvalidPacket;
                     break;
 
                 case DataRepresentation.WideEnumerationList:
@@ -4193,7 +4189,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
                         memberAttributes.ValueAsLong = (Int64)BitConverter.ToInt16(temp, 0);
                     }
                     else
-                        success = DecodeError.InvalidPacket;
+                        result = DecodeError.InvalidPacket;
                     break;
                 case DataRepresentation.UNSIGNED_SHORT:
                 case DataRepresentation.UI:
@@ -4204,7 +4200,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
                         memberAttributes.ValueAsLong = (Int64)BitConverter.ToUInt16(temp, 0);
                     }
                     else
-                        success = DecodeError.InvalidPacket;
+                        result = DecodeError.InvalidPacket;
                     break;
 
                 case DataRepresentation.SIGNED_LONG:
@@ -4217,7 +4213,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
                         memberAttributes.ValueAsLong = (Int64)BitConverter.ToInt32(temp, 0);
                     }
                     else
-                        success = DecodeError.InvalidPacket;
+                        result = DecodeError.InvalidPacket;
                     break;
 
                 case DataRepresentation.UNSIGNED_LONG:
@@ -4231,7 +4227,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
                         memberAttributes.ValueAsLong = (Int64)BitConverter.ToUInt32(temp, 0);
                     }
                     else
-                        success = DecodeError.InvalidPacket;
+                        result = DecodeError.InvalidPacket;
                     break;
 
                 case DataRepresentation.Float32:
@@ -4244,7 +4240,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
                         memberAttributes.ValueAsFloat = BitConverter.ToSingle(temp, 0);
                     }
                     else
-                        success = DecodeError.InvalidPacket;
+                        result = DecodeError.InvalidPacket;
                     break;
 
                 case DataRepresentation.CmiType:
@@ -4258,7 +4254,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
                         memberAttributes.ValueAsCmi = tempCmi;
                     }
                     else
-                        success = DecodeError.InvalidPacket;
+                        result = DecodeError.InvalidPacket;
                     break;
 
                 case DataRepresentation.String:
@@ -4285,7 +4281,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
                         memberAttributes.ValueAsString = workString.ToString();
                     }
                     else
-                        success = DecodeError.InvalidPacket;
+                        result = DecodeError.InvalidPacket;
                     break;
 
                 case DataRepresentation.REGISTER:
@@ -4347,11 +4343,11 @@ namespace Talvevan.MelreNor.Watbus.Connection
                     break;
 
                 default:
-                    success = DecodeError.UnhandledRepresentation;
+                    result = DecodeError.UnhandledRepresentation;
                     break;
             }
 
-            return success;
+            return result;
         }
 
         private void ProcessSetValueResponse(int packetLength, byte[] packet, ResponseData originalRequest, bool timeout, uint transactionID)
@@ -4450,7 +4446,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
                         // element: a representation byte, which must be 12 for a Cmi, then class,
                         // member, instance. The length must be exact; for example, 3 elements make
                         // 19 bytes.
-                        int expectedPacketLength = (int)(packet[6] * 4) + 7;
+                        int expectedPacketLength = packet[6] * 4 + 7;
                         if (packetLength == expectedPacketLength)
                         {
                             Cmi tempCmi = new Cmi();
@@ -4459,7 +4455,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
                             for (int tempIndex = 0; tempIndex < numAdditions; tempIndex++)
                             {
                                 e.Status = CallbackStatus.Success;
-                                if (packet[index++] == 12)  // Representation of Cmi is 12
+                                if (packet[index++] == (byte)DataRepresentation.CmiType)  // Representation of Cmi is 12
                                 {
                                     tempCmi.ClassId = (int)(packet[index++]);
                                     tempCmi.MemberId = (int)(packet[index++]);
@@ -4536,7 +4532,7 @@ namespace Talvevan.MelreNor.Watbus.Connection
                     if (packetLength >= 5)
                     {
                         interfaceSet = (int)packet[3];
-                        int expectedPacketLength = (int)(packet[4] * 4) + 5;
+                        int expectedPacketLength = packet[4] * 4 + 5;
                         if (packetLength == expectedPacketLength)
                         {
                             PageStructure pageStruct = new PageStructure();
