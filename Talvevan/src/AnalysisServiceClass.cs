@@ -2244,13 +2244,6 @@ namespace Talvevan
             return false;
         }
 
-        public bool IsValidInt(string Value)
-        {
-            int Val = 0;
-            if (int.TryParse(Value, out Val)) return true;
-            return false;
-        }
-
         /// <summary>
         /// Turn the letters in the cell black since they have been altered by the user
         /// </summary>
