@@ -161,19 +161,11 @@ namespace Talvevan.Tests
     [Fact]
     public void ARandomReadGivesAnEnumerationItsValue()
     {
-      Transaction answered = null;
-      Transaction request = new Transaction();
-      request.Command = "ReadRandom";
-      request.ReadRandomRequestList = new List<Cmi> { new Cmi(1, 16, 1) };
-      request.ReadRandomAttributesList = new List<AttributeId> { AttributeId.kAttrValue };
-      request.WatbusDevice = bench.Rmz.WatbusDevice;
-      request.Connection = bench.Rmz.WatbusConnections[0];
-      request.ReadCallback = t => answered = t;
-
-      bench.TransactionManager.QueueRequest(request);
+      Transaction answered = Held.Queue(bench.Rmz, new Transaction { Command = "ReadRandom",
+                                                                     ReadRandomRequestList = new List<Cmi> { new Cmi(1, 16, 1) },
+                                                                     ReadRandomAttributesList = new List<AttributeId> { AttributeId.kAttrValue } });
 
       // Member 16 of class 1, the device status, is an enumeration: 0x8A is OK.
-      Assert.True(StandIn.PumpUntil(() => answered != null, 5000));
       Assert.Equal((int)DataType.Enum, answered.PointsList[0].DataType);
       Assert.Equal(0x8A, answered.PointsList[0].ByteValue);
     }

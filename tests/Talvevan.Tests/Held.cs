@@ -44,7 +44,10 @@ namespace Talvevan.Tests
       Assert.Equal("Success", answer.State);
     }
 
-    private static Transaction Queue(DeviceClass device, Transaction request)
+    /// <summary>
+    /// Queues the request to the device through its transaction manager and waits for the answer.
+    /// </summary>
+    public static Transaction Queue(DeviceClass device, Transaction request)
     {
       Transaction answer = null;
       request.Address = device.DeviceInfo.Zone;
