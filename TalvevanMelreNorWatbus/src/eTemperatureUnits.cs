@@ -6,16 +6,14 @@ namespace Talvevan.MelreNor.Watbus
     public enum eTemperatureUnits : byte
     {
         eTEMPERATURE_UNITS_NATIVE = 0x00,
-        /// <summary>
-        /// Shares 0x00 with NATIVE, so the two compare equal. CELSIUS is 1 and KELVIN is 2.
-        /// </summary>
-        eTEMPERATURE_UNITS_FAHRENHEIT = 0x00,
+        eTEMPERATURE_UNITS_FAHRENHEIT,
         eTEMPERATURE_UNITS_CELSIUS,
         eTEMPERATURE_UNITS_KELVIN,
         // Other names for the same units: C and F select the two read and write function
-        // codes, and Legacy is the device's own unit.
+        // codes, and Legacy, which the program passes, the Celsius codes the library's own
+        // requests use.
         C = eTEMPERATURE_UNITS_CELSIUS,
         F = eTEMPERATURE_UNITS_FAHRENHEIT,
-        Legacy = eTEMPERATURE_UNITS_NATIVE
+        Legacy = eTEMPERATURE_UNITS_CELSIUS
     }
 }
