@@ -234,7 +234,7 @@ namespace Talvevan
 			public const byte TestResponse				= 4;
 			public const byte DataExpectingReply		= 5;
 			public const byte DataNotExpectingReply		= 6;
-			public const byte ReplyPostponed			= 6;
+			public const byte ReplyPostponed			= 7;
 		}
 
 		/// <summary>
