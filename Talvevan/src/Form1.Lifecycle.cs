@@ -539,9 +539,10 @@ namespace Talvevan
             // Preselect a tab if configured
             switch (FeatureSet.StartTab)
             {
-                // An unrecognised StartTab value leaves tabPageRMG selected.
-                case "IxvaTix": tabControl1.SelectTab("tabPagePedestal"); break;
-                case "RMT":        tabControl1.SelectTab("tabPageRMT"); break;
+                // An unrecognised StartTab value, or one whose page was removed above, leaves
+                // tabPageRMG selected.
+                case "IxvaTix": if ( tabControl1.TabPages.ContainsKey("tabPagePedestal") ) tabControl1.SelectTab("tabPagePedestal"); break;
+                case "RMT":        if ( tabControl1.TabPages.ContainsKey("tabPageRMT") ) tabControl1.SelectTab("tabPageRMT"); break;
             }
             
             //////////////////////////////////
@@ -564,13 +565,14 @@ namespace Talvevan
                 JobService.CommandLineJob( set, file );
             }
 
+            // The form is shown after Load returns, so both wait in the message queue until then.
             if ( CommandLineArgs.Contains( "-h" ) ) 
             {
-                this.Hide();
+                this.BeginInvoke( (MethodInvoker) this.Hide );
             }
 
             // This runs after the "-h" check, so when both flags are given the form ends up shown.
-            if ( CommandLineArgs.Contains( "-s" ) ) this.Show();
+            if ( CommandLineArgs.Contains( "-s" ) ) this.BeginInvoke( (MethodInvoker) this.Show );
         }
 
         private void Form1_FormClosed(object sender, FormClosedEventArgs e)

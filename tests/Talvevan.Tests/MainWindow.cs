@@ -19,7 +19,14 @@ namespace Talvevan.Tests
     public Form1 Form { get; private set; }
     private readonly Thread thread;
 
-    public MainWindow(params string[] devices)
+    public MainWindow(params string[] devices) : this(new string[0], devices)
+    {
+    }
+
+    /// <summary>
+    /// The window started with the command-line arguments, which Program.Main hands it in Tag.
+    /// </summary>
+    public MainWindow(string[] arguments, string[] devices)
     {
       StandIn = devices.Length > 0 ? new StandIn(devices) : null;
       ManualResetEvent shown = new ManualResetEvent(false);
@@ -29,7 +36,7 @@ namespace Talvevan.Tests
         try
         {
           Form = new Form1();
-          Form.Tag = new string[0];
+          Form.Tag = arguments;
           Form.Shown += (s, e) => shown.Set();
           Application.Run(Form);
         }
