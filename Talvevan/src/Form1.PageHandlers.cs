@@ -444,9 +444,9 @@ namespace Talvevan
 
 					trans.ReadCallback = ThermistorResponse;
 
-					// The device registered at zone 1 on WatbusUSB is dereferenced without a
-					// check, so one must be present.
+					// Nothing is sent when no device is registered at zone 1 on WatbusUSB.
 					DeviceClass d = DiscoveryService.FindDeviceByZone(1, "WatbusUSB"); 
+					if (d == null) return;
 
 					// The transaction carries both routes: the EtherCAT address only when an
 					// EtherCAT device exists, and the first Watbus connection only when one
@@ -487,8 +487,9 @@ namespace Talvevan
 					trans.DataType = "Float";
 					trans.FloatValue = (float)1.0032317E-7; 
 
-					// As with zone 1 above, a device must be registered at zone 3 on WatbusUSB.
+					// As with zone 1 above, nothing is sent without a device at zone 3 on WatbusUSB.
 					DeviceClass d = DiscoveryService.FindDeviceByZone(3, "WatbusUSB");
+					if (d == null) return;
 
 					trans.EcatDevice = d.EtherCATDevice;
 					if (trans.EcatDevice != null)
