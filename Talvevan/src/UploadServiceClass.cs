@@ -286,6 +286,7 @@ namespace Talvevan
                     // EcatAddress is left unset.
                     if (Trans.EcatDevice != null)
                         Trans.EcatAddress = DownloadDevice.EtherCATDevice.FixedAddress;
+                    Trans.CoeIndex = (UInt16)(Param.CoeIndex + ((Param.Instance - 1) * 16));
                 }
 
                 // Maps the parameter-set type name to the transaction data type and puts the
@@ -590,6 +591,8 @@ namespace Talvevan
             }
             foreach (var Entry in DeviceSelected.Items)
             {
+                // The same test as in the count loop above.
+                if (Device.DiscoveredClasses.Find(item => item.ClassId == Entry.Class) != null || !IsWatbusConnection)
                 for (Instance = Entry.FirstInstance; Instance <= Entry.LastInstance; Instance++)
                 {
                     Transaction Trans = new Transaction();
@@ -599,7 +602,7 @@ namespace Talvevan
                     Trans.Class = Entry.Class;
                     Trans.ReadCallback = new Callback(VerifyResponse);
                     Trans.Object = Entry;
-                    Trans.Device = UploadDevice;
+                    Trans.Device = DownloadDevice;
 
                     if (Device.ConnectionType == "Watbus" || Device.ConnectionType == "WatbusUSB" || Device.ConnectionType == "WatbusEthernet")
                     {
@@ -611,6 +614,8 @@ namespace Talvevan
                         Trans.EcatDevice = DownloadDevice.EtherCATDevice;
                         if (Trans.EcatDevice != null)
                             Trans.EcatAddress = DownloadDevice.EtherCATDevice.FixedAddress;
+                        // The same CoE index as the upload reads.
+                        Trans.CoeIndex = (UInt16)(Entry.CoeIndex + ((Instance - 1) * 16));
                     }
                     TransManagerRef.QueueRequest(Trans);
                     PendingVerifyResponses++;

@@ -122,6 +122,20 @@ namespace Talvevan.Tests
       Assert.True(StandIn.PumpUntil(() => bench.UploadService.VerifyComplete, 30000));
       Assert.Equal(1, bench.UploadService.VerifyNegatives);
       Assert.Equal("FAILED", set.FindParamViaCMI(8, 1, 2).Verified);
+
+      // A class the device did not report is not read back, so the bar ends at its maximum.
+      ClassInfoClass notReported = bench.Rmz.DiscoveredClasses.Find(c => c.ClassId == 6);
+      bench.Rmz.DiscoveredClasses.Remove(notReported);
+      try
+      {
+        bench.UploadService.StartVerify();
+        Assert.True(StandIn.PumpUntil(() => bench.UploadService.VerifyComplete, 30000));
+        Assert.Equal(bench.UploadService.UploadProgressBarMaximum, bench.UploadService.UploadProgressBarValue);
+      }
+      finally
+      {
+        bench.Rmz.DiscoveredClasses.Add(notReported);
+      }
     }
 
     [Fact]
