@@ -201,7 +201,8 @@ namespace Talvevan
 
             // Instances 1 to 48 are read whatever the model's loop count, so slots past
             // NumberOfLoops exist in the set and can be shown greyed. Each loop queues 11
-            // transactions (Request4001 queues four), 528 in all.
+            // transactions (Request4001 queues four), 528 in all, and the alarm groups, which the
+            // analysis reads from instance 1 only, one more.
             for (byte loop=1; loop<49; loop++)
             {
                 Request2000(loop);
@@ -213,6 +214,7 @@ namespace Talvevan
                 Request7000(loop);
                 Request8000(loop);
             }
+            RequestAlarmGroups(1);
         }
 
         /// <summary>
@@ -361,6 +363,23 @@ namespace Talvevan
             trans.Class = Protocol.Classes.Coe4002LineHeatingParameters;
             trans.ReadCallback = new Callback(Read4002Response);
             trans.CoeIndex = (ushort)(0x4002 + (Instance - 1) * 16);
+            trans.Device = RmzDevice;
+            trans.EcatDevice = RmzDevice.EtherCATDevice;
+            if (trans.EcatDevice != null) trans.EcatAddress = RmzDevice.EtherCATDevice.FixedAddress;
+            trans.WatbusDevice = RmzDevice.WatbusDevice;
+            if (trans.WatbusDevice != null) trans.Connection = RmzDevice.WatbusConnections[0];
+            TransManagerRef.QueueRequest(trans);
+        }
+
+        private void RequestAlarmGroups(byte Instance)
+        {
+            Transaction trans = new Transaction();
+            trans.Command = "ReadClass";
+            trans.Address = RmzDevice.DeviceInfo.Zone;
+            trans.Instance = Instance;
+            trans.Class = Protocol.Classes.AlarmGroups;
+            trans.ReadCallback = new Callback(Read2000Response);
+            trans.CoeIndex = (ushort)(0x4003 + (Instance - 1) * 16);
             trans.Device = RmzDevice;
             trans.EcatDevice = RmzDevice.EtherCATDevice;
             if (trans.EcatDevice != null) trans.EcatAddress = RmzDevice.EtherCATDevice.FixedAddress;

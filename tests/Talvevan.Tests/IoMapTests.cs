@@ -75,11 +75,22 @@ namespace Talvevan.Tests
       });
     }
 
+    [Fact]
+    public void TheAlarmGroupsViewShowsTheRmzsAlarmGroupOutputs()
+    {
+      window.Run(form =>
+      {
+        DataGridViewRow group1 = ShowView(form, 12, 8).Rows.Cast<DataGridViewRow>().First();
+        Assert.Equal("Alarm Group 1 Output", group1.Cells[1].Value);
+      });
+    }
+
     /// <summary>
     /// Opens the page, which reads the RMZ's mappings, and clicks Refresh on a row of the chooser:
-    /// 0 Control Sensor Inputs, 1 Limit Inputs and Settings.
+    /// 0 Control Sensor Inputs, 1 Limit Inputs and Settings, 12 Alarm Groups; then waits for the
+    /// view's rows.
     /// </summary>
-    private static DataGridView ShowView(Form1 form, int view)
+    private static DataGridView ShowView(Form1 form, int view, int rows = 12)
     {
       DeviceClass rmz = MainWindow.Device(form, "RMZ4-1204-AAAA");
       TabControl pages = MainWindow.Find<TabControl>(form, "tabControl1");
@@ -92,7 +103,7 @@ namespace Talvevan.Tests
       {
         typeof(DataGridView).GetMethod("OnCellMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
           .Invoke(chooser, new object[] { new DataGridViewCellMouseEventArgs(1, view, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
-        return StandIn.PumpUntil(() => grid.Rows.Count >= 12, 1000);
+        return StandIn.PumpUntil(() => grid.Rows.Count >= rows, 1000);
       }, 30000));
       return grid;
     }
