@@ -280,11 +280,10 @@ namespace Talvevan
                 ChartItemClass ChartItem = FindChartItem(Trans.Device, Point);
                 if (ChartItem == null) return;
                 // When the matched item sits in grid row 0 and the point's float reading exceeds
-                // 3.1, the rest of this response is dropped and that item keeps its previous
-                // value.
+                // 3.1, that item keeps its previous value; the later points are still applied.
                 if ((ChartItem.RowIndex == 0)&&( Point.FloatValue > 3.1))
                 {
-                    return;
+                    continue;
                 }
                 switch (ChartItem.DataType)
                 {

@@ -31,6 +31,12 @@ namespace Talvevan.Tests
 
             Assert.True(Held.Holds(rmz, 226, 35, 2, p => p.FloatValue == 3.5f));
             Assert.Equal(0f, Held.Read(rmz, 226, 35, 1).FloatValue);
+
+            // A reading above 3.1 in the first row does not stop the rows after it.
+            Held.Write(rmz, 226, 35, 1, 5f);
+            WindowActions.Click(form, "button6");
+            Assert.True(StandIn.PumpUntil(() => (string)grid.Rows[1].Cells[4].Value == "3.50", 5000));
+            WindowActions.Click(form, "button6");
           });
       });
     }
