@@ -252,6 +252,26 @@ namespace Talvevan.Tests
     }
 
     [Fact]
+    public void ASetPointSourceChosenFromTheMenuReachesThePed()
+    {
+      window.Run(form =>
+      {
+        Held.Write(window.Ped, 129, 37, 1, "WideEnum", 2057f);    // heater 1 on Local SP
+        DataGridView grid = WindowActions.Shown<DataGridView>(form, "dataGridViewPedSources");
+        DataGridViewRow row = null;
+        Assert.True(StandIn.PumpUntil(() => (row = grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r =>
+          "Set Point Source".Equals(r.Cells[0].Value) && "1".Equals(Convert.ToString(r.Cells[1].Value)))) != null, 10000));
+        grid.CurrentCell = row.Cells[8];
+        ToolStripItem remote = grid.ContextMenuStrip.Items.Cast<ToolStripItem>().First(i => i.Text == "Remote SP");
+        typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+          .Invoke(grid.ContextMenuStrip, new object[] { new ToolStripItemClickedEventArgs(remote) });
+        WindowActions.Click(form, "buttonWritePedSources");
+
+        Assert.True(Held.Holds(window.Ped, 129, 37, 1, p => p.UInt16Value == 1329));
+      });
+    }
+
+    [Fact]
     public void AnAtsResetClickedInItsGridIsSentToThePed()
     {
       window.Run(form =>
@@ -307,6 +327,9 @@ namespace Talvevan.Tests
         DataGridView rtot = MainWindow.Find<DataGridView>(form, "dataGridViewRtotOuter");
         Assert.True(StandIn.PumpUntil(() => print.Rows.Count > 0 && "PID".Equals(print.Rows[0].Cells[1].Value) &&
           rtot.Rows.Count > 0 && "150.0".Equals(rtot.Rows[0].Cells[1].Value), 20000));
+
+        Held.Write(window.Ped, 200, 17, 9, 8f);         // then a Sync print: its Type and exit rows
+        Assert.True(StandIn.PumpUntil(() => "Sync".Equals(print.Rows[0].Cells[1].Value), 20000));
       });
     }
   }

@@ -154,8 +154,8 @@ namespace Talvevan.IxvaTix
 
 
 /// <summary>
-/// Dispatches on the label text. "Sync" and "???" match no case, so the grid keeps whatever the
-/// previous refresh left in it.
+/// Dispatches on the label text. "Sync" shows the Type and exit rows, as "Remote%" does. "???"
+/// matches no case, so the grid keeps whatever the previous refresh left in it.
 /// </summary>
 public void RefreshPrintGrid(DataGridView PrintGrid)
         {
@@ -172,6 +172,7 @@ public void RefreshPrintGrid(DataGridView PrintGrid)
                 case "Remote%": RefreshPrintGridRemotePower(PrintGrid); break;
                 case "PowerUp": RefreshPrintGridPoweringUp(PrintGrid); break;
                 case "Ramp": RefreshPrintGridRamp(PrintGrid); break;
+                case "Sync": RefreshPrintGridRemotePower(PrintGrid); break;
                 case "Recovery": RefreshPrintGridRecovery(PrintGrid); break;   
                 case "Shutdown": RefreshPrintGridShutdown(PrintGrid); break;    
             }

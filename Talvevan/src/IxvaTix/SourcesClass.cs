@@ -748,6 +748,7 @@ namespace Talvevan.IxvaTix
         private void ContextMenuStrip_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             int Col;
+            int Row;
 
             Col = Grid.SelectedCells[0].ColumnIndex;
             // Columns 0 to 2 are not changed from the menu.
@@ -756,34 +757,45 @@ namespace Talvevan.IxvaTix
                 // Not a shift-able column?
                 return;
             }
+            // The header row of the selected heater: 0 for heater 1, 9 for heater 2.
+            Row = Grid.SelectedCells[0].RowIndex < 9 ? 0 : 9;
 
-            // The target rows 0, 3 and 7 are fixed whatever row was selected; only the column
-            // follows the selection.
+            // The target is the heater's Control Sensor, Set Point Source or Remote Power
+            // dropdown, which WriteGrid sends; a token its list does not hold changes nothing.
             if (e.ClickedItem.Text == "Reference Sensor")
             {
-                Grid.Rows[0].Cells[Col].Value = 1329; // token
+                SelectToken(Grid.Rows[Row + 1].Cells[SourceCol.NewSelection], 1329); // token
             }
             else if (e.ClickedItem.Text.Contains("Heater Ohms") )
             {
-                Grid.Rows[0].Cells[Col].Value = 2057;
+                SelectToken(Grid.Rows[Row + 1].Cells[SourceCol.NewSelection], 2057);
             }
             else if (e.ClickedItem.Text.Contains("Remote") )
             {
-                Grid.Rows[3].Cells[Col].Value = 1329; // token
+                SelectToken(Grid.Rows[Row + 6].Cells[SourceCol.NewSelection], 1329); // token
             }
             else if (e.ClickedItem.Text.Contains("Local") )
             {
-                Grid.Rows[3].Cells[Col].Value = 2057;
+                SelectToken(Grid.Rows[Row + 6].Cells[SourceCol.NewSelection], 2057);
             }
             else if (e.ClickedItem.Text.Contains("None"))
             {
-                Grid.Rows[7].Cells[Col].Value = 61; // none
+                SelectToken(Grid.Rows[Row + 7].Cells[SourceCol.NewSource], 61); // none
             }
             else if (e.ClickedItem.Text.Contains("Analog In"))
             {
-                Grid.Rows[7].Cells[Col].Value = 142; // Analog In
+                SelectToken(Grid.Rows[Row + 7].Cells[SourceCol.NewSource], 142); // Analog In
             }
         }// ContextMenuStrip_ItemClicked //
+
+        /// <summary>
+        /// Sets a dropdown cell to the item whose token, in the cell's Tag list, is Token.
+        /// </summary>
+        private void SelectToken(DataGridViewCell Cell, ushort Token)
+        {
+            int Idx = ((List<ushort>)Cell.Tag).IndexOf(Token);
+            if (Idx >= 0) Cell.Value = ((DataGridViewComboBoxCell)Cell).Items[Idx];
+        }
 
         private void ContextMenuStrip_Opening(Object sender, System.ComponentModel.CancelEventArgs e)
         {
