@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -33,6 +34,11 @@ namespace Talvevan.Tests
         // Row 1 of the resistance lane is heater 1's expected resistance.
         DataGridView lane = MainWindow.Find<DataGridView>(form, "dataGridViewLineHeatSetupR");
         Assert.True(StandIn.PumpUntil(() => lane.Rows.Count > 1 && "120.0  Ω".Equals(lane.Rows[1].Cells[1].Value), 20000));
+
+        // The % limit takes a new value; the ohm limit computed from it (row 4) does not.
+        Func<int, bool> editable = r => { lane.CurrentCell = lane.Rows[r].Cells[2]; bool edits = lane.BeginEdit(true); lane.EndEdit(); return edits; };
+        Assert.True(editable(2));
+        Assert.False(editable(4));
       });
     }
 

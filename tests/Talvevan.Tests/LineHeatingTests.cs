@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
 using Xunit;
 
 namespace Talvevan.Tests
@@ -72,6 +73,24 @@ namespace Talvevan.Tests
 
         Assert.True(Held.Holds(rmg, 198, 36, 2, p => p.FloatValue == 123.5f));
         Assert.True(StandIn.PumpUntil(() => "123.5".Equals(row.Cells[1].Value), 10000));
+      });
+    }
+
+    [Fact]
+    public void AutoScaleAfterAZoomFitsTheChartToItsDataAgain()
+    {
+      window.Run(form =>
+      {
+        StartedRmg(form);
+        Chart chart = MainWindow.Find<Chart>(form, "chartLineHeating");
+        Assert.True(StandIn.PumpUntil(() => chart.Series.Any(s => s.Points.Count > 0), 20000));
+        double fitted = chart.ChartAreas[0].AxisY.Maximum;
+        for (int i = 0; i < 3; i++)
+          MainWindow.Find<Button>(form, "buttonIncATS").PerformClick();
+        Assert.True(chart.ChartAreas[0].AxisY.Maximum > fitted);
+
+        MainWindow.Find<Button>(form, "buttonLineGeneralAutoscale").PerformClick();
+        Assert.Equal(fitted, chart.ChartAreas[0].AxisY.Maximum);
       });
     }
 

@@ -399,7 +399,8 @@ namespace Talvevan.Services
             Locator.Heater = Heater;
             Locator.DataType = "REAL";
             Locator.Name = "Spec High";
-            CreateGridRowAndChart(Grid, Chart, Locator, Color.Red, "RW");
+            // The ohm rows show the limits computed from the % rows, which are the ones written.
+            CreateGridRowAndChart(Grid, Chart, Locator, Color.Red, "RO");
 
             // Range Low
             Locator = new ZCMIClass();
@@ -411,7 +412,7 @@ namespace Talvevan.Services
             Locator.Heater = Heater;
             Locator.DataType = "REAL";
             Locator.Name = "Spec Low";
-            CreateGridRowAndChart(Grid, Chart, Locator, Color.Red, "R");
+            CreateGridRowAndChart(Grid, Chart, Locator, Color.Red, "RO");
         }
 
         public void SetupResistanceShiftLane()

@@ -1379,7 +1379,10 @@ namespace Talvevan.Services
 
         public void AutoScale()
         {
-            // This recomputes the axis ranges from the current series data.
+            // This recomputes the axis ranges from the current series data; NaN hands the limits
+            // that the zoom and set-limit buttons set back to the chart.
+            MyChart.ChartAreas[0].AxisY.Minimum = double.NaN;
+            MyChart.ChartAreas[0].AxisY.Maximum = double.NaN;
             MyChart.ChartAreas[0].RecalculateAxesScale();
         }
     } // end class
